@@ -1,0 +1,31 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+public sealed class ContextMenuBuilder2
+{
+    public ContextMenuBuilder2()
+    {
+    }
+    public ToolStripItem[] CreateMenuItems()
+    {
+        // The handler reads cpi() at click time, not when the menu is built; a non-null result of
+        // another type throws InvalidCastException on the cast.
+        ToolStripItem[] items = new ToolStripItem[] { this.CreateSeparator(), this.CreateSeparator(), this.CreateMenuItem("文字数をカウント", (object sender, EventArgs e) => { kr.cul((af) SharedState.mainWindow.cpi()); }) };
+        return items;
+    }
+    private ToolStripItem CreateMenuItem(string text, Action<object, EventArgs> onClick)
+    {
+        var item = new ToolStripMenuItem();
+        item.Size = new Size(205, 22);
+        item.Text = text;
+        item.Click += new EventHandler(onClick);
+        return item;
+    }
+    public ToolStripSeparator CreateSeparator()
+    {
+        var item = new ToolStripSeparator();
+        item.Size = new Size(205, 22);
+        return item;
+    }
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using EVNELOR.Data.Descriptions;
+using Zipangu;
+
+namespace EVNELOR.Data
+{
+    /// <summary>
+    ///     日本語の明細書データ
+    /// </summary>
+    public partial class Description : IDescription
+    {
+        IEnumerator<string> IEnumerable<string>.GetEnumerator()
+        {
+            // For English data the English paragraphs come first, then the Japanese list is
+            // enumerated as well, so both sets are yielded.
+            if (IsEnglish)
+            {
+                for (var i = 0; i < DescriptionEn.ParagraphCount; i++)
+                {
+                    var para = DescriptionEn.GetParagraph(i);
+                    yield return para;
+                }
+            }
+
+            for (var i = 0; i < ParagraphCount; i++)
+            {
+                var para = _list[i];
+                yield return para;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using GALNOTO.EVNELOR.Model.Action.Claims;
+using GALNOTO.EVNELOR.Model.Data;
+using System;
+using EVNELOR.Data;
+
+namespace GALNOTO.EVNELOR.Model.Test.Action.Japanese.RequsetForm {
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public static class Check特定技術分野 {
+    }
+}
