@@ -41,11 +41,11 @@ public static partial class CheckRunner
     {
         switch (SharedState.mainWindow.GetDescription().Language)
         {
-            case Language.Ja:
+            case Language.Japanease:
                 SharedState.mainWindow.Progress.Report(61, StringTable.Get(-2018580075));
                 await RunEnglishChecksAsync();
                 break;
-            case Language.En:
+            case Language.English:
                 SharedState.mainWindow.Progress.Report(61, StringTable.Get(-2018580411));
                 await RunJapaneseChecksAsync();
                 break;
@@ -134,7 +134,7 @@ public static partial class CheckRunner
     internal static async Task RunRequestFormCheckAsync()
     {
         // The request-form check is skipped for English texts and when the document name is empty.
-        if (SharedState.mainWindow.GetDescription().Language == Language.Ja && SharedState.mainWindow.GetDescription().RequestForm.書類名 != string.Empty)
+        if (SharedState.mainWindow.GetDescription().Language == Language.Japanease && SharedState.mainWindow.GetDescription().RequestForm.書類名 != string.Empty)
         {
             await Task.Run(() => PropertyPublisher.messageList(MessageListManager.GetDocumentMessage()));
         }

@@ -38,19 +38,19 @@ public sealed class ClaimTreeForm : BackgroundFormBase
     /// </summary>
     protected override bool CanPluginButtonsEnabled()
     {
-        var cd = SharedState.mainWindow.cpi();
+        var cd = SharedState.mainWindow.GetDescription();
         if( cd.IsEnglish )
         {
             // 外国語ファイルの場合
             if( !( cd.DescriptionEn.ContainsClaims &&
-                    cd.DescriptionEn.ClaimCollection.All( claimitem => claimitem.Items1.Count > 0 ) ) )
+                    cd.DescriptionEn.ClaimCollection.All( claimitem => claimitem.ClaimSequences.ToListOfQueue().Count > 0 ) ) )
             {
                 return false;
             }
         }
         else
         {
-            if( !( cd.ContainsClaims && cd.ClaimStruct.Claims.All( claimitem => claimitem.Items1.Count > 0 ) ) )
+            if( !( cd.ContainsClaims && cd.ClaimStruct.Claims.All( claimitem => claimitem.ClaimSequences.ToListOfQueue().Count > 0 ) ) )
             {
                 return false;
             }
@@ -64,18 +64,18 @@ public sealed class ClaimTreeForm : BackgroundFormBase
         var item = new ClaimTreeNode( 0, null );
 
         // 取得
-        if( !SharedState.mainWindow.cpi().IsEnglish )
+        if( !SharedState.mainWindow.GetDescription().IsEnglish )
         {
 
             // Each queue in Items1 becomes its own path under the root. For example [1,2,3] gives
             // 1→2→3.
-            SharedState.mainWindow.cpi().ClaimStruct.Claims.ToList().ForEach(
-                claimitem => addClaims( item, claimitem.Items1 ) );
+            SharedState.mainWindow.GetDescription().ClaimStruct.Claims.ToList().ForEach(
+                claimitem => addClaims( item, claimitem.ClaimSequences.ToListOfQueue() ) );
         }
         else
         {
-            SharedState.mainWindow.cpi().DescriptionEn.ClaimCollection.ToList().ForEach(
-                claimitem => addClaims( item, claimitem.Items1 ) );
+            SharedState.mainWindow.GetDescription().DescriptionEn.ClaimCollection.ToList().ForEach(
+                claimitem => addClaims( item, claimitem.ClaimSequences.ToListOfQueue() ) );
         }
 
         e.Result = item;

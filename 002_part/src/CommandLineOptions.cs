@@ -16,6 +16,8 @@ public sealed class CommandLineOptions
 
 	private string licenseKey;
 
+	private string _tko;
+
 	[Option("ip-auth", HelpText = "IPアドレス認証を実行します。")]
 	public bool IpAuth
 	{
@@ -81,6 +83,22 @@ public sealed class CommandLineOptions
 		set
 		{
 			licenseKey = value;
+		}
+	}
+
+	/// <summary>
+	/// Read by CommandLineParser. It is no option, so the command line never fills it and it stays
+	/// null.
+	/// </summary>
+	public string tko
+	{
+		get
+		{
+			return _tko;
+		}
+		set
+		{
+			_tko = value;
 		}
 	}
 }

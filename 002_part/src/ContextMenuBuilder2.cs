@@ -9,9 +9,8 @@ public sealed class ContextMenuBuilder2
     }
     public ToolStripItem[] CreateMenuItems()
     {
-        // The handler reads cpi() at click time, not when the menu is built; a non-null result of
-        // another type throws InvalidCastException on the cast.
-        ToolStripItem[] items = new ToolStripItem[] { this.CreateSeparator(), this.CreateSeparator(), this.CreateMenuItem("文字数をカウント", (object sender, EventArgs e) => { kr.cul((af) SharedState.mainWindow.cpi()); }) };
+        // The handler reads the description at click time, not when the menu is built.
+        ToolStripItem[] items = new ToolStripItem[] { this.CreateSeparator(), this.CreateSeparator(), this.CreateMenuItem("文字数をカウント", (object sender, EventArgs e) => { kr.cul(SharedState.mainWindow.GetDescription()); }) };
         return items;
     }
     private ToolStripItem CreateMenuItem(string text, Action<object, EventArgs> onClick)

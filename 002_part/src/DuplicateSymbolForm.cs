@@ -41,12 +41,12 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
     /// </summary>
     protected override bool CanPluginButtonsEnabled()
     {
-        if( !ConfigAccess.cpi().ContainsExplainSymbols )
+        if( !ConfigAccess.Current().ContainsExplainSymbols )
         {
             return false;
         }
 
-        if( SharedState.mainWindow.cpi().IsEnglish )
+        if( SharedState.mainWindow.GetDescription().IsEnglish )
         {
             return false;
         }
@@ -61,7 +61,7 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
     protected override void ExecuteWork( object sender, DoWorkEventArgs e )
     {
         // 説明リストを再取得しておく
-        var symbols = new PickupSymbolsInExplain( SharedState.mainWindow.cpi().OnlyExplainSymbols,
+        var symbols = new PickupSymbolsInExplain( SharedState.mainWindow.GetDescription().OnlyExplainSymbols,
                                                    SharedState.results.SymbolList.SNList )
                             .Execute() as SymbolNameList;
         // The delegate is created on first use and kept in a static field, so later runs and other
@@ -110,18 +110,18 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
         if( sm.IsMaybeDuplicative )
         {
             txt = "重複可能性：やり直し前後で請求項に変更あり";
-            ConfigAccess.cpk().bqb(ref lvitem );
+            ConfigAccess.ListStyle().bqb(ref lvitem );
         }
         else if( sm.IsDuplicative )
         {
             txt = "重複疑い：現明細書内説明文の実施例";
-            ConfigAccess.cpk().bqc(ref lvitem );
+            ConfigAccess.ListStyle().bqc(ref lvitem );
         }
         // 見当識解説で使用して重複が分かったら
         else if( sm.IsDuplicativeInExplain )
         {
             txt = "重複文言：やり直し後明細書も存在する段落番号";
-            ConfigAccess.cpk().bqc(ref lvitem );
+            ConfigAccess.ListStyle().bqc(ref lvitem );
         }
         // Text is sub-item 0, so this fills the state column created empty above.
         lvitem.Text = txt;
@@ -221,17 +221,17 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
         }
 
         // 外国語の情報がロードされていたときは抜ける
-        if( SharedState.mainWindow.cpi().IsEnglish )
+        if( SharedState.mainWindow.GetDescription().IsEnglish )
         {
             return;
         }
         
         // 解説のみ一致を検索
         var mode = string.Empty;
-        var d = SharedState.mainWindow.cpi();
+        var d = SharedState.mainWindow.GetDescription();
         switch( d.Language )
         {
-            case EVNELOR.Data.Descriptions.Language.Ja:
+            case EVNELOR.Data.Descriptions.Language.Japanease:
                 {
                     mode = d.OnlyExplainSymbols;
                     break;
@@ -239,12 +239,12 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
         }
 
         {
-            SharedState.mainWindow.qk();
-            SharedState.mainWindow.nb.caf( mode );
+            SharedState.mainWindow.ResetTextBoxContents();
+            SharedState.mainWindow.descriptionBox.SetTeXLine( mode );
         }
         
         var item = ResultList.SelectedItems[ 0 ];
-        SharedState.mainWindow.nb.caf( new string[] { item.SubItems[ 1 ].Text, item.SubItems[ 2 ].Text },
+        SharedState.mainWindow.descriptionBox.SetHighlight( new string[] { item.SubItems[ 1 ].Text, item.SubItems[ 2 ].Text },
             EVNELOR.Action.SearchWord.SearchType.Word, RegexOptions.None );
 
     }
@@ -266,7 +266,7 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
             return;
         }
 
-        if( SharedState.mainWindow.cpi().Language == EVNELOR.Data.Descriptions.Language.En )
+        if( SharedState.mainWindow.GetDescription().Language == EVNELOR.Data.Descriptions.Language.English )
         {
             return;
         }
@@ -284,10 +284,10 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
         state.caption = string.Empty;
         var mode2 = string.Empty;
         state.symbolRaw = string.Empty;
-        var d = SharedState.mainWindow.cpi();
+        var d = SharedState.mainWindow.GetDescription();
         switch( d.Language )
         {
-            case EVNELOR.Data.Descriptions.Language.Ja:
+            case EVNELOR.Data.Descriptions.Language.Japanease:
                 state.caption = "解説用の課題のみ1回検索一致です";
 
                 // Only the menu text gets "（詳細）". The handler receives the bare caption and the

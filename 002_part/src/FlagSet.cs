@@ -12,12 +12,12 @@ public sealed class FlagSet
 
 	private bool fourthFlag;
 
-	public bool FirstFlag()
+	public bool IsGlossaryLoading()
 	{
 		return firstFlag;
 	}
 
-	public void FirstFlag(bool value)
+	public void IsGlossaryLoading(bool value)
 	{
 		firstFlag = value;
 	}

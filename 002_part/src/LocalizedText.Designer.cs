@@ -449,4 +449,13 @@ internal sealed class LocalizedText
   {
     return GetResourceManager().GetString("LocalizedString079", resourceCulture);
   }
+
+  /// <summary>
+  /// Looks up a string by its resource key.
+  /// </summary>
+  internal static string GetString(string key)
+  {
+    return GetResourceManager().GetString(key, resourceCulture);
+  }
 }
+

@@ -26,11 +26,11 @@ public sealed partial class MatchListForm : BackgroundFormBase
 	}
 
 
-	protected override bool IsAvailable()
+	protected override bool CanPluginButtonsEnabled()
 	{
-		switch (SharedState.mainWindow.cpi().Language)
+		switch (SharedState.mainWindow.GetDescription().Language)
 		{
-			case EVNELOR.Data.Descriptions.Language.Japanese:
+			case EVNELOR.Data.Descriptions.Language.Japanease:
 				return true;
 			case EVNELOR.Data.Descriptions.Language.English:
 			default:
@@ -38,15 +38,15 @@ public sealed partial class MatchListForm : BackgroundFormBase
 		}
 	}
 
-	protected override void DoWork(object sender, DoWorkEventArgs e)
+	protected override void ExecuteWork(object sender, DoWorkEventArgs e)
 	{
 		List<string> doneList = new List<string>();
 
 		// Two or more characters must follow "* ", and "." does not match a newline, so a capture
 		// never spans lines.
-		var regex = new Regex(@"^\*\s(?<line>.{2,})\s?");
-		var code = SharedState.mainWindow.cpi().Text;
-		// With no match the empty list is still returned, so OnWorkCompleted never receives null.
+		var regex = new Regex(@"^\*\s(?<line>.{2,})\s?", RegexOptions.Multiline);
+		var code = SharedState.mainWindow.GetDescription().Text;
+		// With no match the empty list is still returned, so ApplyResults never receives null.
 		if (regex.IsMatch(code))
 		{
 			// Whitespace-only captures become empty after Trim and are dropped before
@@ -63,7 +63,7 @@ public sealed partial class MatchListForm : BackgroundFormBase
 		e.Result = doneList;
 	}
 
-	protected override void OnWorkCompleted(object sender, RunWorkerCompletedEventArgs e)
+	protected override void ApplyResults(object sender, RunWorkerCompletedEventArgs e)
 	{
 		var itemsList = (List<string>)e.Result;
 		var items = itemsList
@@ -72,7 +72,7 @@ public sealed partial class MatchListForm : BackgroundFormBase
 		this.exportButton.Enabled = true;
 	}
 
-	protected override void ClearResults()
+	protected override void ClearItems()
 	{
 		this.matchListView.Items.Clear();
 		this.exportButton.Enabled = false;

@@ -45,7 +45,7 @@ public sealed class MixFileSettingsControl : EditorFormBase
 
     private void logFileSelectButton_Click(object sender, EventArgs e)
     {
-        FileOpener.OpenFile(logPathText.Text, this, ElementEditorDialog.MemoMode.None, string.Empty);
+        FileOpener.Open(logPathText.Text, this, ElementEditorDialog.MemoMode.None, string.Empty);
     }
 
     private void logPathSelectButton_Click(object sender, EventArgs e)

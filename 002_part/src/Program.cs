@@ -1,6 +1,5 @@
 using System;
 using EVNELOR.Action;
-using AutoUpdaterDotNET;
 using GALNOTO.Auth.GUI;
 using GALNOTO.Config;
 
@@ -15,13 +14,18 @@ static class Program
         System.Windows.Forms.Application.EnableVisualStyles ();
         System.Windows.Forms.Application.SetCompatibleTextRenderingDefault ( false );
 
+        // 設定ファイル（ライセンス情報も同じファイル）を Load より前に決める
+        GALNOTO.Config.Config.ConfigFilePath = GALNOTO.Config.Config.GetSettingFolderPath () + "\\license.json";
+
         // Today's local midnight is converted to Tokyo time; with a UTC local clock, 00:00 becomes
         // 09:00 on the same date.
-        var jst = System.TimeZoneInfo.FindSystemTimeZoneById ( "Tokyo Standard Time" );
+        var jst = System.TimeZoneInfo.FindSystemTimeZoneById ( Environment.OSVersion.Platform == PlatformID.Unix ? "Asia/Tokyo" : "Tokyo Standard Time" );
         var nowtime = System.TimeZoneInfo.ConvertTime ( System.DateTime.Today, jst );
         SharedState.startTime = nowtime;
 
         SharedState.Config = EvnelorConfig.Load ();
+        // IPC（gRPC / WCF）を起動
+        ServiceHostBootstrap.StartTask ().Start ();
         // Applied before any dialog is created, so forms pick up the configured culture and fonts.
         SetDefaultCI ();
 

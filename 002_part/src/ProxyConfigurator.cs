@@ -38,7 +38,7 @@ public static class ProxyConfigurator
                 }
                 catch( UriFormatException )
                 {
-                    System.Windows.MessageBox.Show( "指定したURL設定がFTPをPathとしては処理しきれませんでした" + Environment.NewLine
+                    System.Windows.Forms.MessageBox.Show( "指定したURL設定がFTPをPathとしては処理しきれませんでした" + Environment.NewLine
                                     + "プロキシURLの設定を確認してください"
                                     + Environment.NewLine
                                     + Environment.NewLine + "ftp://..." );

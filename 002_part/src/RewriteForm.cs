@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using static EVNELOR.Command.RewriteSingleton;
+using EVNELOR.Command;
 
 public sealed class RewriteForm : BackgroundFormBase
 {
@@ -23,37 +24,37 @@ public sealed class RewriteForm : BackgroundFormBase
 		this.InitializeComponent();
 		this.label1.BackColor = HighlightColors.WarningColor();
 	}
-	public override string GetTitle() => ChsMF_OneClickRewriteForm_Caption;
-	protected override bool IsSupportedLanguage()
+	public override string Title => ChsMF_OneClickRewriteForm_Caption;
+	protected override bool CanPluginButtonsEnabled()
 	{
 		// Only Japanese documents are supported. A missing analyze parameter counts as
 		// unsupported.
-		if( SharedState.mainWindow.GetAnalyzeParam() == null )
+		if( SharedState.mainWindow.GetDescription() == null )
 			return false;
-		switch( SharedState.mainWindow.GetAnalyzeParam().Language )
+		switch( SharedState.mainWindow.GetDescription().Language )
 		{
-			case EVNELOR.Data.Descriptions.Language.Japanese:
+			case EVNELOR.Data.Descriptions.Language.Japanease:
 				return true;
 			case EVNELOR.Data.Descriptions.Language.English:
 			default:
 				return false;
 		}
 	}
-	protected override void LoadItems( object sender, DoWorkEventArgs e )
+	protected override void ExecuteWork( object sender, DoWorkEventArgs e )
 	{
-		// Runs on the background worker and only builds items. ApplyLoadedItems adds them to the
+		// Runs on the background worker and only builds items. ApplyResults adds them to the
 		// control.
 		var str_List = new List<ListViewItem>( from symbolName in SharedState.results.SymbolList.SNList orderby symbolName.Count ascending select symbolName.WriteToListViewItem );
 		e.Result = str_List;
 	}
-	protected override void ApplyLoadedItems( object sender, RunWorkerCompletedEventArgs e )
+	protected override void ApplyResults( object sender, RunWorkerCompletedEventArgs e )
 	{
 		var str_List = (List<ListViewItem>)e.Result;
 		this.Letf_ListView.Items.AddRange( str_List.ToArray() );
 
 		this.Letf_ListView.AutoResizeColumns( ColumnHeaderAutoResizeStyle.HeaderSize );
 	}
-	protected override void DoWork_Clear()
+	protected override void ClearItems()
 	{
 		this.Letf_ListView.Items.Clear();
 	}

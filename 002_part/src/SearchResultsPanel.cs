@@ -55,7 +55,7 @@ public sealed partial class SearchResultsPanel : BackgroundFormBase
 		InitializeComponent();
 	}
 
-	public override string Name
+	public override string Title
 	{
 		get
 		{
@@ -66,11 +66,11 @@ public sealed partial class SearchResultsPanel : BackgroundFormBase
 	/// <summary>
 	/// Only Japanese descriptions are scanned. English and any other language disable the panel.
 	/// </summary>
-	protected override bool CanExecute()
+	protected override bool CanPluginButtonsEnabled()
 	{
-		switch (SharedState.mainWindow.CurrentDescription().Language)
+		switch (SharedState.mainWindow.GetDescription().Language)
 		{
-		case Language.Japanese:
+		case Language.Japanease:
 			return true;
 		case Language.English:
 			return false;
@@ -81,9 +81,9 @@ public sealed partial class SearchResultsPanel : BackgroundFormBase
 
 	/// <summary>
 	/// Runs on the background worker. The entries field it sets is read later by
-	/// ApplyBackgroundResult.
+	/// ApplyResults.
 	/// </summary>
-	protected override void ExecuteBackgroundWork(object sender, DoWorkEventArgs e)
+	protected override void ExecuteWork(object sender, DoWorkEventArgs e)
 	{
 		SearchContext context = new SearchContext();
 		context.entries = new List<ResultEntry>();
@@ -91,7 +91,7 @@ public sealed partial class SearchResultsPanel : BackgroundFormBase
 		string text2 = StringTable.Get(-2018592718);
 		context.entryRegex = new Regex(StringTable.Get(-2018578280) + StringTable.Get(-2018592746) + StringTable.Get(-2018592537) + text + StringTable.Get(-2018592537) + text2 + StringTable.Get(-2018592537) + StringTable.Get(-2018592529) + StringTable.Get(-2018592572) + text + StringTable.Get(-2018592563) + text2 + StringTable.Get(-2018592547));
 		context.simpleRegex = new Regex(StringTable.Get(-2018592598));
-		string text3 = SharedState.mainWindow.CurrentDescription().Text;
+		string text3 = SharedState.mainWindow.GetDescription().Text;
 		// Matching runs on the text after this replacement, not on the raw description text.
 		text3 = text3.Replace(StringTable.Get(-2018592621), StringTable.Get(-2018594565));
 		if (context.entryRegex.IsMatch(text3))
@@ -114,7 +114,7 @@ public sealed partial class SearchResultsPanel : BackgroundFormBase
 		entries = context.entries;
 	}
 
-	protected override void ApplyBackgroundResult(object sender, RunWorkerCompletedEventArgs e)
+	protected override void ApplyResults(object sender, RunWorkerCompletedEventArgs e)
 	{
 		ListViewItem[] items = entries.Select((ResultEntry loc) => loc.ToListItem()).ToArray();
 		resultListView.Items.AddRange(items);
@@ -125,7 +125,7 @@ public sealed partial class SearchResultsPanel : BackgroundFormBase
 		resultListView.Columns[2].Width = -2;
 	}
 
-	protected override void ClearResults()
+	protected override void ClearItems()
 	{
 		resultListView.Items.Clear();
 		entries.Clear();
@@ -148,10 +148,10 @@ public sealed partial class SearchResultsPanel : BackgroundFormBase
 			selection.searchTerms = entries.Where(selection.MatchesEntry).Select((ResultEntry loc) => loc.Text)
 				.ToArray();
 			// The paragraphs that match the selection are marked active by their ordinals.
-			IEnumerable<int> values = from l in SharedState.mainWindow.CurrentDescription().Paragraphs
+			IEnumerable<int> values = from l in SharedState.mainWindow.GetDescription().Paragraphs
 				where selection.MatchesParagraph(l)
-				select l.Ordinal;
-			SharedState.mainWindow.descriptionBox.SetActiveParagraphIndex(SharedState.mainWindow.CurrentDescription(), values.ToList());
+				select l.Number;
+			SharedState.mainWindow.descriptionBox.SetActiveParagraphIndex(SharedState.mainWindow.GetDescription(), values.ToList());
 			SharedState.mainWindow.descriptionBox.SetHighlight(new string[1] { selection.selectedKey }, selection.searchTerms, SearchWord.SearchType.InDescription, RegexOptions.None);
 		}
 		catch (Exception)

@@ -23,7 +23,7 @@ public static class SharedState
 	/// </summary>
 	public static string dataFilePath = EvnelorConfig.GetSettingFolderPath()+@"\readokihedge.dll";
 	public static string logFilePath = EvnelorConfig.GetSettingFolderPath()+@"\readokihedge.xml";
-	public static string historyFilePath = EvnelorConfig.GetSettingFolderPath()+@"\readokishoudaku.dll";
+	public static string LogPath = EvnelorConfig.GetSettingFolderPath()+@"\readokishoudaku.dll";
 	/// <summary>
 	/// The leading backslash lets it follow a folder path that has no trailing separator.
 	/// </summary>

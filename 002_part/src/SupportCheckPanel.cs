@@ -13,6 +13,7 @@ public sealed partial class SupportCheckPanel : UserControl, IPageListView
     public SupportCheckPanel()
     {
         InitializeComponent();
+        AddFilterItems();
 
         lblLeftItem.Font = new System.Drawing.Font(SharedState.Config.GeneralConfig.FontList, SharedState.Config.GeneralConfig.FontListSize);
     }
@@ -51,9 +52,9 @@ public sealed partial class SupportCheckPanel : UserControl, IPageListView
     {
         // This empty item is returned when the language is neither Japanese nor English.
         ListViewItem lvResultItem = new ListViewItem();
-        switch (SharedState.mainWindow.GetGeneralConfig().Language)
+        switch (SharedState.mainWindow.GetDescription().Language)
         {
-            case Language.Japanese:
+            case Language.Japanease:
                 lvResultItem = new ListViewItem(new string[] {
                     elm.Element,
                     elm.ContainsInClaims ? LocalizedText.LocalizedString022() : LocalizedText.LocalizedString023(),
@@ -73,10 +74,10 @@ public sealed partial class SupportCheckPanel : UserControl, IPageListView
         }
 
         // チェック結果に応じて色付け
-        if (elm.Result == SupportCheckElement.CheckResult.NG)
-        { SharedState.mainWindow.GetColorChanger().SetColorNG(ref lvResultItem); }
-        else if (elm.Result == SupportCheckElement.CheckResult.OK)
-        { SharedState.mainWindow.GetColorChanger().SetColorOK(ref lvResultItem); }
+        if (elm.Result == SupportCheckElement.CheckResult.Warning)
+        { SharedState.mainWindow.cpk().bqc(ref lvResultItem); }
+        else if (elm.Result == SupportCheckElement.CheckResult.None)
+        { SharedState.mainWindow.cpk().bqb(ref lvResultItem); }
 
         // The colour setters take the item by ref, so whatever item they leave in the variable is
         // returned. Results other than NG and OK keep the default colours.
@@ -111,9 +112,9 @@ public sealed partial class SupportCheckPanel : UserControl, IPageListView
         string searchStr = string.Empty;
         // Escaped so the element text is matched literally, not as a pattern.
         string escaped = Regex.Escape(selectedItem.SubItems[0].Text);
-        switch (SharedState.mainWindow.GetGeneralConfig().Language)
+        switch (SharedState.mainWindow.GetDescription().Language)
         {
-            case Language.Japanese:
+            case Language.Japanease:
                 searchStr = escaped;
                 break;
             case Language.English:

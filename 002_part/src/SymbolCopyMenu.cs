@@ -41,9 +41,9 @@ public sealed class SymbolCopyMenu
 	private void clipboardCopySakuyaOfficial( object sender, EventArgs e )
 	{
 		// This format needs claims in the document. The notice is chosen by the document language.
-		if( !SharedState.mainWindow.GetAnalyzeParam().ContainsClaims )
+		if( !SharedState.mainWindow.GetDescription().ContainsClaims )
 		{
-			if( SharedState.mainWindow.GetAnalyzeParam().IsEnglish )
+			if( SharedState.mainWindow.GetDescription().IsEnglish )
 			{
 				Forms.MessageBox.Show( LocalizedText.LocalizedString044() );
 			}
@@ -56,8 +56,7 @@ public sealed class SymbolCopyMenu
 	}
 	private void clipboardCopyNewSakuya( object sender, EventArgs e )
 	{
-		// Writes Count values only, with no padding, so the empty-list Max rule does not apply
-		// here.
+		// Writes Count values only, with no padding.
 		var sb = new StringBuilder();
 		SharedState.results.SymbolList.SNList.ForEach( symbolName =>
 		{
@@ -79,8 +78,8 @@ public sealed class SymbolCopyMenu
 	/// </summary>
 	private static StringBuilder ClipboardTextGenerate( List<SymbolName> list, Func<SymbolName, string> formatFunc, bool printName = false, bool printNumber = false )
 	{
-		// The list must hold at least one symbol, because Max throws on an empty sequence.
-		var maxcount = ( list as IEnumerable<SymbolName> ).Select( t => t.Count ).Max();
+		// An empty list gives 0 (and no lines), so nothing is copied.
+		var maxcount = ( list as IEnumerable<SymbolName> ).Select( t => t.Count ).DefaultIfEmpty().Max();
 		var sb = new StringBuilder();
 		list.ForEach( t =>
 								{

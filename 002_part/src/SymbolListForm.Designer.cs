@@ -47,8 +47,8 @@ public sealed partial class SymbolListForm
         this.readingColumn,
         this.bracketColumn,
         this.kanaColumn});
-		this.symbolListView.bfj((ListViewItem.ListViewSubItem)null);
-		this.symbolListView.bfj((ListViewItem)null);
+		this.symbolListView.MakeupListViewItem((ListViewItem.ListViewSubItem)null);
+		this.symbolListView.MakeupListViewItem((ListViewItem)null);
 		resources.ApplyResources(this.symbolListView, "listView1");
 		this.symbolListView.FullRowSelect = true;
 		this.symbolListView.GridLines = true;

@@ -6,6 +6,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Linq;
+using EVNELOR.Command;
 
 #endregion
 
@@ -25,13 +26,13 @@ public sealed partial class SymbolListForm : BackgroundFormBase
 		}
 	}
 
-	protected override bool IsAvailable()
+	protected override bool CanPluginButtonsEnabled()
 	{
-		if (SharedState.mainWindow.cpi() != null)
+		if (SharedState.mainWindow.GetDescription() != null)
 		{
-			switch (SharedState.mainWindow.cpi().Language)
+			switch (SharedState.mainWindow.GetDescription().Language)
 			{
-				case EVNELOR.Data.Descriptions.Language.Japanese:
+				case EVNELOR.Data.Descriptions.Language.Japanease:
 					return true;
 				case EVNELOR.Data.Descriptions.Language.English:
 				default:
@@ -44,25 +45,25 @@ public sealed partial class SymbolListForm : BackgroundFormBase
 		}
 	}
 
-	protected override void DoWork(object sender, DoWorkEventArgs e)
+	protected override void ExecuteWork(object sender, DoWorkEventArgs e)
 	{
 		// Sorted here, so the row index written into each entry follows this order.
 		var snList =
 			from sn in SharedState.results.SymbolList.SNList
-			orderby sn.bog
+			orderby sn.Count
 			select new ListViewItem(GetArray(sn));
 
 		e.Result = snList.ToList();
 	}
 
-	protected override void OnWorkCompleted(object sender, RunWorkerCompletedEventArgs e)
+	protected override void ApplyResults(object sender, RunWorkerCompletedEventArgs e)
 	{
 		var snList = (List<ListViewItem>)e.Result;
 		this.symbolListView.Items.AddRange(snList.ToArray());
 		this.symbolListView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
 	}
 
-	protected override void ClearResults()
+	protected override void ClearItems()
 	{
 		this.symbolListView.Items.Clear();
 	}
@@ -85,8 +86,8 @@ public sealed partial class SymbolListForm : BackgroundFormBase
 		// For example, rows 0 and 2 are built as [2, 0] and saved as [0, 2].
 		items.Reverse();
 		var saver = new RewriteService();
-		saver.ckg(items, false);
-		saver.cvk();
+		saver.ChainRewrite(items, false);
+		saver.ShowReport();
 		this.Close();
 	}
 
@@ -108,9 +109,9 @@ public sealed partial class SymbolListForm : BackgroundFormBase
 			{
 				RewriteService.RewriteEntry userdict = new RewriteService.RewriteEntry();
 				// The reading is joined with the bracket text here and with the kana below.
-				userdict.cla(yomi + kakko);
-				userdict.clb(string.Format("登録ユーザ, CSV2, ,{0}, ,,,,,,,,,,,,,,", i));
-				userdict.clc(yomi + kana);
+				userdict.SetFrom(yomi + kakko);
+				userdict.SetLabel(string.Format("登録ユーザ, CSV2, ,{0}, ,,,,,,,,,,,,,,", i));
+				userdict.SetTo(yomi + kana);
 				items.Add(userdict);
 			}
 		}
@@ -118,11 +119,30 @@ public sealed partial class SymbolListForm : BackgroundFormBase
 		return items;
 	}
 
+	/// <summary>
+	/// 一覧の 1 行：名称、符号、書き換え後（空欄）
+	/// </summary>
+	private static string[] GetArray(EVNELOR.SymbolName sn)
+	{
+		return new string[] { sn.Name, sn.SymbolRaw, string.Empty };
+	}
+
 	private void SymbolListView_MouseDoubleClick(object sender, MouseEventArgs e)
 	{
-		if (this.symbolListView.bfk() == 2)
+		if (this.symbolListView.GetIndex() == 2)
 		{
-			this.symbolListView.ctc();
+			this.symbolListView.ListViewItemTextToClipboard();
 		}
+	}
+}
+
+internal static class SymbolListFormExtensions
+{
+	/// <summary>
+	/// 空白（半角・全角）またはTabを含むか
+	/// </summary>
+	public static bool bog(this string text)
+	{
+		return text.IndexOfAny(new[] { ' ', '\u3000', '\t' }) >= 0;
 	}
 }

@@ -34,7 +34,7 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 		InitializeComponent();
 	}
 
-	public override string Name
+	public override string Title
 	{
 		get
 		{
@@ -42,7 +42,7 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 		}
 	}
 
-	protected override bool CanExecute()
+	protected override bool CanPluginButtonsEnabled()
 	{
 		if (!ConfigAccess.Current().ContainsBackground)
 		{
@@ -53,13 +53,13 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 
 	/// <summary>
 	/// Runs on the background worker. The SymbolNameList put in e.Result is what
-	/// ApplyBackgroundResult casts and lists.
+	/// ApplyResults casts and lists.
 	/// </summary>
-	protected override void ExecuteBackgroundWork(object obj, System.ComponentModel.DoWorkEventArgs e)
+	protected override void ExecuteWork(object obj, System.ComponentModel.DoWorkEventArgs e)
 	{
-		if (SharedState.mainWindow.CurrentDescription().IsNonParagraphNumber)
+		if (SharedState.mainWindow.GetDescription().IsNonParagraphNumber)
 		{
-			IEnumerable<Paragraph> background = SharedState.mainWindow.CurrentDescription().DescriptionNonPara.Background;
+			IEnumerable<Paragraph> background = SharedState.mainWindow.GetDescription().DescriptionNonPara.Background;
 			// Only the background paragraphs are scanned here. They are joined with
 			// Environment.NewLine, the same way the selection handler rebuilds the text for
 			// display.
@@ -68,7 +68,7 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 		}
 		else
 		{
-			PickupSymbols pickupSymbols = new PickupSymbols(SharedState.mainWindow.CurrentDescription(), SharedState.Config.PartNumberConfig.SymbolNameFilePath, SharedState.Config.PartNumberConfig.NotSymbolNameFilePath, SharedState.Config.PartNumberConfig.EnableCheckAllRange, SharedState.Config.PartNumberConfig.IgnoreSequenceNumber);
+			PickupSymbols pickupSymbols = new PickupSymbols(SharedState.mainWindow.GetDescription(), SharedState.Config.PartNumberConfig.SymbolNameFilePath, SharedState.Config.PartNumberConfig.NotSymbolNameFilePath, SharedState.Config.PartNumberConfig.EnableCheckAllRange, SharedState.Config.PartNumberConfig.IgnoreSequenceNumber);
 			e.Result = pickupSymbols.ExecuteInBackground();
 		}
 	}
@@ -77,7 +77,7 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 	/// The cast throws if e.Result is not a SymbolNameList. Columns are sized to their headers, not
 	/// to their content.
 	/// </summary>
-	protected override void ApplyBackgroundResult(object obj, System.ComponentModel.RunWorkerCompletedEventArgs e)
+	protected override void ApplyResults(object obj, System.ComponentModel.RunWorkerCompletedEventArgs e)
 	{
 		((SymbolNameList)e.Result).SNList.ForEach(AddSymbol);
 		symbolListView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
@@ -97,16 +97,16 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 		// style.
 		if (symbol.IsMaybeDuplicative)
 		{
-			ConfigAccess.ListStyle().SetItemIsMaybeDuplicative(ref listViewItem);
+			ConfigAccess.ListStyle().bqb(ref listViewItem);
 		}
 		else if (symbol.IsDuplicative)
 		{
-			ConfigAccess.ListStyle().SetItemIsDuplicative(ref listViewItem);
+			ConfigAccess.ListStyle().bqc(ref listViewItem);
 		}
 		return listViewItem;
 	}
 
-	protected override void ClearResults()
+	protected override void ClearItems()
 	{
 		symbolListView.Items.Clear();
 	}
@@ -161,7 +161,7 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 		{
 			return;
 		}
-		if (SharedState.mainWindow.CurrentDescription().Language == Language.English)
+		if (SharedState.mainWindow.GetDescription().Language == Language.English)
 		{
 			return;
 		}
@@ -173,10 +173,10 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 		menuContext.headerTitle = string.Empty;
 		string item = string.Empty;
 		menuContext.itemText = string.Empty;
-		switch (SharedState.mainWindow.CurrentDescription().Language)
+		switch (SharedState.mainWindow.GetDescription().Language)
 		{
-		case Language.Japanese:
-			menuContext.headerTitle = SharedState.mainWindow.CurrentDescription().headerTitleBackground;
+		case Language.Japanease:
+			menuContext.headerTitle = SharedState.mainWindow.GetDescription().headerTitleBackground;
 			item = StringTable.Get(-2018584535) + menuContext.headerTitle + StringTable.Get(-2018606047);
 			// Sub-item 1 holds the name column; sub-item 0 holds the raw symbol.
 			menuContext.itemText = listViewItem.SubItems[1].Text;
@@ -202,15 +202,15 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 		// the new text.
 		SharedState.mainWindow.ResetTextBoxContents();
 		IEnumerable<Paragraph> values;
-		// This follows the same split as ExecuteBackgroundWork, so the displayed text matches the
+		// This follows the same split as ExecuteWork, so the displayed text matches the
 		// text that was scanned.
-		if (SharedState.mainWindow.CurrentDescription().IsNonParagraphNumber)
+		if (SharedState.mainWindow.GetDescription().IsNonParagraphNumber)
 		{
-			values = SharedState.mainWindow.CurrentDescription().DescriptionNonPara.Background;
+			values = SharedState.mainWindow.GetDescription().DescriptionNonPara.Background;
 		}
 		else
 		{
-			values = SharedState.mainWindow.CurrentDescription().Background;
+			values = SharedState.mainWindow.GetDescription().Background;
 		}
 		string text = string.Join(Environment.NewLine, values.Select((Paragraph l) => l.Text));
 		SharedState.mainWindow.descriptionBox.SetTeXLine(text);

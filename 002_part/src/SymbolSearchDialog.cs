@@ -1,5 +1,6 @@
 using EVNELOR;
 using EVNELOR.ConfigData;
+using EVNELOR.Command;
 using EVNELOR.Tools;
 using System;
 using System.Collections.Generic;
@@ -30,30 +31,30 @@ public sealed class SymbolSearchDialog : BackgroundFormBase
         hintLabel.BackColor = HighlightColors.cty();
     }
 
-    public override string Caption => StringTable.sv(-2018591028);
+    public override string Title => StringTable.sv(-2018591028);
 
-    protected override bool IsEnableLanguage()
+    protected override bool CanPluginButtonsEnabled()
     {
         // Enabled only for Japanese; when cpi() returns null the dialog stays disabled.
-        if (SharedState.mainWindow.cpi() == null) return false;
-        switch (SharedState.mainWindow.cpi().Language)
+        if (SharedState.mainWindow.GetDescription() == null) return false;
+        switch (SharedState.mainWindow.GetDescription().Language)
         {
-            case EVNELOR.Data.Descriptions.Language.Japanese:
+            case EVNELOR.Data.Descriptions.Language.Japanease:
                 return true;
             default:
                 return false;
         }
     }
 
-    protected override void OnWorkerDoWork(object sender, DoWorkEventArgs e)
+    protected override void ExecuteWork(object sender, DoWorkEventArgs e)
     {
     }
 
-    protected override void OnWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+    protected override void ApplyResults(object sender, RunWorkerCompletedEventArgs e)
     {
     }
 
-    protected override void AppearDialogImpl()
+    protected override void ClearItems()
     {
         // Each time the dialog appears the list starts empty, so rows from an earlier search are
         // not shown.
@@ -118,8 +119,8 @@ public sealed class SymbolSearchDialog : BackgroundFormBase
             nameColumnHeader,
             translationColumnHeader,
             extraColumnHeader});
-        symbolListView.bfj((System.Windows.Forms.ListViewItem.ListViewSubItem)null);
-        symbolListView.bfj((System.Windows.Forms.ListViewItem)null);
+        symbolListView.MakeupListViewItem((System.Windows.Forms.ListViewItem.ListViewSubItem)null);
+        symbolListView.MakeupListViewItem((System.Windows.Forms.ListViewItem)null);
         componentResourceManager.ApplyResources(symbolListView, StringTable.sv(-2018584289));
         symbolListView.FullRowSelect = true;
         symbolListView.GridLines = true;
@@ -210,23 +211,23 @@ public sealed class SymbolSearchDialog : BackgroundFormBase
             var fuego = symbolListView.Items[i].SubItems[1].Text.Trim() +
                 (string.IsNullOrEmpty(target) ? source : source.Replace(target, string.Empty));
             var entry = new RewriteService.RewriteEntry();
-            entry.cla(TextConverter.awy(source));
-            entry.clc(TextConverter.awy(fuego));
+            entry.SetFrom(TextConverter.awy(source));
+            entry.SetTo(TextConverter.awy(fuego));
             entries.Add(entry);
         }
 
         var rewriteService = new RewriteService();
-        rewriteService.ckf(entries, false);
-        rewriteService.cvk();
+        rewriteService.ChainRewrite(entries, false);
+        rewriteService.ShowReport();
         Close();
     }
 
     private void OnListDoubleClick(object sender, MouseEventArgs e)
     {
         //List view double click
-        if (symbolListView.bfk() == 1)
+        if (symbolListView.GetIndex() == 1)
         {
-            symbolListView.ctc();
+            symbolListView.ListViewItemTextToClipboard();
         }
     }
 }

@@ -49,7 +49,7 @@ public sealed class TitleListOptionsPanel : EditorFormBase
     private void button2_Click(object sender, EventArgs e)
     {
         // Uses the path currently in the box, even before it has been saved.
-        FileOpener.InstantParse(filepathTextbox.Text, this, ElementEditorDialog.MemoMode.TitleList, string.Empty);
+        FileOpener.Open(filepathTextbox.Text, this, ElementEditorDialog.MemoMode.TitleList, string.Empty);
     }
 
     /// <summary>

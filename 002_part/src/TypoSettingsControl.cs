@@ -69,7 +69,7 @@ public sealed class TypoSettingsControl : EditorFormBase
     private void typoOpenButton_Click(object sender, EventArgs e)
     {
         // This opens the path currently in the box, including edits not yet saved.
-        FileOpener.OpenFile(typoText.Text, this, ElementEditorDialog.MemoMode.None, string.Empty);
+        FileOpener.Open(typoText.Text, this, ElementEditorDialog.MemoMode.None, string.Empty);
     }
 
     private void ngSelectButton_Click(object sender, EventArgs e)
@@ -79,7 +79,7 @@ public sealed class TypoSettingsControl : EditorFormBase
 
     private void ngFileSelectButton_Click(object sender, EventArgs e)
     {
-        FileOpener.OpenFile(ngText.Text, this, ElementEditorDialog.MemoMode.None, string.Empty);
+        FileOpener.Open(ngText.Text, this, ElementEditorDialog.MemoMode.None, string.Empty);
     }
 
     protected override void Dispose(bool disposing)

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-using EVNELOR.Action.SearchWord;
+using static EVNELOR.Action.SearchWord;
 
 public sealed partial class UnitSearchPanel : BackgroundFormBase
 {
@@ -25,7 +25,7 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
         this.InitializeComponent();
     }
 
-    public override string DisplayName
+    public override string Title
     {
         get { return AppStrings.ConnectedEmbodimentsForm; }
     }
@@ -42,11 +42,11 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
         set { this.reverseItems = value; }
     }
 
-    protected override bool GetIsRightToLeft()
+    protected override bool CanPluginButtonsEnabled()
     {
-        switch (SharedState.mainWindow.SetupInfo.Language)
+        switch (SharedState.mainWindow.GetDescription().Language)
         {
-            case EVNELOR.Data.Descriptions.Language.Japanese:
+            case EVNELOR.Data.Descriptions.Language.Japanease:
                 return true;
             case EVNELOR.Data.Descriptions.Language.English:
                 return false;
@@ -55,7 +55,7 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
         }
     }
 
-    protected override void ScanDescriptions(object sender, DoWorkEventArgs e)
+    protected override void ExecuteWork(object sender, DoWorkEventArgs e)
     {
         try
         {
@@ -63,7 +63,7 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
             // line.
             var regex = new Regex(@"について請求項.*を引用する" + @"|about claim " + @"\d+(?:-" + @"\d+)?" + @" according to claim.*" + @"|" + EVNELOR.ConstRegex.UnitForChemical + @"");
 
-            var content = SharedState.mainWindow.SetupInfo.OnlyEmbodiement;
+            var content = SharedState.mainWindow.GetDescription().OnlyEmbodiement;
             // With no match, both lists keep what the previous scan left in them.
             if (regex.IsMatch(content))
             {
@@ -83,8 +83,10 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
                                    })
                                    .ToList();
                 this.ForwardItems = items;
+                // The back button shows the same hits in reverse order.
                 this.ReverseItems = items.GroupBy(n => n.ParagraphNo)
                                          .Select(n => n.First())
+                                         .Reverse()
                                          .ToList();
             }
         }
@@ -93,7 +95,7 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
         }
     }
 
-    protected override void OnScanCompleted(object sender, RunWorkerCompletedEventArgs e)
+    protected override void ApplyResults(object sender, RunWorkerCompletedEventArgs e)
     {
         // A finished scan always opens on the reverse list.
         this.Switch(direction: 2);
@@ -132,7 +134,7 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
             return;
         }
 
-        SharedState.mainWindow.BaseForm();
+        SharedState.mainWindow.ResetTextBoxContents();
 
         try
         {
@@ -146,19 +148,18 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
                                    .Select(n => n.Abstract)
                                    .ToArray();
 
-            // Only paragraphs whose whole text equals the selected text are jumped to; if none do,
-            // the list is empty.
-            var index = SharedState.mainWindow.SetupInfo.Paragraphs.Where(n => selectedText == n.Value)
-                                                                   .Select(n => n.ID);
-            SharedState.mainWindow.MainForm.Jump(SharedState.mainWindow.SetupInfo, index.ToList());
-            SharedState.mainWindow.MainForm.SearchWord(new[] { selectedText }, searchWords, SearchType.Normal, RegexOptions.None);
+            // The paragraphs that contain the selected text are jumped to.
+            var index = SharedState.mainWindow.GetDescription().Paragraphs.Where(n => n.Text.Contains(selectedText))
+                                                                   .Select(n => n.Number);
+            SharedState.mainWindow.descriptionBox.SetActiveParagraphIndex(SharedState.mainWindow.GetDescription(), index.ToList());
+            SharedState.mainWindow.descriptionBox.SetHighlight(new[] { selectedText }, searchWords, SearchType.Normal, RegexOptions.None);
         }
         catch (System.Exception)
         {
         }
     }
 
-    protected override void AsyncOperationCancelled()
+    protected override void ClearItems()
     {
         this.embodimentListView.Items.Clear();
         this.ForwardItems.Clear();

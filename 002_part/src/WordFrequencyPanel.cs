@@ -94,13 +94,13 @@ public sealed class WordFrequencyPanel : UserControl, IPageListView
         switch (w.ErrorPossibility)
         {
             case WordFrequency.Possibility.High:
-                SharedState.mainWindow.GetFrequencyListHighColor().SetColorToListViewItem(ref item);
+                SharedState.mainWindow.cpk().bqc(ref item);
                 break;
 
             case WordFrequency.Possibility.Low:
                 break;
 
-            case WordFrequency.Possibility.None:
+            case WordFrequency.Possibility.Normal:
                 break;
         }
         return item;
@@ -209,12 +209,12 @@ public sealed class WordFrequencyPanel : UserControl, IPageListView
     }
 
     /// <summary>
-    /// This also fires when the selection is cleared, so SendBracket runs before the
+    /// This also fires when the selection is cleared, so ResetTextBoxContents runs before the
     /// empty-selection return.
     /// </summary>
     private void listView_SelectedIndexChanged(object sender, EventArgs e)
     {
-        SharedState.mainWindow.SendBracket();
+        SharedState.mainWindow.ResetTextBoxContents();
 
         if (listView.SelectedItems.Count == 0) return;
 
@@ -232,20 +232,20 @@ public sealed class WordFrequencyPanel : UserControl, IPageListView
             SearchWord.SearchType.Regex
             ).Execute(escaped_text);
 
-        var manager = SharedState.mainWindow.editorView;
-        manager.Visual(SharedState.mainWindow.GetDescription(), wl_list);
+        var manager = SharedState.mainWindow.descriptionBox;
+        manager.SetActiveParagraphIndex(SharedState.mainWindow.GetDescription(), wl_list);
 
         Language lang = SharedState.mainWindow.GetDescription().Language;
         // Japanese text is highlighted case-sensitively and English ignoring case. Any other
         // language gets no pattern highlight.
         switch (lang)
         {
-            case Language.JPN:
-                manager.Visual(escaped_text, SearchWord.SearchType.Regex, RegexOptions.Multiline);
+            case Language.Japanease:
+                manager.SetHighlight(new[] { escaped_text }, SearchWord.SearchType.Regex, RegexOptions.Multiline);
                 break;
 
-            case Language.ENG:
-                manager.Visual(escaped_text, SearchWord.SearchType.Regex, RegexOptions.IgnoreCase | RegexOptions.Multiline);
+            case Language.English:
+                manager.SetHighlight(new[] { escaped_text }, SearchWord.SearchType.Regex, RegexOptions.IgnoreCase | RegexOptions.Multiline);
                 break;
         }
     }

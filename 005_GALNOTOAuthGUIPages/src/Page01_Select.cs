@@ -182,7 +182,7 @@ namespace GALNOTO.Auth.GUI.Pages
             this.Option1a.Name = "Option1a";
             this.Option1a.Size = new System.Drawing.Size(208, 27);
             this.Option1a.TabIndex = 0;
-            this.Option1a.Text = "Force Activate now";
+            this.Option1a.Text = "I don\'t wish to do anything more, close";
             this.Option1a.UseVisualStyleBackColor = true;
             // 
             // Option2a
@@ -193,7 +193,7 @@ namespace GALNOTO.Auth.GUI.Pages
             this.Option2a.Name = "Option2a";
             this.Option2a.Size = new System.Drawing.Size(136, 27);
             this.Option2a.TabIndex = 0;
-            this.Option2a.Text = "Offline Auth";
+            this.Option2a.Text = "Force Activate now";
             this.Option2a.UseVisualStyleBackColor = true;
             // 
             // Option3a
@@ -204,7 +204,7 @@ namespace GALNOTO.Auth.GUI.Pages
             this.Option3a.Name = "Option3a";
             this.Option3a.Size = new System.Drawing.Size(319, 27);
             this.Option3a.TabIndex = 0;
-            this.Option3a.Text = "Activate using a License Key";
+            this.Option3a.Text = "Offline Auth";
             this.Option3a.UseVisualStyleBackColor = true;
             // 
             // Option4a
@@ -217,7 +217,7 @@ namespace GALNOTO.Auth.GUI.Pages
             this.Option4a.Size = new System.Drawing.Size(319, 27);
             this.Option4a.TabIndex = 0;
             this.Option4a.TabStop = true;
-            this.Option4a.Text = "I don\'t wish to do anything more, close";
+            this.Option4a.Text = "Activate using a License Key";
             this.Option4a.UseVisualStyleBackColor = true;
             // 
             // ButtonNext

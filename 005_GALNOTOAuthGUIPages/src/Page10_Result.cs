@@ -6,6 +6,8 @@ using GALNOTO.Auth.GUI.Models;
 using GALNOTO.Auth.Models.Data;
 using GALNOTO.Config;
 using GALNOTO.Config.SubConfig;
+using GALNOTO.Models.Data;
+using License = GALNOTO.Config.SubConfig.License;
 using Environment = System.Environment;
 namespace GALNOTO.Auth.GUI.Pages
 {

@@ -1,3 +1,4 @@
+global using EvnelorConfig = GALNOTO.Config.Config;
 namespace GALNOTO.Config {
     using System;
     using System.Drawing;
@@ -49,6 +50,8 @@ namespace GALNOTO.Config {
             this.LicenseConfig = new SubConfig.License();
         }
 
+        public static string GetSettingFolderPath() => GetSettingPath();
+
         /// <summary>
         /// 設定ファイルフォルダ指定がなければ作っとく
         /// </summary>
@@ -59,8 +62,9 @@ namespace GALNOTO.Config {
                 // ほんとはよくない cmdで渡されたコマンドラインのうち、２番目の引数をパスとして扱う。
                 string[] cmdLineArgs = Environment.GetCommandLineArgs();
                 // Length 1 means only the program path was passed; otherwise the second argument
-                // is taken as the settings folder and any further arguments are ignored.
-                if (cmdLineArgs.Length == 1) {
+                // is taken as the settings folder (unless it is an option such as --config) and any
+                // further arguments are ignored.
+                if (cmdLineArgs.Length == 1 || cmdLineArgs[1].StartsWith("-")) {
                     // cmd渡されてないのでデフォルトパスを見る
                     var defConfigPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\GALNOTO";
                     if (!Directory.Exists(defConfigPath)) {
@@ -195,11 +199,11 @@ namespace GALNOTO.Config {
         /// <summary>
         /// プラグイン設定
         /// </summary>
-        public SubConfig.Plugins PluginsConfig = new SubConfig.Plugins();
+        public SubConfig.Plugins.Plugins PluginsConfig = new SubConfig.Plugins.Plugins();
         /// <summary>
         /// オートアップデート用設定
         /// </summary>
-        public SubConfig.AutoUpdate AutoUpdateConfig = new SubConfig.AutoUpdate();
+        public SubConfig.AutoUpdate.AutoUpdate AutoUpdateConfig = new SubConfig.AutoUpdate.AutoUpdate();
         /// <summary>
         /// プロキシ設定
         /// </summary>
@@ -210,5 +214,14 @@ namespace GALNOTO.Config {
         public SubConfig.ExternalTools ExternalToolsConfig = new SubConfig.ExternalTools();
 
         public SubConfig.RCTools RCToolsConfig = new SubConfig.RCTools();
+
+        /// <summary>
+        /// 画面位置設定
+        /// </summary>
+        public SubConfig.GUI GUIConfig = new SubConfig.GUI();
+        /// <summary>
+        /// 請求項チェック設定
+        /// </summary>
+        public SubConfig.Claim ClaimConfig = new SubConfig.Claim();
     }
 }

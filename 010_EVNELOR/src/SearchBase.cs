@@ -5,5 +5,5 @@ using System.Collections.Generic;
 /// to.
 /// </summary>
 internal interface SearchBase {
-    List<EVNELOR.VariousItem> Search(GALNOTO.Config.EvnelorConfig config);
+    List<EVNELOR.VariousItem> Search(EvnelorConfig config);
 }

@@ -9,6 +9,8 @@ namespace GALNOTO.EVNELOR.Plugin
 {
     public partial class AddSymbolToClaim : GALNOTO.EVNELOR.Model.PluginExecute
     {
+        public override IEnumerable<Position> Execute(GetClaim.GetClaimData data) => Prepare(data);
+
         /// <summary>
         /// Lazily yields one Position per distinct span of the detailed description; a span already
         /// taken by an earlier component name is skipped, so the first name listed in the figure

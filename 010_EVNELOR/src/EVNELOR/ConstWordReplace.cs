@@ -29,8 +29,8 @@ namespace EVNELOR
                     // - 30 = 0.
                     int num1 = num / xn(i - 1) - num / xn(i) * 10;
                     // Digits are appended lowest first, so 305 becomes the characters for 5, 0 and
-                    // 3 in that order.
-                    temp += numString[num1].ToString();
+                    // 3 in that order; digit d is the character after the d-th "_" separator.
+                    temp += numString[2 * num1 + 1].ToString();
                 }
             }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using EVNELOR.Base;
 using EVNELOR.Data;
 using EVNELOR.Extensions;
 
@@ -30,7 +29,13 @@ namespace EVNELOR
             this.SymbolRaw = symbolNameEn.Symbol;
             this.Symbols = symbolNameEn.Symbols;
             this.SymbolForSort = symbolNameEn.SymbolForSort;
+            this.Note = symbolNameEn.Note ?? string.Empty;
         }
+
+        /// <summary>
+        /// 備考（名称を取った記載など）
+        /// </summary>
+        public string Note { get; set; } = string.Empty;
         
 
 
@@ -99,6 +104,40 @@ namespace EVNELOR
         /// 置き換える前の生データ
         /// </summary>
         public string RawText { get; set; }
+
+        /// <summary>
+        /// 記載箇所の数（記載のある段落の数）
+        /// </summary>
+        public int Count => ParagraphNumbers.Count;
+
+        /// <summary>
+        /// 段落番号から作られた名称かどうか
+        /// </summary>
+        public bool IsGeneratedFromParagraph { get; set; }
+
+        /// <summary>
+        /// 一覧の1行（符号、名称、置き換え後の名称）
+        /// </summary>
+        public System.Windows.Forms.ListViewItem WriteToListViewItem
+            => new System.Windows.Forms.ListViewItem(new[] { SymbolRaw, Name, string.Empty });
+
+        /// <summary>クリップボード形式：名称</summary>
+        public string PowerSymbolA => Name;
+
+        /// <summary>クリップボード形式：符号（記載のまま）</summary>
+        public string PowerSymbolB => SymbolRaw;
+
+        /// <summary>クリップボード形式：符号の先頭の数字（半角）</summary>
+        public string PowerSymbolADigit => Regex.Match((SymbolRaw ?? string.Empty).ToHankaku(), @"^[0-9]*").Value;
+
+        /// <summary>クリップボード形式：符号の数字に続く記号・英字（半角）</summary>
+        public string PowerSymbolASign => (SymbolRaw ?? string.Empty).ToHankaku().Substring(PowerSymbolADigit.Length);
+
+        /// <summary>クリップボード形式：区切り（タブ）</summary>
+        public string SelfDefSetTypeString => "\t";
+
+        /// <summary>クリップボード形式：名称</summary>
+        public string SubTypeString => Name;
 
         /// <summary>
         /// 符号名称を生成する

@@ -60,6 +60,17 @@ namespace EVNELOR
             symbolNameList.Add(inputSName);
         }
 
+        /// <summary>
+        /// 英語の符号を、符号リストの型にして追加する。
+        /// </summary>
+        public void AddRange(IEnumerable<SymbolNameEn> symbolNames)
+        {
+            foreach (var symbolNameEn in symbolNames)
+            {
+                symbolNameList.Add(symbolNameEn.ConvertToSymbolName());
+            }
+        }
+
         public void Add(SymbolName symbolName)
         {
             // Adds without filtering or merging, unlike the two-argument overload.

@@ -1,4 +1,6 @@
+using EVNELOR.Activation;
 using GALNOTO.Auth.Models.Data;
+using GALNOTO.Models.Data;
 using Newtonsoft.Json;
 using System;
 using System.IO;
@@ -35,7 +37,7 @@ namespace GALNOTO.Auth.Models.Models.WebAPI
 
 		private async Task<string> CallAPI(Inquiry q)
 		{
-			string requestUri = Activate4Evnelor2Server.ActivateEvnelorUrlBase + StringResolver.aau(1877852532) + q.EvnelorId + StringResolver.aau(1877853554) + q.Version + StringResolver.aau(1877853554);
+			string requestUri = GALNOTO.Auth.Properties.Settings.Default.ActivateEvnelorUrlBase + StringResolver.aau(1877852532) + q.EvnelorId + StringResolver.aau(1877853554) + q.Version + StringResolver.aau(1877853554);
 			HttpResponseMessage response = await ActivateFreeUserServer.client.GetAsync(requestUri);
 			string result = await response.Content.ReadAsStringAsync();
 			response.EnsureSuccessStatusCode();

@@ -5,11 +5,14 @@ using System;
 
 namespace GALNOTO.EVNELOR.IPC.Model
 {
+    // the global RewriteService (002) would hide the generated one
+    using RewriteService = GALNOTO.EVNELOR.IPC.Model.Generated.RewriteService;
+
     /// <summary>
     /// Client for the text-editing application's rewrite service over a local named pipe. Every
     /// call is synchronous and blocks until the other side replies or the channel fails.
     /// </summary>
-    public class RewriteClient
+    public class RewriteClient : global::EVNELOR.Contract.ISyuseiContract
     {
         private RewriteService.RewriteServiceClient _RewriteServiceClient;
 

@@ -48,9 +48,9 @@ namespace EVNELOR.Action
 
         private List<EVNELOR.Data.Result.SupportCheckElement> SerachInWhichParagraphes(IEnumerable<string> claimElements,ClaimItem[] claims,List<Paragraph> means,List<Paragraph> embodiment)
         {
-            // Only elements not contained in any claim text are kept, then sorted by name, since
+            // Only elements contained in a claim text are kept, then sorted by name, since
             // AsParallel does not keep order.
-            return claimElements.AsParallel().Where(i => !ContainKeyword(i, claims)).Select(i => new EVNELOR.Data.Result.SupportCheckElement().SetValue(i, nonParagraphMode_ ? means_ : means, nonParagraphMode_? embodiment_:embodiment)).OrderBy(result => result.ElementName).ToList(); 
+            return claimElements.AsParallel().Where(i => ContainKeyword(i, claims)).Select(i => new EVNELOR.Data.Result.SupportCheckElement().SetValue(i, nonParagraphMode_ ? means_ : means, nonParagraphMode_? embodiment_:embodiment)).OrderBy(result => result.Element).ToList(); 
         }
 
         private static bool ContainKeyword(string i, IEnumerable<Paragraph> p)
@@ -62,7 +62,7 @@ namespace EVNELOR.Action
 
         private static bool ContainKeyword(string i, IEnumerable<ClaimItem> p)
         {
-            return p.Any(claim => claim.Claim.Contains(i));
+            return p.Any(claim => claim.Text.Contains(i));
         }
 
         private void SetParagrahs()

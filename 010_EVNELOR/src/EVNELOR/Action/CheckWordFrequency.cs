@@ -40,11 +40,10 @@ namespace EVNELOR.Action
             var replaceptions = new List<string>() { ErrorMessages.regex_EvnelorReserved, ConstRegex.OpenandClose, ErrorMessages.TypeString_RegexTypeEquals, ErrorMessages.TypeString_RegexTypeGreaterLess };
             var searchExceptionRegex = new Regex(ErrorMessages.regex_ParWithPeriod + ConstRegex.searchException + ErrorMessages.regex_EndParWithPeriod);
 
-            // Each iteration reads the same whole non-paragraph text, so every word is counted
-            // ParagraphCount times; ranking holds, counts scale by it.
+            // Each iteration counts the words of one paragraph.
             Parallel.For(0, description_.ParagraphCount, index =>
             {
-                var target = description_.DescriptionNonPara.Text;
+                var target = description_.GetParagraph(index);
                 target = ReplaceText(target, replaceptions);
 
                 // Matches containing comparison or parenthesis markers are skipped; cleaning runs

@@ -147,7 +147,7 @@ namespace EVNELOR.Action
             // _DependType rather than whether the dependency list is empty.
             var newIndex = index + 1;
 
-            if (claim._DependType == Data.Claims.DependType.IndependentClaim)
+            if (claim._DependType == Data.Claims.DependType.Independent)
             {
                 // 自分の請求項の番号をリストへ格納する
                 var Sequences = new Data.Claims.ClaimSequences(

@@ -66,7 +66,7 @@ namespace EVNELOR.Action
         {
             var list = new Data.Claims.ClaimSequences();
             
-            if (claim._DependType == Data.Claims.DependType.IndependentClaim)// 引用していない
+            if (claim._DependType == Data.Claims.DependType.Independent)// 引用していない
             {
                 // 自分の請求項の番号をリストへ格納する
                 list.Add(claim.ClaimNumber.ToString());
@@ -79,7 +79,7 @@ namespace EVNELOR.Action
                     var sequence = _claims.GetClaimItem(d).ClaimSequences;
 
                     // 請求項の系列に、追加していく
-                    sequence.ForEach(s => list.Add(string.Format("{0},{1}", s, claim.ClaimNumber)));
+                    sequence.ToList().ForEach(s => list.Add(string.Format("{0},{1}", s, claim.ClaimNumber)));
                 });
             }
 
@@ -90,7 +90,7 @@ namespace EVNELOR.Action
         {
             var list = new Data.Claims.ClaimSequences();
 
-            if (claim._DependType == Data.Claims.DependType.IndependentClaim)
+            if (claim._DependType == Data.Claims.DependType.Independent)
             {
                 // 自分の請求項の番号をリストへ格納する
                 list.Add(claim.ClaimNumber.ToString());

@@ -110,11 +110,10 @@ namespace EVNELOR.Action
             // 予めParagraphsを初期化していたものを、手動で最大値を取得して設定する方式
             return mapDatas.Select((item, index) =>
             {
-                // The last heading receives only the final paragraph index, not the paragraphs
-                // between its own start and the end.
+                // The last heading receives every paragraph from its own start to the end.
                 if (index == mapDatas.Count - 1)
                 {
-                    item.Paragraphs.Add(lastIndex);
+                    item.Paragraphs.AddRange(Enumerable.Range(item.Paragraphs.First() + 1, lastIndex - item.Paragraphs.First()));
                 }
                 else
                     for (int j = item.Paragraphs.First() + 1; j < mapDatas[index + 1].Paragraphs.First(); j++)

@@ -123,7 +123,7 @@ namespace EVNELOR.Action
                         // plus 何れかの; after the first replace, mc.Value is gone from the text, so
                         // only the first such character takes effect.
                         mc.Value.ToCharArray()
-                          .Where(ch => "1234567890１234567890".Contains(ch) == false).ToList()
+                          .Where(ch => "1234567890１２３４５６７８９０".Contains(ch) == false).ToList()
                           .ForEach(ch => text = text.Replace(mc.Value, ch + "何れかの"));
                     }
                 });
@@ -131,7 +131,7 @@ namespace EVNELOR.Action
             //誤動作しそうなものを置換する
             excludedList.ForEach(al => text = text.Replace(al, ""));
 
-            List<string> words = ConstWordList.GetWordListEscaped();
+            List<string> words = ConstWordList.GetWordListEscaped().ToList();
 
             //走査対象のリスト
             List<string> old = ExecuteConjunction(input);

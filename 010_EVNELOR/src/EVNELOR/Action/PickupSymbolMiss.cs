@@ -68,7 +68,7 @@ namespace EVNELOR.Action
         private List<MissEntry> GetRecords(SymbolNameList i)
         {
             return i.SNList
-              .Select(symbol => symbol.SymbolName)
+              .Select(symbol => symbol.SymbolRaw)
               .Distinct()
               .Select(symbolName =>
               {
@@ -84,8 +84,8 @@ namespace EVNELOR.Action
             // StartsWith also pulls in longer symbols that share this prefix, so 10 also lists
             // 100.
             IOrderedEnumerable<string> names = p
-                .Where(symbol => symbol.SymbolName.StartsWith(i, StringComparison.Ordinal))
-                .Select(symbol => symbol.SymbolName)
+                .Where(symbol => symbol.SymbolRaw.StartsWith(i, StringComparison.Ordinal))
+                .Select(symbol => symbol.SymbolRaw)
                 .OrderBy(name => name);
             return string.Join(StringDecoder.my(-101033555), names.ToArray());
         }

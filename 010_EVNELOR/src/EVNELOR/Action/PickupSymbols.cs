@@ -123,15 +123,15 @@ namespace EVNELOR.Action
             //除外対象ファイルは常に中を更新する
             if (SharedWordList == null)
             {
-                SharedWordList = ConstWordList.GetWordList();
+                SharedWordList = ConstWordList.GetWordList().ToList();
                 // Adds the names from the symbol-name file after the built-in list, so file words
                 // come last in SharedWordList.
                 SharedWordList.AddRange(this.LoadSymbolNameWords());
                 var SymbolPattern = new Regex(ConstRegex.Symbol);
                 //記号パターンを含むもの
-                SymbolWords = SharedWordList.AsParallel().AsOrdered().Where(_ => SymbolPattern.IsMatch(_)).Select(_ => StringExtensions.NormalizeForLuceneTxtFile(_)).ToList();
+                SymbolWords = SharedWordList.AsParallel().AsOrdered().Where(_ => SymbolPattern.IsMatch(_)).Select(_ => EVNELOR.Extensions.StringExtensions.NormalizeForLuceneTxtFile(_)).ToList();
                 //記号パターンは除く
-                NonSymbolWords = SharedWordList.AsParallel().AsOrdered().Where(_ => !SymbolPattern.IsMatch(_)).Select(_ => StringExtensions.NormalizeForLuceneTxtFile(_)).ToList();
+                NonSymbolWords = SharedWordList.AsParallel().AsOrdered().Where(_ => !SymbolPattern.IsMatch(_)).Select(_ => EVNELOR.Extensions.StringExtensions.NormalizeForLuceneTxtFile(_)).ToList();
             }
             // Runs on every construction, so these names are picked up even when the static lists
             // were already loaded.
@@ -207,7 +207,7 @@ namespace EVNELOR.Action
                 {
                     // Keeps only the name group in front of the sign, so every stored word is a
                     // name that was seen before a sign.
-                    var normalized = StringExtensions.NormalizeForLuceneTxtFile(nameSearchRegex.Match(_).Groups[1].Value);
+                    var normalized = EVNELOR.Extensions.StringExtensions.NormalizeForLuceneTxtFile(nameSearchRegex.Match(_).Groups[1].Value);
                     Words.Add(normalized);
                 }
             });
@@ -312,8 +312,8 @@ namespace EVNELOR.Action
             // SortBySymbol runs.
             Parallel.For(startNumber, endNumber + 1, i =>
             {
-                var paragraphs = this.DescriptionData.GetParagraph(i);
-                // Paragraph numbers that have no paragraph are skipped.
+                // The lines of paragraph i.
+                var paragraphs = this.DescriptionData.GetParagraph(i).Split('\n').ToList();
                 if (paragraphs == null) return;
                 paragraphs.ForEach(paragraph =>
                 {
@@ -327,17 +327,15 @@ namespace EVNELOR.Action
                         // parallel loop go through this one lock.
                         lock (_lock)
                         {
+                            // The name and its sign are stored once, with every paragraph index
+                            // they appear in.
                             if (this.DescriptionData.IsNonParagraphNumber == true)
                             {
-                                // In plain text without paragraph numbers, the loop index itself
-                                // is stored.
-                                this.SymbolNames.SNList.Add(new SymbolName(words, i));
+                                this.SymbolNames.Add(this.CreateSymbolName(words), i);
                             }
                             else
                             {
-                                // With numbered paragraphs, the index is grouped in tens: i = 0..9
-                                // gives 1, and i = 25 gives 3.
-                                this.SymbolNames.SNList.Add(new SymbolName(words, i / 10 + 1));
+                                this.SymbolNames.Add(this.CreateSymbolName(words), i);
                             }
                         }
                     });
@@ -345,16 +343,16 @@ namespace EVNELOR.Action
             });
             // Strips a leading sign and the whitespace after it before sorting, so the sort key
             // does not depend on that prefix.
-            this.SymbolNames.SNList.ForEach(_ => _.SymbolName = this.TrimLeadingSymbolSpace(_.SymbolName));
+            this.SymbolNames.SNList.ForEach(_ => _.SetSymbolName(this.TrimLeadingSymbolSpace(_.Name), _.SymbolRaw));
             this.SymbolNames.SortBySymbol();
             // Plain text gets the 添字 replacement. Numbered text is only trimmed.
             if (this.DescriptionData.IsNonParagraphNumber == true)
             {
-                this.SymbolNames.SNList.ForEach(_ => _.SymbolName = this.ReplaceLeadingSymbol(_.SymbolName));
+                this.SymbolNames.SNList.ForEach(_ => _.SetSymbolName(this.ReplaceLeadingSymbol(_.Name), _.SymbolRaw));
             }
             else
             {
-                this.SymbolNames.SNList.ForEach(_ => _.SymbolName = _.SymbolName.Trim());
+                this.SymbolNames.SNList.ForEach(_ => _.SetSymbolName(_.Name.Trim(), _.SymbolRaw));
             }
             return SymbolNames;
         }
@@ -961,8 +959,8 @@ namespace EVNELOR.Action
             var numberReqex = new Regex(@"(" + ConstRegex.Number + @"(?!ｎｍ))(" + ConstRegex.unit + @")$");
             var numberReqex2 = new Regex(@"^" + ConstRegex.Number);
             var numberReqex3 = new Regex(ConstRegex.Number + ConstRegex.certainlyUnit + @")$");
-            var numberReqex4 = new Regex(ConstRegex.frontGomi + ConstRegex.Alphabet + @")");
-            var numberReqex5 = new Regex(ConstRegex.frontGomi + ConstRegex.Number + @")");
+            var numberReqex4 = new Regex(@"(" + ConstRegex.frontGomi + ConstRegex.Alphabet + @")");
+            var numberReqex5 = new Regex(@"(" + ConstRegex.frontGomi + ConstRegex.Number + @")");
             var numberReqex6 = new Regex(ConstRegex.frontGomi + ConstRegex.notNameWithSymbol + @"$");
             foreach (string p in list)
             {
@@ -974,6 +972,14 @@ namespace EVNELOR.Action
                 }
             }
             return resultSymbolList;
+        }
+        /// <summary>
+        /// 名称＋記号の文字列から記号名を作ります
+        /// </summary>
+        internal SymbolName CreateSymbolName(string nameWithSymbol)
+        {
+            var nameAndSymbol = this.SplitNameAndReading(nameWithSymbol);
+            return new SymbolName(nameAndSymbol[0], nameAndSymbol[1]);
         }
         /// <summary>
         /// 文字列を名称と記号に分割します

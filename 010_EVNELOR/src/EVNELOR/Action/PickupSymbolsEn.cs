@@ -350,7 +350,7 @@ namespace EVNELOR.Action
         private string ConvertClaimsToParagraphs(string textOfAllClaims)
         {
             // 主張の文章を、段落ありの説明の文章に変形する
-            string info = System.Text.RegularExpressions.Regex.Replace(textOfAllClaims, @"^(【請求項[１-９０]+】)$", new System.Text.RegularExpressions.MatchEvaluator(ReplaceClaimHeading));
+            string info = System.Text.RegularExpressions.Regex.Replace(textOfAllClaims, @"^(【請求項[１-９０]+】)\r?$", new System.Text.RegularExpressions.MatchEvaluator(ReplaceClaimHeading), System.Text.RegularExpressions.RegexOptions.Multiline);
 
             // Only a line made up entirely of a full-width claim heading is rewritten; headings
             // with other text on the same line are left unchanged.

@@ -137,7 +137,7 @@ namespace EVNELOR.Action
 
                 // 同じ記号で、より長い名称を持つ請求の範囲の名称を集める
                 List<SymbolName> l = claimSymbols.Where(fs => (
-                               (fs.Symbol == p.Symbol)
+                               (fs.SymbolRaw == p.SymbolRaw)
                             && fs.Name.Contains(p.Name)
                             && fs.Name.Length > p.Name.Length
                             && fs.Note.Contains(p.Note)
@@ -150,7 +150,7 @@ namespace EVNELOR.Action
                 {
                     // A claim name is used only if it has the same symbol, strictly contains the
                     // current name, and has a note that contains this note but differs from it.
-                    p.Name = l[0].Name;
+                    p.SetSymbolName(l[0].Name, p.SymbolRaw);
                 }
                 // 一致するクレームに対して、
                 else if (l.Count >= 2)
@@ -161,7 +161,7 @@ namespace EVNELOR.Action
                     // passes.
                     if (q != null)
                     {
-                        p.Name = q.Name;
+                        p.SetSymbolName(q.Name, p.SymbolRaw);
                     }
                 }
             });

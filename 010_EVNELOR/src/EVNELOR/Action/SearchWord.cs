@@ -373,7 +373,11 @@ namespace EVNELOR.Action
         {
             AND,
             OR,
-            Regex
+            Regex,
+            Normal,
+            Word,
+            InDescription,
+            CheckFuncSupport
         }
 
         #endregion

@@ -118,7 +118,7 @@ namespace EVNELOR.Data
         {
             string result;
             Regex regex = new Regex(@"【特許請求の範囲】");
-            string endStrings = @"(\(|【|図|【|<発明の詳細な説明>|【発明の詳細な説明】)+";
+            string endStrings = @"(\(|図|<発明の詳細な説明>|【発明の詳細な説明】)+";
 
             // Input without the claims heading gives an empty string, which then splits into zero
             // claims.
@@ -132,8 +132,8 @@ namespace EVNELOR.Data
             Regex endStringRegex = new Regex(endStrings);
             Match endStringMatch = endStringRegex.Match(result);
 
-            // The end pattern also matches "(" and "図", so the claims text is cut at the first
-            // such character after the heading.
+            // The claims text is cut at the description heading, or at the first "(" or "図"
+            // after the heading.
             string enString = endStringMatch.Value;
             if (enString == string.Empty)
             {
@@ -152,17 +152,15 @@ namespace EVNELOR.Data
         /// </summary>
         private void SplitClaims(string aclaim)
         {
-            Regex ClaimRegex = new Regex(@"【請求項\d+】");
+            Regex ClaimRegex = new Regex(@"(【請求項\d+】)");
             string[] claim_parsed = ClaimRegex.Split(aclaim);
-            // Split with a regex that has no capture group returns the text before the first
-            // header plus one segment per header. For example, 3 headers give 4 parts, 4/2 = 2
-            // claims, so the last claim is dropped.
+            // Split keeps the captured header, so the parts are: the text before the first header,
+            // then header and claim text in turn. For example, 3 headers give 7 parts, 7/2 = 3.
             int iLength = claim_parsed.Length / 2;
             ClaimItem[] _Claims = new ClaimItem[iLength];
             for (int i = 0; i < iLength; i++)
             {
-                // Reads parts 2, 4, and so on, so claim i is taken from part 2i+2 rather than the
-                // part that follows its own header.
+                // Part 2i+1 is the header of claim i and part 2i+2 its text.
                 string claim2 = DeleteHeadedCRLF(claim_parsed[2 * i + 2]);
                 // Claims are numbered by position from 1, not by the number in their header.
                 _Claims[i] = new ClaimItem(i + 1, claim2, RegardDoubleSlashAsComment, RegardBracketAsComment);
@@ -193,7 +191,7 @@ namespace EVNELOR.Data
         public ClaimItem GetClaimItem(int claimNumber)
         {
             // Returns null when no claim has that number.
-            return (Claims.FirstOrDefault(n => n.Number == claimNumber));
+            return (Claims.FirstOrDefault(n => n.ClaimNumber == claimNumber));
         }
     }
 }

@@ -54,5 +54,30 @@ namespace EVNELOR.Data
         public const string ConfigInitializedTile = "設定ファイルの初期化完了";
         public const string ConfigInitializedText = "設定ファイルを初期化しました。\r\nFUGOの再起動を試して下さい。";
         #endregion
+
+        #region Regex
+        /// <summary>英数字（英語の割合を数える文字）</summary>
+        public const string EngSentence = @"[0-9a-zA-Z\.\,\s]";
+        /// <summary>制御文字「\u001c」</summary>
+        public const string RegyUnsignedEscapeSequence = @"\u001c";
+        /// <summary>貼り付けた図面などの埋め込みオブジェクト（U+FFFC）</summary>
+        public const string RegyUnsignedPNG = @"\uFFFC";
+        /// <summary>段落番号の後ろ（同じ行）にあるコメント。{0}=段落番号の桁数、{1}=改行</summary>
+        public const string CommentTreatmentAfterParagraphNumber = @"(?<=【[0-9０-９]{{{0}}}】)[^{1}]+";
+        /// <summary>「//」以降、行末までのコメント（呼び出し側で改行を付けます）</summary>
+        public const string CommentTreatmentAfterDoubleSlash = @"[ \t　]*(?://|／／)[^\r\n]*\r?";
+        /// <summary>行頭が「#」の行（コメント行）</summary>
+        public const string CommentLineHead = @"^[#＃][^\r\n]*\r?\n?";
+        /// <summary>二重の角括弧で囲んだコメント（複数行可）</summary>
+        public const string CommentSquareBracket = @"\[\[.*?\]\]|［［.*?］］";
+        /// <summary>最初の書類名より前の部分</summary>
+        public const string BeginningSpace = @"^.*?(?=【書類名】)";
+        /// <summary>J-PlatPat（2020年以降）の公報PDFの書誌の先頭</summary>
+        public const string DocumentHeadSqureBlacketForJPlatPat = @"\(19\)【発行国】";
+        /// <summary>その他の公報PDFの書誌の先頭</summary>
+        public const string DocumentHeadSqureBlacketForOtherPdf = @"【発行国】日本国特許庁（ＪＰ）";
+        /// <summary>J-PlatPatからコピーした文章にある要約の見出し</summary>
+        public const string ForJPlatPatTriming = "要　　　　約";
+        #endregion
     }
 }

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
 using EVNELOR.Action.CheckNumbers;
 using EVNELOR.Action.SpellCheck;
 using EVNELOR.Data.Claims;
 using EVNELOR.Data.Descriptions;
-using GALNOTO.Nlp.HMM.Utility;
-using GALNOTO.Nlp.Utility;
-using EVNELOR.Action.Spliter.Model;
 
 namespace EVNELOR.Data {
     public partial class Description : IDescription {
@@ -28,5 +26,28 @@ namespace EVNELOR.Data {
                 }
             }
         }
+
+        /// <summary>
+        /// English claims; null for a Japanese specification (its claims are ClaimStruct).
+        /// </summary>
+        public ClaimCollectionEn<IClaimItem> ClaimCollection => DescriptionEn?.ClaimCollection;
+
+        /// <summary>
+        /// The means and embodiment paragraphs in order, each once, with claim headings
+        /// (【請求項ｎ】) removed from their text.
+        /// </summary>
+        public IEnumerable<Paragraph> GetMeansEmbodimentWithoutClaimNumber() {
+            var claimHeading = new System.Text.RegularExpressions.Regex(@"【請求項\d+】");
+            return (Means ?? new List<Paragraph>()).Concat(Embodiment ?? new List<Paragraph>())
+                .GroupBy(p => p.Number).Select(g => g.First())
+                .OrderBy(p => p.Number)
+                .Select(p => new Paragraph(p.Number, claimHeading.Replace(p.Text, string.Empty)));
+        }
+
+        /// <summary>
+        /// The count of paragraphs GetMeansEmbodimentWithoutClaimNumber walks, less one (the
+        /// number the last one gets when they are counted from 0).
+        /// </summary>
+        public int CutMeansParagraphCount => GetMeansEmbodimentWithoutClaimNumber().Count() - 1;
     }
 }

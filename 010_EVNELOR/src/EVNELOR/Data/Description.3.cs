@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EVNELOR.Data.Descriptions;
-using Zipangu;
 
 namespace EVNELOR.Data
 {
@@ -24,9 +23,14 @@ namespace EVNELOR.Data
 
             for (var i = 0; i < ParagraphCount; i++)
             {
-                var para = _list[i];
+                var para = paragraphList[i];
                 yield return para;
             }
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return ((IEnumerable<string>)this).GetEnumerator();
         }
     }
 }

@@ -15,7 +15,7 @@ namespace EVNELOR.Data
     /// Parsed patent specification. Japanese text is split into paragraphs here, while English text
     /// is passed on to DescriptionEnglish.
     /// </summary>
-    public class Description : IDescription
+    public partial class Description : IDescription
     {
         IEnumerable<Paragraph> EmbodimentParagraphs;
         IEnumerable<Paragraph> MeansParagraphs;
@@ -201,7 +201,7 @@ namespace EVNELOR.Data
                 // Throws if the end comes before the begin. Paragraphs are read through
                 // GetParagraph, which throws for an index outside the list.
                 return Enumerable.Range(BeginBackground, EndBackground - BeginBackground + 1)
-                    .Select(n => CreateParagraph(n)).ToList();
+                    .Select(n => ParagraphAt(n)).ToList();
             }
         }
 
@@ -376,15 +376,15 @@ namespace EVNELOR.Data
         void SplitParagraphs(string data)
         {
             string[] buf;
-            // Matches bracketed numbers such as [0001-0002] in half-width, full-width or
-            // tortoise-shell brackets. Each one becomes a separator line that ends the current
-            // paragraph.
-            var escapeText = @"(\[|〔|［)\d{4}(\-\d{4})(\]|〕|］)";
+            // Matches bracketed numbers such as 【０００１】, [0001] or [0001-0002] in lenticular,
+            // half-width, full-width or tortoise-shell brackets. Each one is put on a line of its
+            // own, which ends the current paragraph.
+            var escapeText = @"(【|\[|〔|［)\d{4}(\-\d{4})?(】|\]|〕|］)";
             var newLine = Environment.NewLine;
             var regex = new Regex(escapeText);
             // Splits only on Environment.NewLine, so text that uses only "\n" comes out as one
             // piece.
-            buf = regex.Replace(data, Environment.NewLine + "FS" + Environment.NewLine)
+            buf = regex.Replace(data, Environment.NewLine + "$0" + Environment.NewLine)
                 .Split(new string[] { newLine }, StringSplitOptions.RemoveEmptyEntries);
 
             var sb = new StringBuilder();
@@ -392,8 +392,7 @@ namespace EVNELOR.Data
 
             foreach (var str in buf)
             {
-                // The replaced separator lines read "FS" and no longer match this pattern, so only
-                // a bracketed number that survived the replacement starts a new paragraph.
+                // A marker line starts a new paragraph; the marker itself is not kept in the text.
                 if (regex.IsMatch(str))
                 {
                     paragraphList.Add(sb.ToString());
@@ -403,7 +402,7 @@ namespace EVNELOR.Data
                     // up with the list index.
                     if (isUsed)
                     {
-                        var n = str.ToInt();
+                        var n = Regex.Match(str, @"\d{4}").Value.ToInt();
                         for (int i = 1; i < n; i++)
                         {
                             paragraphList.Add(string.Empty);
@@ -577,12 +576,11 @@ namespace EVNELOR.Data
                 int index2 = regex2.Match(src).Index;
                 result = src.Substring(index2);
 
-                // The abstract ends at the first line that starts with 【; because the 【要約書】
-                // heading itself matches at index 0, the result can be empty.
+                // The abstract ends at the next line with a 【 after the 【要約書】 heading itself.
                 var regLine = new Regex(@"(?!【【)(【)(．)*(.)*(\r|\n)");
-                if (regLine.IsMatch(result))
+                if (regLine.IsMatch(result, 1))
                 {
-                    result = result.Substring(0, regLine.Match(result).Index);
+                    result = result.Substring(0, regLine.Match(result, 1).Index);
                 }
 
                 Abstract = result;
@@ -602,14 +600,6 @@ namespace EVNELOR.Data
                 }
             });
             return s;
-        }
-
-        public IEnumerable<string> Paragraph
-        {
-            get
-            {
-                return new List<string>();
-            }
         }
 
         public string GetParagraph(int num)
@@ -638,7 +628,7 @@ namespace EVNELOR.Data
             for (int i = 0; i < ParagraphCount; i++)
             {
                 var data = paragraphList[i];
-                if (data.Contains("【" + embodimentHeading + "】") || data.Contains("【発明を実施するための最良の形態】") || data.Contains("【発明の実施の形態】"))
+                if (data.Contains(embodimentHeading) || data.Contains("【発明を実施するための最良の形態】") || data.Contains("【発明の実施の形態】"))
                 {
                     return i;
                 }
@@ -700,7 +690,7 @@ namespace EVNELOR.Data
         /// <returns></returns>
         private int FindEndBackground()
         {
-            var r = new Regex(@"【" + headerTitleBackground + @"】");
+            var r = new Regex(headerTitleBackground);
 
             // Searching starts at the background start, so the end index is never smaller than the
             // start.
@@ -746,7 +736,7 @@ namespace EVNELOR.Data
             for (int i = 0; i < ParagraphCount; i++)
             {
                 int nextpara = 0;
-                if (paragraphList[i].Contains("【" + figureHeading + "】"))
+                if (paragraphList[i].Contains(figureHeading))
                 {
                     // At the last paragraph, nextpara stays on the heading paragraph itself.
                     nextpara = i + 1 < ParagraphCount ? i + 1 : i;
@@ -773,7 +763,7 @@ namespace EVNELOR.Data
         {
             for (int i = 0; i < ParagraphCount; i++)
             {
-                if (paragraphList[i].Contains("【" + meansHeading + "】"))
+                if (paragraphList[i].Contains(meansHeading))
                 {
                     // The means start at the paragraph after the heading.
                     return i + 1;
@@ -783,7 +773,7 @@ namespace EVNELOR.Data
         }
 
         // 段落を受け取り処理
-        Paragraph CreateParagraph(int i)
+        public Paragraph ParagraphAt(int i)
         {
             return new Paragraph(i, GetParagraph(i));
         }

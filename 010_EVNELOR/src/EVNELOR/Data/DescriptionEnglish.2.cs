@@ -22,5 +22,10 @@ namespace EVNELOR.Data
                 }
             }
         }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return ((IEnumerable<string>)this).GetEnumerator();
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace EVNELOR.Data
     /// Splits English patent text into claims, abstract and description sections and into
     /// paragraphs, then builds the claim collection from the claims text.
     /// </summary>
-    public class DescriptionEnglish : IDescription
+    public partial class DescriptionEnglish : IDescription
     {
         private string sourceText;
         private List<string> paragraphs = new List<string>();
@@ -235,6 +235,18 @@ namespace EVNELOR.Data
             return this.Body[num];
         }
         public Language Language => Language.English;
+        /// <summary>
+        /// The paragraph's text for sentence work (the same as GetParagraph).
+        /// </summary>
+        public string GetSentence(int num) => this.GetParagraph(num);
+        /// <summary>
+        /// The name of the file the text came from; empty when it was not read from a file.
+        /// </summary>
+        public string FileName { get; set; } = string.Empty;
+        /// <summary>
+        /// The text with markup tags (&lt;...&gt;) removed.
+        /// </summary>
+        public string TextNoTag => Regex.Replace(this.Text, @"<[^<>]*>", string.Empty);
         /// <summary>
         /// Two empty entries come first, so paragraph n of Body sits at position n + 2 of this
         /// sequence.

@@ -1,4 +1,3 @@
-using EVNELOR.Interface;
 using EVNELOR.FormMainSupport;
 using System;
 using System.Text.RegularExpressions;

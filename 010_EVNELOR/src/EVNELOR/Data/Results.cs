@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using EVNELOR.Action.CreateMap;
+using static EVNELOR.Action.CreateMap;
 using EVNELOR.Action.ExternalTools;
 using EVNELOR.Action.CheckNumbers;
 using EVNELOR.Data.Result;
@@ -72,6 +72,11 @@ namespace EVNELOR.Data
         /// 数字チェック結果を格納するクラスです。
         /// </summary>
         public NumbersCheckResults NumbersCheckResult= new NumbersCheckResults();
+
+        /// <summary>
+        /// 用語集などの設定データです。
+        /// </summary>
+        public EVNELOR.ConfigData.ConfigDataSet ConfigData { get; } = new EVNELOR.ConfigData.ConfigDataSet();
 
         /// <summary>
         /// 出願書類予備チェックのリストです。

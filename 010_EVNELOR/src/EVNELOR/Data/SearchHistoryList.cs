@@ -1,4 +1,4 @@
-using EVNELOR.Action.SearchWord;
+using static EVNELOR.Action.SearchWord;
 using System;
 using System.Collections.Generic;
 using System.Linq;

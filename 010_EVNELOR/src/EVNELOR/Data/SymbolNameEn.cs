@@ -74,6 +74,31 @@ namespace EVNELOR.Data
         }
 
         /// <summary>
+        /// コンストラクター③（記号を参照する記載から作ります）
+        /// </summary>
+        /// <param name="fileName">明細書のファイル名</param>
+        /// <param name="symbol">符号</param>
+        /// <param name="textNoTag">タグを除いた明細書の本文</param>
+        /// <param name="nameRaw">記号を参照する記載（名称の初期値）</param>
+        /// <param name="note">備考</param>
+        public SymbolNameEn(string fileName, string symbol, string textNoTag, string nameRaw, string note)
+            : this(nameRaw, symbol)
+        {
+            FileName = fileName;
+            TextNoTag = textNoTag;
+            Note = note;
+        }
+
+        /// <summary>明細書のファイル名</summary>
+        public string FileName { get; }
+
+        /// <summary>タグを除いた明細書の本文</summary>
+        public string TextNoTag { get; }
+
+        /// <summary>備考</summary>
+        public string Note { get; }
+
+        /// <summary>
         /// 符号のプロパティです。
         /// </summary>
         public string Symbol => _symbol;
@@ -154,13 +179,13 @@ namespace EVNELOR.Data
         /// <returns>ソート用文字列</returns>
         private string ConvertRegObj(string symbol)
         {
-            // Full-width letters and digits become half-width first, so the digit regex and the
-            // switch see the normalised string.
+            // Full-width letters and digits become half-width first; the switch then maps any
+            // digit left in full width, and a half-width digit keeps its own value.
             var smb = symbol.ToHankaku();
             Regex regObj = new Regex(@"\d");
             smb = regObj.Replace(smb, _ =>
             {
-                int res = 0;
+                int res = _.Value[0] >= '0' && _.Value[0] <= '9' ? _.Value[0] - '0' : 0;
                 switch (_.Value)
                 {
                     case "１": res = 1; break;

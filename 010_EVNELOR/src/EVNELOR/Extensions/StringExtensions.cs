@@ -93,5 +93,23 @@ namespace EVNELOR.Extensions
             // Only ASCII-range characters are narrowed; kana are left as they are.
             return Zipangu.CharConversion.Convert(str, KanaConv.None, AsciiConv.ToNarrow);
         }
+
+        /// <summary>
+        /// 先頭の prefix を取り除いた文字列を返すメソッドです（先頭になければそのまま）。
+        /// </summary>
+        public static string RemoveStart(this string str, string prefix)
+            => !string.IsNullOrEmpty(prefix) && str.StartsWith(prefix) ? str.Substring(prefix.Length) : str;
+
+        /// <summary>
+        /// 文字 c を count 個並べた文字列を返すメソッドです（元の文字列は使いません。count が負なら空）。
+        /// </summary>
+        public static string Pad(this string str, int count, char c)
+            => count > 0 ? new string(c, count) : string.Empty;
+
+        /// <summary>
+        /// 語のリストの見出し語を整えるメソッドです（前後の空白を除き、英数字を明細書と同じ全角にします）。
+        /// </summary>
+        public static string NormalizeForLuceneTxtFile(string word)
+            => Zipangu.CharConversion.Convert(word.Trim(), KanaConv.None, AsciiConv.ToWide);
     }
 }

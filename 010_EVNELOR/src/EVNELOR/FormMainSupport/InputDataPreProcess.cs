@@ -228,7 +228,7 @@ namespace EVNELOR.FormMainSupport
 
         private void removeSpaceInSymbolOnly()
         {
-            Regex regObj = new Regex(@"」" + Environment.NewLine + @"♯)特定範囲符号の説明]");
+            Regex regObj = new Regex(@"」" + Environment.NewLine + @"♯\)特定範囲符号の説明]");
             Input = regObj.Replace(Input, @"（００） ");
         }
     }

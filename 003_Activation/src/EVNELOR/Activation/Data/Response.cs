@@ -1,4 +1,5 @@
 using Codeplex.Data;
+using GALNOTO.Models.Data;
 using System;
 using System.Linq;
 

@@ -1,4 +1,6 @@
 using Codeplex.Data;
+using EVNELOR.Activation;
+using GALNOTO.Auth.Models.Models.Data;
 using System;
 using System.Linq;
 
@@ -22,6 +24,11 @@ namespace GALNOTO.Models.Data
         public string LicenseCode1;
 
         public string LicenseCode2;
+
+        /// <summary>
+        /// Options の4桁 (RCTools, Figプランコード, Rewrite, Pro)
+        /// </summary>
+        public LicenseFlag Flag;
 
         public Activate4fugo2Response()
         {
@@ -49,6 +56,7 @@ namespace GALNOTO.Models.Data
                     RCToolsEnabled= flags4[0],
                     LicenseCode1= DPAPI.EncryptWithShuffle(licenseCode1_4),
                     LicenseCode2= DPAPI.EncryptWithShuffle(licenseCode2_4),
+                    Flag= new LicenseFlag((string)json.Options),
                 };
             }
             catch
@@ -70,7 +78,7 @@ namespace GALNOTO.Models.Data
             var licenseCodeExpireDate = DPAPI.DecryptWithShuffle(licenseCode1);
 
             //失効日のチェック
-            var realExpireDateHash = HashHelper.ComputeHash(SaltProvider.GetSalt() + H(expireDate));
+            var realExpireDateHash = SHA256HASH.CreateWithSugar(EvnelorID.CreateEvnelorIDOriginal() + H(expireDate));
             if (licenseCodeExpireDate != realExpireDateHash)
             {
                 return false;
@@ -84,7 +92,7 @@ namespace GALNOTO.Models.Data
             var licenseCodeOption = DPAPI.DecryptWithShuffle(licenseCode2);
 
             //オプションチェック
-            var realOptionHash = HashHelper.ComputeHash(SaltProvider.GetSalt() + H(flags));
+            var realOptionHash = SHA256HASH.CreateWithSugar(EvnelorID.CreateEvnelorIDOriginal() + H(flags));
             if (licenseCodeOption != realOptionHash)
             {
                 return false;
@@ -95,14 +103,14 @@ namespace GALNOTO.Models.Data
         private static object H(string c, string e)
         {
             //ハッシュ化
-            var cHashText = HashHelper.ComputeHash(SaltProvider.GetSalt() + e);
+            var cHashText = SHA256HASH.CreateWithSugar(EvnelorID.CreateEvnelorIDOriginal() + e);
             if (c == cHashText) return c;
             throw new ApplicationException("失効日が変わっています。");
         }
         private static object K(string c, string e)
         {
             //ハッシュ化
-            var cHashText = HashHelper.ComputeHash(SaltProvider.GetSalt() + e);
+            var cHashText = SHA256HASH.CreateWithSugar(EvnelorID.CreateEvnelorIDOriginal() + e);
             if (c == cHashText) return c;
             throw new ApplicationException("オプション値が変わっています。");
         }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using EVNELOR.Extensions;
 using EVNELOR.Data.Descriptions;
 
 namespace EVNELOR.Action.CheckNumbers
@@ -26,7 +27,7 @@ namespace EVNELOR.Action.CheckNumbers
             // Keeps only claims whose number rises over the previous match; e.g. 1, 2, 2, 3 yields
             // 1, 2, 3. prev advances even for dropped matches.
             ret = claimRegex.Matches(descriptionFullText).Cast<Match>()
-                    .Select(m => new CheckNumberResult(Paragraph.ParagraphType.CLAIM, int.Parse( m.Value.Replace(ErrorMessages.TypeString_CheckNumber_ClaimHeader, string.Empty)), m.Index))
+                    .Select(m => new CheckNumberResult(Paragraph.ParagraphType.CLAIM, m.Value.Replace(ErrorMessages.TypeString_CheckNumber_ClaimHeader, string.Empty).ToInt(), m.Index))
                     .Where(m =>
                     {
                         var ret_flag = prev < m.Number;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using EVNELOR.Extensions;
 using EVNELOR.Data.Descriptions;
 
 namespace EVNELOR.Action.CheckNumbers
@@ -43,7 +44,7 @@ namespace EVNELOR.Action.CheckNumbers
             // baseline: 1, 3, 2, 4 keeps 1, 3 and 4.
             int prev = -1;
             ret = claimRegex.Matches(text).Cast<Match>()
-                            .Select(m => new CheckNumberResult( int.Parse(m.Value.Replace(Header, string.Empty)), m.Index))
+                            .Select(m => new CheckNumberResult( m.Value.Replace(Header, string.Empty).ToInt(), m.Index))
                             .Where(m =>
                                 {
                                     var ret_flag = prev < m.Number;

@@ -3,6 +3,7 @@ using EVNELOR.Action.CheckNumbers;
 using EVNELOR.Action.Replace;
 using EVNELOR.Data;
 using EVNELOR.Data.Claims;
+using EVNELOR.Data.Descriptions;
 using COM.Language;
 
 namespace EVNELOR.Action.CheckNumbers {
@@ -17,6 +18,20 @@ namespace EVNELOR.Action.CheckNumbers {
         public string CorrectText; // 正しいであろう番号のテキスト
 
         public bool IsEmpty;
+
+        public int Number; // 見つかった番号
+        public int Index; // テキスト中の位置
+        public bool IsNan; // 番号が読めない
+        public Paragraph.ParagraphType Type; // 番号の種類
+
+        public CheckNumberResult(int number, int index) : this() {
+            Number = number;
+            Index = index;
+        }
+
+        public CheckNumberResult(Paragraph.ParagraphType type, int number, int index) : this(number, index) {
+            Type = type;
+        }
     }
 
     public partial class CheckParagraphNumbers { 
@@ -26,9 +41,9 @@ namespace EVNELOR.Action.CheckNumbers {
         private IEnumerable<CheckNumberResult> GetParagraphResults() {
             //段落の数だけ繰り返す。
             //0は段落番号なしなので、1から。
-            for (int i = 1; i < description.ParagraphCount; i++) {
-                string t = description.GetParagraph(i);
-                RemoveNoise(ref t);
+            for (int i = 1; i < description_.ParagraphCount; i++) {
+                string t = description_.GetParagraph(i);
+                _replace(ref t);
                 if (t.Length < 1) {
                     yield return new CheckNumberResult {
                         Current = i,

@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using EVNELOR.Extensions;
 using EVNELOR.Data;
 using EVNELOR.Data.Descriptions;
 using EVNELOR.Data.Result;
 
 namespace EVNELOR.Action.CheckNumbers
 {
-    public class CheckParagraphNumbers
+    public partial class CheckParagraphNumbers
     {
         private readonly Description description_;
 
@@ -39,7 +40,8 @@ namespace EVNELOR.Action.CheckNumbers
 
         public IEnumerable<CheckNumberResult> GetIllegalParagraph(string text)
         {
-            int prev = -1;
+            // Paragraph numbers start at 1, so the number before the first is 0.
+            int prev = 0;
             // Lazy query: prev is captured, so enumerating the result twice would start from the
             // last number of the first pass.
             return regNumber_.Matches(text).Cast<Match>()
@@ -49,7 +51,7 @@ namespace EVNELOR.Action.CheckNumbers
                                         .Replace(ErrorMessages.TypeString_CheckNumber_ParagraphNumber, string.Empty),
                                 Index = m.Index
                             })
-                            .Select(m => new CheckNumberResult(int.Parse(m.Value), m.Index))
+                            .Select(m => new CheckNumberResult(m.Value.ToInt(), m.Index))
                             .Where(m =>
                                 {
                                     // Reports every paragraph number that is not exactly one more
@@ -87,7 +89,7 @@ namespace EVNELOR.Action.CheckNumbers
                         Value = regNumberReferece_.Replace(m.Value, string.Empty)
                                         .Replace(ErrorMessages.TypeString_CheckNumber_ParagraphNumber, string.Empty),
                         Index = m.Index
-                    }).Where(m=>int.Parse(m.Value)!= curParNumber))
+                    }).Where(m=>m.Value.ToInt()!= curParNumber))
                
                 {
                     yield return new CheckNumberResult(  curParNumber,match.Index);

@@ -39,14 +39,14 @@ namespace EVNELOR.Action.Claim
             {
                 if (isDependClaimText(claimText))
                 {
-                    var text = @"の";
+                    var text = @"請求項";
 
                     var info = new AlertInfo
                     {
                         Message = DialogTexts.AlertDependClaimNumberDependent,
                         Level = AlertInfo.AlertLevel.Critical
                     };
-                    // Only "の" is highlighted, as a plain word rather than a regex.
+                    // Only "請求項" is highlighted, as a plain word rather than a regex.
                     info.SetErrorWords(new List<string> { text }, new List<string>(), false, RegexOptions.None);
 
                     return info;
@@ -63,7 +63,7 @@ namespace EVNELOR.Action.Claim
                     Level = AlertInfo.AlertLevel.Critical
                 };
 
-                info.SetErrorWords(new List<string> { @"の", zenkaku }, new List<string>(), false, RegexOptions.None);
+                info.SetErrorWords(new List<string> { @"請求項", zenkaku }, new List<string>(), false, RegexOptions.None);
 
                 return info;
             }
@@ -77,7 +77,7 @@ namespace EVNELOR.Action.Claim
         /// <returns>指定している場合<c>true</c>そうでない場合<c>false</c></returns>
         private bool isDependClaimText(string claim)
         {
-            return claim.Contains(@"の");
+            return claim.Contains(@"請求項");
         }
 
         /// <summary>

@@ -22,9 +22,9 @@ namespace EVNELOR.Action.Claim
         /// <param name="inventionNameInDescription">明細書の発明の名称のテキスト</param>
         public CheckInventionName(string inventionNameInDescription)
         {
-            // Each run of the listed connective characters becomes a space, so a name is split
-            // into parts at 等, の, 及び, 又, に係る and similar.
-            var replaceRegex = new Regex(@"[等の及び又に係る]{1,}");
+            // Each run of the listed connective words becomes a space, so a name is split
+            // into parts at 等, の, 及び, 又は and に係る.
+            var replaceRegex = new Regex(@"(等|の|及び|又は|に係る)+");
             setList(
                         replaceRegex.Replace(
                                     (inventionNameInDescription.Trim()),

@@ -128,7 +128,7 @@ namespace EVNELOR.Action.Claim
             if (DependentClaims.Any())
             {
                 targetNums = DependentClaims
-                    .Where(c => c.ClaimElementOrderSet.ContainsClaimElementValue(element))
+                    .Where(c => c.ClaimElements.Contains(element))
                     .Select(c => c.ClaimNumber).ToList();
                 // If no dependent contains the element the list stays empty, so the result is
                 // neither read from nor written to the cache.
@@ -159,7 +159,7 @@ namespace EVNELOR.Action.Claim
 
             if (judgeType != CheckZenkiResult.ErrorType.エラーなし)
             {
-                retList.Add(element, judgeType.ToString());
+                retList.Add(element, CheckZenkiResult.ConvertToErrorMessage(judgeType));
             }
 
             if (targetNums.Any())
@@ -223,9 +223,9 @@ namespace EVNELOR.Action.Claim
                 string 修飾付前記 = PickupClaimElementsCommon.regex前記;
                 string escapeElement = Regex.Escape(element);
                 Regex elementRegex = new Regex(escapeElement);//エスケープ要注意
-                // The 的-tolerant pattern is used only on the later text; the earlier text uses the
-                // strict pattern.
-                Regex 修飾付前記_element_RegEx = new Regex(修飾付前記 + @"的?" + escapeElement);
+                // In the later text the element is counted twice: written without 前記 (nor 前記…的)
+                // and written with 前記; the earlier text uses the strict 前記 pattern.
+                Regex 修飾付前記_element_RegEx = new Regex(@"(?<!" + 修飾付前記 + @"的?)" + escapeElement);
                 Regex 前記_element_RegEx = new Regex(修飾付前記 + escapeElement);
                 MatchCollection elementMc = elementRegex.Matches(before);
                 MatchCollection beforePlusElementMc = 前記_element_RegEx.Matches(before);

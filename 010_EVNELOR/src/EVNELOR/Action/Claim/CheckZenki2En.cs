@@ -47,17 +47,17 @@ namespace EVNELOR.Action.Claim
                 bool exist対象 = targetNums.Any(x => x.ClaimElements.Contains(element));
 
                 var elementOrders = input.ClaimElementOrderList;
-                var containMe = elementOrders.Where(x => x.ClaimElementText == element).ToList();
+                var containMe = elementOrders.Where(x => x.Element == element).ToList();
 
-                // Since containMe holds only entries whose text equals element, containMe_word is
-                // non-empty only when element itself equals Q_WORD.
-                var containMe_word = containMe.Where(x => x.ClaimElementText == EnConst.Q_WORD).ToList();
-                var containMe_element = containMe.Where(x => x.ClaimElementText != EnConst.Q_WORD).ToList();
+                // containMe is split by determiner: occurrences written with Q_WORD ("said") and
+                // bare occurrences.
+                var containMe_word = containMe.Where(x => x.deteminer == EnConst.Q_WORD).ToList();
+                var containMe_element = containMe.Where(x => x.deteminer != EnConst.Q_WORD).ToList();
 
                 // Nothing in the dependents and no 前記 word in this claim means there is nothing to
                 // check.
                 if (!targetNums.Any(x => x.ClaimElementOrderList.Any(
-                                            y => y.ClaimElementText == element /* my対象要素を含んでいるかどうか */
+                                            y => y.Element == element /* my対象要素を含んでいるかどうか */
                                          ))
                     && containMe_word.Count == 0)
                 {

@@ -60,16 +60,16 @@ namespace EVNELOR.Action.Claim
             }
 
             //前記の検索前処理
-            var i = string.Join("■", ClaimStruct.Claims.Select(x => x.ClaimSentence));
+            var i = string.Join("■", ClaimStruct.Claims.Select(x => x.TextForZenkiCheck));
             // CheckZenki2Cache is shared static state; it is cleared and rebuilt on every call, so
             // two checks running at once would overwrite each other's element sets.
             CheckZenki2Cache.Clear();
 
             //対象の請求項全体でキーとなる要素
-            CheckZenki2Cache.Elements = ClaimStruct.Claims.SelectMany(x => x.CapturedElements).Concat(userRegisteredElements).Distinct().ToList();
+            CheckZenki2Cache.Elements = ClaimStruct.Claims.SelectMany(x => x.ClaimElements).Concat(userRegisteredElements).Distinct().ToList();
 
             //対象の請求項全体でキーとなる、親と子が意味的に重複する可能性のある要素
-            CheckZenki2Cache.ElementsUncertainly = ClaimStruct.Claims.SelectMany(x => x.CapturedElements).Distinct().Where(x => CheckZenki2Cache.Elements.All(y => !x.Contains(y))).Where(x => !x.Contains(ConstRegex.searchException)).ToList();
+            CheckZenki2Cache.ElementsUncertainly = ClaimStruct.Claims.SelectMany(x => x.ClaimElements).Distinct().Where(x => CheckZenki2Cache.Elements.All(y => !x.Contains(y))).Where(x => !x.Contains(ConstRegex.searchException)).ToList();
 
             //対象の請求項全体でキーとなる要素かつ、特異表現（親と子の関係性がない）で組成されるユニークな要素
             var uniquelyElements = GetUniquelyElements(i);
@@ -85,7 +85,7 @@ namespace EVNELOR.Action.Claim
             ClaimStruct.Claims = sga.Execute();
 
             //親請求項番号が存在する場合は、対象要素を作成し、前記の記載チェックを行う
-            return ClaimStruct.Claims.SelectMany(x => x.CapturedElements).Select(y => this.GetHigherZengiCheckResult(y)).Where(z=>z.containsError).ToList();
+            return ClaimStruct.Claims.SelectMany(x => x.ClaimSequences).Select(y => this.GetHigherZengiCheckResult(y)).Where(z=>z.containsError).ToList();
         }
 
         /// <summary>
@@ -155,13 +155,13 @@ namespace EVNELOR.Action.Claim
         }
 
         /// <summary>
-        /// The header is dash-separated claim numbers, such as "1-3-5": claims 1 and 3 are the
+        /// The header is comma-separated claim numbers, such as "1,3,5": claims 1 and 3 are the
         /// ancestors and 5 is the claim checked. A non-numeric part throws, and a number outside
         /// 1..Count throws on the index.
         /// </summary>
         private CheckResultItem GetHigherZengiCheckResult(string i)
         {
-            var clNumbers = i.Split('-').Select(x => int.Parse(x)).ToArray();
+            var clNumbers = i.Split(',').Select(x => int.Parse(x)).ToArray();
             var higherClaims = new List<ClaimItem>();
 
             for (int j = 0; j < clNumbers.Length - 1; j++)

@@ -23,9 +23,9 @@ namespace EVNELOR.Action.Claim
             var sga = new ClaimSeqenceGeneratorEn();
             claims = sga.Execute(claims);
 
-            // AsOrdered keeps results in the order of the captured elements even though checks run
+            // AsOrdered keeps results in the order of the claim chains even though checks run
             // in parallel; every check only reads the shared collection.
-            return claims.SelectMany(x => x.CapturedElements).AsParallel().AsOrdered().Select(i => GetHigherZengiCheckResult(i, claims)).Where(x=>x.containsError).ToList();
+            return claims.SelectMany(x => x.ClaimSequences).AsParallel().AsOrdered().Select(i => GetHigherZengiCheckResult(i, claims)).Where(x=>x.containsError).ToList();
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace EVNELOR.Action.Claim
         /// </summary>
         private CheckResultItem GetHigherZengiCheckResult(string i, ClaimCollectionEn<ClaimItemEn> ClaimStruct)
         {
-            var clNumbers = i.Split('-').Select(x => int.Parse(x)).ToArray();
+            var clNumbers = i.Split(',').Select(x => int.Parse(x)).ToArray();
             var currClaim = ClaimStruct.GetClaimItem(clNumbers.Last());
             var higherClaims = new List<ClaimItemEn>();
 

@@ -107,8 +107,8 @@ namespace EVNELOR.Action.Claim
 
             var marked = NodeExtAnalyzer.Marking(confirmed先頭);
             var deletedGomi = NodeExtAnalyzer.DeleteGomi(marked);
-            var is一般名詞 = NodeExtAnalyzer.Check一般名詞(deletedGomi);
-            var is数値 = NodeExtAnalyzer.Check数値(is一般名詞);
+            var is数値 = NodeExtAnalyzer.Check数値(deletedGomi);
+            var is一般名詞 = NodeExtAnalyzer.Check一般名詞(is数値);
 
             // Keeps only general-noun nodes with a surface, restores placeholders, and removes
             // duplicates.

@@ -16,7 +16,7 @@ namespace EVNELOR.Action.Claim
         {
             // Execute must run first on each call: the helper methods below read this static list,
             // so concurrent calls on different inputs would overwrite each other's elements.
-            PickupElements = EVNELOR.Action.Claim.PickupElements.Execute(input);
+            PickupElements = EVNELOR.Action.PickupElements.Execute(input);
 
             // Elements whose modified text equals the original are dropped, so only elements that
             // had some leading qualifier text removed or replaced take part in the result.
@@ -38,7 +38,7 @@ namespace EVNELOR.Action.Claim
         {
             // A modified element is kept only if it appears somewhere in the claim text and is not
             // empty.
-            return eles.Where(p1 => p1.Contains(p))
+            return eles.Where(p1 => p.Contains(p1))
                 .Where(p1 => p1.EndsWith(p1))
                 .Where(p1 => p1.Length > 0);
         }

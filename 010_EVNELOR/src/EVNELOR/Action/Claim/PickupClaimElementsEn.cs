@@ -74,16 +74,15 @@ namespace EVNELOR.Action.Claim
         string DeleteExceptWord(string text)
         {
             Regex regexBy = new Regex(@"[\d] of [ ,\w]+[;,.]", RegexOptions.IgnoreCase);
-            Regex regexSemicolon = new Regex(@"[ ,\w]+;? ", RegexOptions.IgnoreCase);
+            Regex regexSemicolon = new Regex(@"[ ,\w]+; ", RegexOptions.IgnoreCase);
 
             Regex regexStake = new Regex(@"[,]?[ ]?wherein", RegexOptions.IgnoreCase);
 
             string[] exceptAry = ConstTextEn.ExceptWordsInClaim;
 
-            // The joined except words are placed into the pattern without escaping, so any regex
-            // metacharacters in ConstTextEn.ExceptWordsInClaim act as pattern syntax.
+            // The except words are escaped, so markers such as "[1]" are matched literally.
             var regexExcept = new Regex(
-                @"[ ,\w]*(" + string.Join("|", exceptAry) + @")| from[ ,\w]*", RegexOptions.IgnoreCase);
+                @"[ ,\w]*(" + string.Join("|", exceptAry.Select(Regex.Escape)) + @")| from[ ,\w]*", RegexOptions.IgnoreCase);
 
             var regexs = new[] {
                 regexBy, regexSemicolon, regexStake,

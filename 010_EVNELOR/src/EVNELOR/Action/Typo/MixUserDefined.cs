@@ -18,6 +18,12 @@ namespace EVNELOR.Action.Typo
         /// </summary>
         readonly char[] delimiters = { '\t', ' ', '　' };
 
+        // 一覧の行「用語<区切り>メッセージ」の区切り。区切りで警告の重さが決まる
+        internal const string CRITICALFORMAT = "[CRITICAL]";
+        internal const string ERRORFORMAT = "[ERROR]";
+        internal const string WARNINGFORMAT = "[WARNING]";
+        internal const string NOTICEFORMAT = "[NOTICE]";
+
         public MixUserDefined(Description descrip)
         {
             cls_Description = descrip;
@@ -185,6 +191,14 @@ namespace EVNELOR.Action.Typo
         /// <summary>
         /// Passes both language paths; the one used depends on the document language.
         /// </summary>
+        /// <summary>
+        /// 登録語の出現段落から結果を作る（一覧の表示名は登録語、説明はメッセージ）
+        /// </summary>
+        private static VariousItem CreateVariousItem(List<int> paragraphs, Description d, UserDefinedItem item)
+        {
+            return new VariousItem(paragraphs, item.Item, item.Info.Message, item.Possibility, item.Info);
+        }
+
         public List<VariousItem> Search(EvnelorConfig config)
         {
             return Search(config.TypoConfig.MixFilePath, config.TypoConfigEn.MixFilePath);

@@ -49,7 +49,7 @@ namespace EVNELOR.Action.Typo
                     new BracketPair{STR_left = "\\(", STR_right = "\\)"},
                     new BracketPair{STR_left = "「", STR_right = "」"},
                     new BracketPair{STR_left = "｛", STR_right = "｝"},
-                    new BracketPair{STR_left = "「", STR_right = "」"},
+                    new BracketPair{STR_left = "『", STR_right = "』"},
                     new BracketPair{STR_left = "（", STR_right = "）"} };
 
             cls_BracketPair = bracketPairs;

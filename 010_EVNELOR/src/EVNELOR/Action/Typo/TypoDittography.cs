@@ -16,6 +16,8 @@ namespace EVNELOR.Action.Typo
         /// </summary>
         private readonly Description cls_Description;
 
+        private const string MESSAGE_ERROR = "は余分な文字列です";
+
         public TypoDittography(Description descrip)
         {
             cls_Description = descrip;

@@ -15,6 +15,18 @@ namespace EVNELOR.Action.Typo
     {
         private readonly Description cls_Description;
 
+        // 各組の前者は一覧に出す説明、後者は段落を検索する正規表現
+        private const string script = "ひらがなで書くのが望ましい語";
+        private const string hiragana = "(殆ど|所謂|於いて|於ける|且つ|即ち|但し|尚、|出来る|有する事|為に|様な|様に|程度の事)";
+        private const string kanji = "漢字で書くのが望ましい語";
+        private const string katakana = "(ネジ|バネ|ビス穴|カシメ|ツマミ|ミゾ|スキマ|ヒダ|ワレ|キズ)";
+        private const string halfKatakana = "半角カタカナ";
+        private const string fullKatakana = "[\uFF66-\uFF9F]+";
+        private const string foreignNotation = "外来語の表記（ヴ）";
+        private const string foreignPattern = "(ヴァ|ヴィ|ヴェ|ヴォ|ヴ)";
+        private const string SlangNotation = "口語的な表現";
+        private const string slangPattern = "(みたいな|ちゃんと|すごく|とても|いっぱい|ちょっと|だんだん|やっぱり|けれども|なので)";
+
         private readonly int sentencesMixInputLength;
         /// <summary>
         /// When true the orthographic check uses the embodiment-only search instead of the
@@ -77,7 +89,7 @@ namespace EVNELOR.Action.Typo
             // so the right one is chosen first.
             var embodiment = this.cls_Description.IsNonParagraphNumber ? this.cls_Description.DescriptionNonPara.Embodiment : this.cls_Description.Embodiment;
             return embodiment.Where(paragraph => regex.IsMatch(paragraph.Text))
-                    .Select(paragraph => paragraph.Index).ToList();
+                    .Select(paragraph => paragraph.Number).ToList();
         }
 
         private IEnumerable<VariousItem> SearchUnificationOfNotation(string pattern1, string pattern2, VariousItem.Possibility possibility)

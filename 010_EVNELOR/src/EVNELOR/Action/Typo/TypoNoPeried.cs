@@ -20,7 +20,7 @@ namespace EVNELOR.Action.Typo
         /// Matches a word character followed by optional whitespace and at most one non-word
         /// character at a line end.
         /// </summary>
-        private string pattern_noperiod = @"\w\s*\W?$";
+        private string pattern_noperiod = @"\w\s*$";
         #endregion
 
         public TypoNoPeried(Description descrip)
@@ -58,7 +58,7 @@ namespace EVNELOR.Action.Typo
             Regex regex = new Regex(pattern, RegexOptions.Multiline);
             var embodiment = this.cls_Description.IsNonParagraphNumber ? this.cls_Description.DescriptionNonPara.Embodiment : this.cls_Description.Embodiment;
             return embodiment.Where(paragraph => regex.IsMatch(paragraph.Text))
-                .Select(paragraph => paragraph.Index).ToList();
+                .Select(paragraph => paragraph.Number).ToList();
         }
     }
 }

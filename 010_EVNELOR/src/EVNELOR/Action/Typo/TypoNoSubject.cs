@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 
 using EVNELOR.Data.Descriptions;
 using EVNELOR.Data.Result;
+using EVNELOR.Extensions;
 
 namespace EVNELOR.Action.Typo
 {
@@ -43,7 +44,7 @@ namespace EVNELOR.Action.Typo
         public List<VariousItem> Search()
         {
             Regex exclusion = new Regex("（符号の説明）");
-            Regex regex1 = new Regex("代わって");
+            Regex regex1 = new Regex("、?[^、。]*代わって");
 
             // Claim paragraphs are excluded, so only descriptive text is checked.
             var mainParagraphs = _GetParagraphs().Where(paragraph => !CharacterStr.RegexParagraphFromClaim.IsMatch(paragraph.Text));
@@ -55,8 +56,8 @@ namespace EVNELOR.Action.Typo
                 // The reference-sign heading is removed first so that it cannot take part in a
                 // match.
                 string str = exclusion.Replace(item.Text, string.Empty);
-                // The matched text is only the phrase itself, so the subject test sees that phrase
-                // and no surrounding words.
+                // The matched text is the clause that ends with the phrase, so the subject test sees
+                // the words before it.
                 var wordHis = regex1.Matches(str).Cast<Match>().Select(t=>t.Value)
                     .Where(t => !_IsSubjectAlive(t))
                     .Where(t => !String.IsNullOrEmpty(t))
@@ -156,7 +157,7 @@ namespace EVNELOR.Action.Typo
         /// <summary>
         /// The config is ignored, and the check runs the same for every configuration.
         /// </summary>
-        public override List<VariousItem> Search(GALNOTO.Config.EvnelorConfig config)
+        public List<VariousItem> Search(EvnelorConfig config)
         {
             return Search();
         }

@@ -87,8 +87,8 @@ namespace EVNELOR.Action.Typo
             var regex = new Regex("商標|称呼|人物|商標");
             // Each word is kept in two forms, trimmed and with all spaces removed. For example,
             // "Foo Bar" gives both "Foo Bar" and "FooBar".
-            var trimmed = list.Select(item => item.Trim()).Select(item => regex.Replace(item, "$1$2"));
-            var unspaced = list.Select(item => item.Replace(" ", String.Empty)).Select(item => regex.Replace(item, "$1$2"));
+            var trimmed = list.Select(item => item.Trim()).Select(item => regex.Replace(item, string.Empty));
+            var unspaced = list.Select(item => item.Replace(" ", String.Empty)).Select(item => regex.Replace(item, string.Empty));
 
             var output = new List<string>();
             output.AddRange(trimmed);
@@ -116,7 +116,7 @@ namespace EVNELOR.Action.Typo
 
         private IEnumerable<String> _GetTrademarkWords(TradeMarkDictionary dictionary) => _ReadTrademarkFile(dictionary.Path);
 
-        public override List<VariousItem> Search(EvnelorConfig config)
+        public List<VariousItem> Search(EvnelorConfig config)
         {
             var list = CreateTrademarkList(config.TypoConfig.TradeMarkDictionaries);
             return Search(list);
@@ -140,17 +140,17 @@ namespace EVNELOR.Action.Typo
 
             if (new Regex(hiragana).IsMatch(word))
             {
-                tempOut = @"(" + hiragana + @")";
+                tempOut = @"(" + hiragana + @")*";
                 searchOut = hiragana + "|";
             }
             else if (new Regex(katakana).IsMatch(word))
             {
-                tempOut = @"(" + katakana + @")";
+                tempOut = @"(" + katakana + @")*";
                 searchOut = katakana + "|";
             }
             else if (new Regex(alphabet).IsMatch(word))
             {
-                tempOut = @"(" + alphabet + @")";
+                tempOut = @"(" + alphabet + @")*";
                 searchOut = alphabet + "|";
             }
 

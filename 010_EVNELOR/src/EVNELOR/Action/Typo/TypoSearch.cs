@@ -34,7 +34,7 @@ namespace EVNELOR.Action.Typo
 
         #region 被参照メソッド
 
-        public List<VariousItem> Search(int threthouldCharacterNumber, Boolean onlyEmbodiment, GALNOTO.Config.EvnelorConfig config)
+        public List<VariousItem> Search(int threthouldCharacterNumber, Boolean onlyEmbodiment, EvnelorConfig config)
         {
             var items = new List<VariousItem>();
 
@@ -62,7 +62,7 @@ namespace EVNELOR.Action.Typo
         }
 
 
-        public override List<VariousItem> Search(EvnelorConfig config)
+        public List<VariousItem> Search(EvnelorConfig config)
         {
             return Search(config.TypoConfig.threthouldCharacterNumber, config.TypoConfig.EnableOnlyEmbodiment, config);
         }

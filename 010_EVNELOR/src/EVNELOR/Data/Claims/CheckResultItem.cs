@@ -7,5 +7,10 @@ namespace EVNELOR.Data.Claims
     {
         public string headerTitle;
         public CheckResultList CheckResultList;
+
+        /// <summary>
+        /// True when the result list has entries.
+        /// </summary>
+        public bool containsError => CheckResultList != null && CheckResultList.List.Count > 0;
     }
 }

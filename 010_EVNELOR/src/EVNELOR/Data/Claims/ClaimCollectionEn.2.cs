@@ -1,9 +1,5 @@
-using EVNELOR.Action.SpellCheck.English;
-using GALNOTO.Nlp.HMM.English.Morph;
-using GALNOTO.Nlp.English.POSTag;
 using System;
 using System.Collections.Generic;
-using GALNOTO.Nlp.Utility;
 
 namespace EVNELOR.Data.Claims {
     /// <summary>
@@ -35,6 +31,7 @@ namespace EVNELOR.Data.Claims {
     /// </summary>
     public enum DependType {
         Independent,
+        IndependentClaim = Independent,
         Single,
         Multiple,
         MultipleMultiple,

@@ -204,7 +204,7 @@ namespace EVNELOR.Data.Claims
                 else
                     input = claimText;
 
-                Regex regex2 = new Regex("(請求項|特許請求の範囲【請求項)(?<number>([1-9][0-9]?[0-9]?)|[一二三四五六七八九十][百十]?)[\\]】]*", RegexOptions.Multiline);
+                Regex regex2 = new Regex("(?:請求項|特許請求の範囲【請求項)(?<number>(?:[1-9][0-9]?[0-9]?)|[一二三四五六七八九十][百十]?)[\\]】]*", RegexOptions.Multiline);
                 // Split keeps the captured number group, so the array goes text, number, text, and
                 // so on; element 0 is the text before the first header.
                 string[] array = regex2.Split(input);

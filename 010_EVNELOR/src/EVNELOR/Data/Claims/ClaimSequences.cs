@@ -39,8 +39,8 @@ namespace EVNELOR.Data.Claims
         }
 
         /// <summary>
-        /// Turns each "a:b:c" sequence into a queue of ints; a part like "2-5" puts only its start
-        /// in the queue.
+        /// Turns each "a:b:c" or "a,b,c" sequence (ClaimCollectionEn joins with ":", the sequence
+        /// generators with ",") into a queue of ints; a part like "2-5" puts only its start in the queue.
         /// </summary>
         public List<Queue<int>> ToListOfQueue()
         {
@@ -48,7 +48,7 @@ namespace EVNELOR.Data.Claims
             this.GetSeqs().ForEach((Action<string>)(i =>
             {
                 Queue<int> queue = new Queue<int>();
-                foreach (string[] strArray in ((IEnumerable<string>)i.Split(':')).Select<string, string[]>((Func<string, string[]>)(r => r.Split('-'))).ToList<string[]>())
+                foreach (string[] strArray in ((IEnumerable<string>)i.Split(':', ',')).Select<string, string[]>((Func<string, string[]>)(r => r.Split('-'))).ToList<string[]>())
                 {
                     switch (strArray.Length)
                     {

@@ -127,5 +127,14 @@ namespace EVNELOR.Data.Descriptions
         /// </summary>
         public string FullText
             => this.Number.ToParagraphFormat() + Environment.NewLine + this.Text;
+
+        /// <summary>
+        /// 番号の種類（段落番号・請求項番号）
+        /// </summary>
+        public enum ParagraphType
+        {
+            PARAGRAPH,
+            CLAIM,
+        }
     }
 }

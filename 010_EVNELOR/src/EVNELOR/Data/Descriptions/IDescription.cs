@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using GALNOTO.Nlp.HMM.Utility;
-using GALNOTO.Nlp.Utility;
 using GALNOTO.WdLint.Data;
 using EVNELOR.Data.Claims;
 
@@ -8,7 +6,7 @@ namespace EVNELOR.Data.Descriptions {
     /// <summary>
     /// Language-independent view of a specification: paragraphs, claims, abstract and title.
     /// </summary>
-    public interface IDescription {
+    public interface IDescription : IEnumerable<string> {
         Language Language { get; }
         IEnumerable<string> Paragraph { get; }
         string GetParagraph(int i);

@@ -50,7 +50,7 @@ namespace EVNELOR.Data.Result
         /// <param name="exceptWords">エラーを無視する語句を設定する</param>
         /// <param name="isRegex">正規表現が有効かどうか。trueで正規表現とみなす</param>
         /// <param name="regexOptions">正規表現のオプション</param>
-        public void SetErrorWords(List<string> words, List<string> exceptWords, bool isRegex, RegexOptions regexOptions = RegexOptions.None)
+        public void SetErrorWords(List<string> words, List<string> exceptWords, bool isRegex = false, RegexOptions regexOptions = RegexOptions.None)
         {
             this.SetErrorWordList(words);
             this.SetExceptWords(exceptWords);

@@ -17,17 +17,17 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim
             switch (type)
             {
                 case ErrorType.従属先に記載なし_前記のみ存在_確定:
-                    return DialogTexts.ThereIsSaidOnly_CertainTypo();
+                    return DialogTexts.ThereIsSaidOnly_CertainTypo;
                 case ErrorType.従属先に記載なし_前記がどこにもない_前記の記載漏れ_微レ存:
-                    return DialogTexts.ThereIsSaidOrNot_SaidTypo();
+                    return DialogTexts.ThereIsSaidOrNot_SaidTypo;
                 case ErrorType.従属先に記載なし_前記の記載漏れ_確定:
-                    return DialogTexts.ThereIsSaidOrNot_SaidTypo();
+                    return DialogTexts.ThereIsSaidOrNot_SaidTypo;
                 case ErrorType.従属先に記載なし_前記が前記なしの記載より前にある_確定:
-                    return DialogTexts.WriteingIsNotCorrect();
+                    return DialogTexts.WriteingIsNotCorrect;
                 case ErrorType.従属先に前記付きの記載あり_前記の記載漏れ_確定:
-                    return DialogTexts.ThereIsSaidOrNot_SaidTypo();
+                    return DialogTexts.ThereIsSaidOrNot_SaidTypo;
                 case ErrorType.従属先に前記なしの記載あり_前記の記載漏れ_微レ存:
-                    return DialogTexts.ThereIsSaidOrNot_SaidTypo();
+                    return DialogTexts.ThereIsSaidOrNot_SaidTypo;
                 case ErrorType.エラーなし:
                 // エラーなし and values outside the enum have no message, so callers must only pass
                 // actual error types.

@@ -85,8 +85,8 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim
 
         public static List<NodeExt> Marking(IEnumerable<NodeExt> list)
         {
-            // Returns a shallow copy of the list; no node is changed.
-            return list.Select(p => p).ToList();
+            // 名詞の塊（数・代名詞・非自立だけのものを除く）を要素の候補として印を付ける
+            return list.Select(p => { if (p.品詞 == "名詞" && !Regex.IsMatch(p.種別 ?? "", "^(数|代名詞|非自立)&?$")) p.Is一般名詞 = true; return p; }).ToList();
         }
 
         public static List<NodeExt> Confirm先頭(IEnumerable<NodeExt> list)
@@ -200,8 +200,6 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim
             var nodeArray = list.ToArray();
             var result = new List<NodeExt>();
             var newNode = new NodeExt();
-            // A noun run still open at the end of the input is never added, so trailing nouns are
-            // lost.
             for (int i = 0; i < list.Count(); i++)
             {
                 // Independent and dependent verbs are folded into the noun run too, e.g. 記録+する+媒体
@@ -222,6 +220,11 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim
                     result.Add(nodeArray[i]);
 
                 }
+            }
+            // 末尾まで続いた名詞の並びも加える
+            if (newNode.Surface != null)
+            {
+                result.Add(newNode);
             }
 
             return result;

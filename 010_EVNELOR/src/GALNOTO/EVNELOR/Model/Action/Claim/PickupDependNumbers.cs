@@ -40,7 +40,7 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 			// Allows an optional 請求項 at this point.
 			string a0to1  = @"(?:" + a + @")?";
 
-			Regex r1 = new Regex(ARABIAN_NUMBER_BRUCKET);
+			Regex r1 = new Regex(a + ARABIAN_NUMBER_BRUCKET);
 			Regex r1_or = new Regex(@"(" + a + @"|and)\s*" + ARABIAN_NUMBER_BRUCKET);
 
 			Regex r2 = new Regex(@"補正"+NAKAKURO+@" *" + ARABIAN_NUMBER_BRUCKET + a0to1 + cancel + @"\s*" + ARABIAN_NUMBER_BRUCKET + NAKAKURO + @" *" + ARABIAN_NUMBER_BRUCKET + a0to1 + cancel + ARABIAN_NUMBER_BRUCKET);
@@ -72,7 +72,7 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 
 			if (r1.IsMatch(input)) {
 				// 通常番号単体パターン
-				foreach(var capture in r1.Match(input).Groups["ARABIAN_NUMBER"].Captures) {
+				foreach(var capture in r1.Match(input).Groups[1].Captures) {
 					ret.Add(((Capture)capture).Value.ToInt());
 				}
 

@@ -19,7 +19,7 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 		/// </summary>
 		public static List<int> Execute(string input) {  
 
-			var allNumbersRegex = new Regex(@"請求項[0-9\s\-－～、，,・請求項補正]+", RegexOptions.None);
+			var allNumbersRegex = new Regex(@"請求項[0-9０-９\s\-－～、，,・請求項補正]+", RegexOptions.None);
 			if (!allNumbersRegex.IsMatch(input)) return new List<int>();
 			var values = allNumbersRegex.Match(input).Value;
 
@@ -65,7 +65,7 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 		}
 
 		/// <summary>
-		/// Strips the 請求項 and 補正 wording and removes 予納台帳 when followed by a dash. It then splits
+		/// Strips the 補正 wording (and 請求項 followed by a separator) and removes 予納台帳 when followed by a dash. It then splits
 		/// the rest into separate numbering items.
 		/// </summary>
 		static string[] SplitByRegex(string str) {
@@ -73,9 +73,9 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 
 			// 不要な文字列を事前に置換
 			var list = new List<string>();
-			list.Add(@"請求項");
-			list.Add(@"請求項");
-			list.Add(@"請求項");
+			list.Add(@"請求項、");
+			list.Add(@"請求項・");
+			list.Add(@"請求項，");
 			list.Add(@"補正、");
 			list.Add(@"補正・");
 			list.Add(@"補正，");

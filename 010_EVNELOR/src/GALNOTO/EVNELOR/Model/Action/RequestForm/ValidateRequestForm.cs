@@ -14,7 +14,7 @@ namespace GALNOTO.EVNELOR.Model.Action.RequestForm {
 		/// </summary>
 		public static List<global::EVNELOR.VariousItem> CheckIpcFormat(GALNOTO.EVNELOR.Model.Data.RequestForm r) {
 			var regex = new Regex(@"^.{1,4}　/");
-			return r.国際特許分類.Where(x => !regex.IsMatch(x)).Select(x => new global::EVNELOR.VariousItem(0, x, @"IPCの形式に誤りを検出したので、ご確認ください。", global::EVNELOR.VariousItem.Possibility.Normal, null)).ToList();
+			return r.国際特許分類.Where(x => !regex.IsMatch(x)).Select(x => new global::EVNELOR.VariousItem(new List<int> { 0 }, x, @"IPCの形式に誤りを検出したので、ご確認ください。", global::EVNELOR.VariousItem.Possibility.Normal, null)).ToList();
 		}
 
 		static string ReplaceSpace(string ipcStr) {

@@ -21,7 +21,7 @@ namespace GALNOTO.EVNELOR.Model.Action.Typo {
     /// Finds claim-number phrases written without the leading "第" or with "の" in its place, and
     /// suggests the corrected form.
     /// </summary>
-    public class TypoMissing第 : SearchBase {
+    public partial class TypoMissing第 : SearchBase {
 
         private readonly string sourceText;
 
@@ -45,10 +45,8 @@ namespace GALNOTO.EVNELOR.Model.Action.Typo {
         private IEnumerable<VariousItem> SearchSegments(string startReg, Func<string, string> replace, string msg, string ruleid) {
             foreach (Match match in Regex.Matches(sourceText, startReg)) {
                 string matchValue = match.Value;
-                yield return new VariousItem() {
-                    Value = string.Format(msg, matchValue, replace(matchValue)),
-                    PositionList = new int[] { match.Index }
-                };
+                var text = string.Format(msg, matchValue, replace(matchValue));
+                yield return new VariousItem(new List<int> { 0 }, matchValue, text, VariousItem.Possibility.High);
             }
         }
 

@@ -26,13 +26,13 @@ namespace GALNOTO.EVNELOR.Model.Action.Typo {
 
 			// Adds at most one item per word list, however many times the list matches.
 			if (regex.Match(evnelorTargetStr).Success) {
-				ret.Add(new global::EVNELOR.VariousItem(new List<int>{0}, zenkiTailoedByKudou, zenkiTailoedByKudou + "した場合、前記とする必要はありません", global::EVNELOR.VariousItem.Possibility.High, null));
+				ret.Add(new global::EVNELOR.VariousItem(new List<int>{0}, regex.Match(evnelorTargetStr).Value, regex.Match(evnelorTargetStr).Value + "した場合、前記とする必要はありません", global::EVNELOR.VariousItem.Possibility.High, null));
 			}
 
 			string zenkiTailoedByKudou2 = "(部として|室として|処として|所として|工程として|係として|課として|段として|系として|局として|類として|装置として|群として|棟として|部として|個所として|部分として|期として|機能として|要素として|接続点として|スイッチとして|表現として|ステップとして|空間として|関係として|働きとして)";
 			var regex2 = new Regex(zenkiTailoedByKudou2);
 			if (regex2.Match(evnelorTargetStr).Success) {
-				ret.Add(new global::EVNELOR.VariousItem(new List<int>{0}, zenkiTailoedByKudou2, zenkiTailoedByKudou2 + "した場合、前記とする必要はありません", global::EVNELOR.VariousItem.Possibility.High, null));
+				ret.Add(new global::EVNELOR.VariousItem(new List<int>{0}, regex2.Match(evnelorTargetStr).Value, regex2.Match(evnelorTargetStr).Value + "した場合、前記とする必要はありません", global::EVNELOR.VariousItem.Possibility.High, null));
 			}
 
 
@@ -43,7 +43,7 @@ namespace GALNOTO.EVNELOR.Model.Action.Typo {
 			}
 			// . does not cross line breaks, so each match stays within one line. Duplicate matches
 			// are reduced to one.
-			var r = new Regex(@".*(" + global::EVNELOR.ConstRegex.searchException + @"))+.*(とする|として).*");
+			var r = new Regex(@".*(" + global::EVNELOR.ConstRegex.searchException + @")+.*(とする|として).*");
 			var m = r.Matches(evnelorTargetStr).Cast<Match>().Select(t => t.Value).Distinct().ToList();
 
 
@@ -52,7 +52,7 @@ namespace GALNOTO.EVNELOR.Model.Action.Typo {
 				// remaining text does not contain that match, the term was never introduced
 				// elsewhere and is flagged.
 				string replace = evnelorTargetStr.Replace(s, string.Empty);
-				var r2 = new Regex(s.Replace(@"前記", string.Empty));
+				var r2 = new Regex(Regex.Escape(s.Replace(@"前記", string.Empty)));
 				if (!r2.IsMatch(replace)) {
 					ret.Add(new global::EVNELOR.VariousItem(new List<int> { 0 }, s, "審査官が初めて目にする事項に対して、前記として登場しているのでご確認ください。", global::EVNELOR.VariousItem.Possibility.Normal, null));
 				}

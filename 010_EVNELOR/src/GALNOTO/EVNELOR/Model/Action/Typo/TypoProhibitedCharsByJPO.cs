@@ -42,7 +42,7 @@ namespace GALNOTO.EVNELOR.Model.Action.Typo {
 
             string noUsedChars = GetProhibitedChars();
 
-            var target = from n in GetParagraphs() select n.ParagraphText;
+            var target = from n in GetParagraphs() select n.Text;
             string text = string.Join(string.Empty, target);
             // Comparison is per text element, so a surrogate pair or combined sequence is tested
             // as one unit against the prohibited set.
@@ -56,20 +56,17 @@ namespace GALNOTO.EVNELOR.Model.Action.Typo {
 
                     // Positions are found by scanning single chars, so an element longer than one
                     // char never equals a single char and gets no positions.
-                    for (int i = 0; i < paragraph.Length; i++) {
-                        string character = paragraph[i].ToString();
+                    for (int i = 0; i < paragraph.Text.Length; i++) {
+                        string character = paragraph.Text[i].ToString();
                         if (character == value) {
-                            // Positions are absolute: the paragraph's start offset plus the index
-                            // within it.
-                            int position = paragraph.StartPosition + i;
+                            // Findings are listed by paragraph, so the paragraph number is kept.
+                            int position = paragraph.Number;
                             positions.Add(position);
                         }
                     }
                 }
-                result.Add(new VariousItem() {
-                    Value = string.Format(StringDecoder.my(-101006281), value),
-                    PositionList = positions.ToArray()
-                });
+                var text = string.Format(StringDecoder.my(-101006281), value);
+                result.Add(new VariousItem(positions.Distinct().ToList(), value, text, VariousItem.Possibility.High));
             });
 
             return result;

@@ -1,0 +1,15 @@
+using System;
+
+namespace GALNOTO.Auth.Models
+{
+    public static class Common
+    {
+        /// <summary>
+        /// ライセンスコードのハッシュに使う有効期限の文字列 (yyyyMMdd、003/004 の SERIALIZE/H と同じ)。
+        /// </summary>
+        public static string ExpireDateToString(DateTime expireDate)
+        {
+            return expireDate.ToString("yyyyMMdd");
+        }
+    }
+}

@@ -1,0 +1,304 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using EditorStandIn;
+using GALNOTO.Config.SubConfig;
+using GALNOTO.Config.SubConfig.AutoUpdate;
+using GALNOTO.Config.SubConfig.Plugins;
+using GALNOTO.Data;
+using GALNOTO.EVNELOR.IPC.Model;
+using GALNOTO.EVNELOR.IPC.Model.Generated;
+using GALNOTO.EVNELOR.Model;
+using GALNOTO.EVNELOR.Model.Engine;
+using GALNOTO.EVNELOR.Plugin;
+using Google.Protobuf.WellKnownTypes;
+using Grpc.Core;
+using GrpcDotNetNamedPipes;
+using Xunit;
+using Cfg = GALNOTO.Config.Config;
+using Symbol = GALNOTO.EVNELOR.Model.Symbol;
+
+namespace EVNELOR.Tests
+{
+    /// <summary>
+    /// 設定ファイル (GALNOTO.Config.Config = EvnelorConfig)、IPC (gRPC EvnelorService / RewriteClient)、
+    /// チェック記録 (Checked.json)、プラグイン AddSymbolToClaim (helper "cfg" の範囲)
+    /// </summary>
+    [Collection("SharedState")]
+    public class ConfigIpcTests
+    {
+        static string TempDir()
+        {
+            var d = Path.Combine(Path.GetTempPath(), "cfg-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(d);
+            return d;
+        }
+
+        static string UseSettingsFolder()
+        {
+            var dir = TempDir();
+            Cfg.SettingPath = dir;
+            Cfg.ConfigFilePath = Path.Combine(dir, "license.json");
+            return dir;
+        }
+
+        // ---- settings (job A1/A2: Load at start, Save at exit) ----
+
+        [Fact]
+        public void Settings_SaveThenLoad_RoundTripsThroughTheFile()
+        {
+            UseSettingsFolder();
+            var config = Cfg.Load();
+            Assert.True(config.IsFirstBoot);
+            Assert.Equal(License.FreeTitle, config.LicenseConfig.PlanName);
+            Assert.False(config.LicenseConfig.RewriteEnabled);
+
+            config.LicenseConfig.LicenseKey = "KEY-1";
+            config.LicenseConfig.EnableAutoDeactivation = true;
+            config.GeneralConfig.CultureInfo = "en-US";
+            config.PluginsConfig.IpcVer = IpcVersion.V1;
+            config.AutoUpdateConfig.Type = UpdateType.BetaVersion;
+            config.ProxyConfig.ProxyType = ProxyType.Set;
+            config.GUIConfig.ComplimentStartInfoIfNull();
+            config.GUIConfig.startPoint = new[] { 30, 40 };
+            config.ClaimConfig.Elements = new List<string> { "部材" };
+            config.TypoConfig.TradeMarkDictionaries.Add(new TradeMarkDictionary { IsEnable = true, Path = "tm.txt" });
+            config.Save();
+
+            var loaded = Cfg.Load();
+            Assert.False(loaded.IsFirstBoot);
+            Assert.Equal("KEY-1", loaded.LicenseConfig.LicenseKey);
+            Assert.True(loaded.LicenseConfig.EnableAutoDeactivation);
+            Assert.Equal("en-US", loaded.GeneralConfig.CultureInfo);
+            Assert.Equal(IpcVersion.V1, loaded.PluginsConfig.IpcVer);
+            Assert.Equal(UpdateType.BetaVersion, loaded.AutoUpdateConfig.Type);
+            Assert.Equal(ProxyType.Set, loaded.ProxyConfig.ProxyType);
+            Assert.Equal(new[] { 30, 40 }, loaded.GUIConfig.startPoint);
+            Assert.Equal(new[] { 1021, 689 }, loaded.GUIConfig.startSize);
+            Assert.Equal(new[] { "部材" }, loaded.ClaimConfig.Elements);
+            Assert.Equal("tm.txt", loaded.TypoConfig.TradeMarkDictionaries.Single().Path);
+            Assert.Equal(Application.ExecutablePath, loaded.executablePath);
+        }
+
+        [Fact]
+        public void Settings_DamagedFile_GivesDefaultsAndKeepsTheFileUntilSave()
+        {
+            UseSettingsFolder();
+            File.WriteAllText(Cfg.ConfigFilePath, "<Config><LicenseConfig>");
+
+            Cfg loaded = null;
+            // Load shows a MessageBox for a damaged file: close it from a timer inside its modal loop
+            using (var timer = new Timer { Interval = 300 })
+            {
+                timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); };
+                timer.Start();
+                loaded = Cfg.Load();
+            }
+
+            Assert.False(loaded.IsFirstBoot);
+            Assert.Equal(string.Empty, loaded.LicenseConfig.LicenseKey);
+            Assert.Equal(IpcVersion.V2, loaded.PluginsConfig.IpcVer);
+            Assert.Equal("<Config><LicenseConfig>", File.ReadAllText(Cfg.ConfigFilePath));
+        }
+
+        [Fact]
+        public void Settings_ConstructedWithoutFilePath_Throws()
+        {
+            var keep = Cfg.ConfigFilePath;
+            Cfg.ConfigFilePath = string.Empty;
+            try
+            {
+                Assert.Throws<ApplicationException>(() => Cfg.Load());
+            }
+            finally
+            {
+                Cfg.ConfigFilePath = keep;
+            }
+        }
+
+        [Fact]
+        public void LicensePlanName_FollowsTheEnabledOptions()
+        {
+            Assert.Equal(License.RCToolsOnlyTitle, new License { RCToolsEnabled = true }.PlanName);
+            Assert.Equal(License.PaidTitle, new License { RCToolsEnabled = true, RewriteEnabled = true }.PlanName);
+        }
+
+        // ---- gRPC EvnelorService (F1), started as the program starts it ----
+
+        static readonly object startLock = new object();
+        static bool started;
+
+        static EvnelorService.EvnelorServiceClient StartServerAndConnect()
+        {
+            lock (startLock)
+            {
+                if (!started)
+                {
+                    UseSettingsFolder();
+                    SharedState.Config = Cfg.Load();
+                    var task = ServiceHostBootstrap.StartTask();
+                    task.Start();
+                    task.Wait();
+                    started = true;
+                }
+            }
+            // the gate reads the current settings: no licence
+            SharedState.Config.LicenseConfig.RewriteEnabled = false;
+            var channel = new NamedPipeChannel(".", Parameters.PipeName, new NamedPipeChannelOptions { ConnectionTimeout = Parameters.ConnectionTimeout });
+            return new EvnelorService.EvnelorServiceClient(channel);
+        }
+
+        [Fact]
+        public void EvnelorService_WithoutLicence_EchoAnswersAndGatedCallsAreRefused()
+        {
+            var client = StartServerAndConnect();
+
+            client.Echo(new Empty());
+
+            var refused = new List<System.Action>
+            {
+                () => client.Parse(new ParseRequest { FileName = "a.txt" }),
+                () => client.ParseWithText(new ParseWithTextRequest { Text = "本体１０" }),
+                () => client.GetCurrentInfo(new Empty()),
+                () => client.ParseSimple(new ParseRequestSimple { Text = "本体１０" }),
+                () => client.CreateCheckRecord(new Empty()),
+            };
+            foreach (var call in refused)
+            {
+                var e = Assert.Throws<RpcException>(call);
+                Assert.Equal(StatusCode.PermissionDenied, e.StatusCode);
+                Assert.Equal("ライセンスを登録してください", e.Status.Detail);
+            }
+        }
+
+        [Fact]
+        public void EvnelorService_SetCheckedFileName_IsUngatedAndStoresTheName()
+        {
+            var client = StartServerAndConnect();
+            var pdf = Path.Combine(TempDir(), "spec.pdf");
+
+            client.SetCheckedFileName(new SetCheckedFileNameRequest { Filename = pdf });
+
+            Assert.Equal(pdf, SharedState.GetSettingFolderOverride());
+            // the record itself stays behind the gate
+            Assert.Equal(StatusCode.PermissionDenied, Assert.Throws<RpcException>(() => client.CreateCheckRecord(new Empty())).StatusCode);
+        }
+
+        [Fact]
+        public void ServiceFactory_ForV2_GivesTheRewriteClient()
+        {
+            StartServerAndConnect();
+            Assert.IsType<RewriteClient>(SharedState.syuseiService);
+        }
+
+        // ---- Checked.json (F1 CreateCheckRecord's body) ----
+
+        [Fact]
+        public void CheckedRecord_AppendsOneEntryPerCall()
+        {
+            var pdf = Path.Combine(TempDir(), "spec.pdf");
+            File.WriteAllText(pdf, "本文");
+
+            var path = new CheckedRecord(pdf).Create("CheckRecord", "1.2.3.4");
+            new CheckedRecord(pdf).Create("CheckRecord", "1.2.3.4");
+
+            Assert.Equal(pdf + "Checked.json", path);
+            var json = File.ReadAllText(path);
+            string hash;
+            using (var sha = SHA512.Create())
+            {
+                hash = BitConverter.ToString(sha.ComputeHash(File.ReadAllBytes(pdf))).Replace("-", "").ToLower();
+            }
+            Assert.Equal(2, json.Split(new[] { hash }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("\"program_version\": \"1.2.3.4\"", json);
+            Assert.Contains("\"pc_name\": \"" + Environment.MachineName + "\"", json);
+        }
+
+        [Fact]
+        public void CheckedRecord_MissingFile_Throws()
+        {
+            var e = Assert.Throws<Exception>(() => new CheckedRecord(Path.Combine(TempDir(), "none.pdf")).Create("CheckRecord", "1"));
+            Assert.StartsWith("チェック済ファイルの生成に失敗しました。", e.Message);
+        }
+
+        // ---- editor client RewriteClient (F3) against the editor stand-in ----
+
+        [Fact]
+        public void RewriteClient_DrivesTheEditor()
+        {
+            var client = new RewriteClient();
+            // nobody listening yet: the ping fails
+            Assert.Equal(StatusCode.Unavailable, Assert.Throws<RpcException>(() => client.Echo()).StatusCode);
+
+            var editor = new RewriteEditor("本体１０と蓋２０。本体１０を開く。");
+            using (editor.Serve())
+            {
+                client.Echo();
+                Assert.Equal("本体１０と蓋２０。本体１０を開く。", client.GetText());
+
+                client.Replace("本体", "容器本体", true);
+                Assert.Equal("容器本体１０と蓋２０。容器本体１０を開く。", client.GetText());
+                Assert.Equal(new[] { (0, 4), (11, 4) }, editor.Underlines);
+
+                client.Search("蓋");
+                Assert.Equal(7, editor.Cursor);
+                client.HitHilight("１０");
+                Assert.Equal(2, editor.Highlights.Count);
+                client.SearchAndHitHilight("容器", "蓋");
+                Assert.Equal(11, editor.Cursor);
+                Assert.Equal(new[] { (7, 1) }, editor.Highlights);
+                client.ActivateWindow("spec.txt");
+                Assert.Equal("spec.txt", editor.ActiveFile);
+
+                // an empty word is refused by the editor and reaches the caller
+                Assert.Equal(StatusCode.InvalidArgument, Assert.Throws<RpcException>(() => client.Replace("", "x", false)).StatusCode);
+            }
+        }
+
+        // ---- plug-in AddSymbolToClaim (F4): the host's part ----
+
+        [Fact]
+        public void Plugin_YieldsEachNameSpanWithItsSymbols()
+        {
+            PluginExecute plugin = new AddSymbolToClaim();
+            var data = new GetClaim.GetClaimData();
+            data.PatentDescription.DetailedDescription = "容器は、本体と蓋とを備える。本体に蓋が嵌まる。";
+            data.PatentDescription.FIGExplanation.Add(new GetClaim.FIGExplanationItem
+            {
+                Component = { new Symbol { Name = "本体", Symbols = new List<string> { "10", "11" } }, new Symbol { Name = "蓋", SymbolRaw = "20" } },
+            });
+            // the same component in a second figure gives no second span
+            data.PatentDescription.FIGExplanation.Add(new GetClaim.FIGExplanationItem
+            {
+                Component = { new Symbol { Name = "蓋", SymbolRaw = "20" } },
+            });
+
+            var spans = plugin.Execute(data).Select(p => (p.Name, p.Symbols, p.Start, p.EndInclusive)).ToList();
+
+            Assert.Equal(new[]
+            {
+                ("本体", "10,11", 4, 5), ("本体", "10,11", 14, 15),
+                ("蓋", "20", 7, 7), ("蓋", "20", 17, 17),
+            }, spans);
+        }
+
+        [Fact]
+        public void SymbolNames_MatchFullAndHalfWidthSymbols()
+        {
+            var items = new List<SymbolItem>
+            {
+                new SymbolItem { Symbol = "１０", SymbolName = "本体" },
+                new SymbolItem { Symbol = "20", SymbolName = "蓋" },
+                new SymbolItem { Symbol = "20", SymbolName = "上蓋" },
+            };
+
+            Assert.Equal("本体|蓋,上蓋|", items.GetParsedSymbolNames("10[２０]"));
+            Assert.Equal(SymbolItemsExtension.SymbolNotFound, items.GetParsedSymbolNames("30"));
+            Assert.Equal(SymbolItemsExtension.SymbolNotFound, items.GetParsedSymbolNames("10", false));
+        }
+    }
+}
