@@ -43,14 +43,14 @@ public sealed class ClaimTreeForm : BackgroundFormBase
         {
             // 外国語ファイルの場合
             if( !( cd.DescriptionEn.ContainsClaims &&
-                    cd.DescriptionEn.ClaimCollection.All( claimitem => claimitem.ClaimSequences.ToListOfQueue().Count > 0 ) ) )
+                    cd.DescriptionEn.ClaimCollection.All( claimitem => claimitem.ClaimSequences?.ToListOfQueue().Count > 0 ) ) )
             {
                 return false;
             }
         }
         else
         {
-            if( !( cd.ContainsClaims && cd.ClaimStruct.Claims.All( claimitem => claimitem.ClaimSequences.ToListOfQueue().Count > 0 ) ) )
+            if( !( cd.ContainsClaims && cd.ClaimStruct.Claims.All( claimitem => claimitem.ClaimSequences?.ToListOfQueue().Count > 0 ) ) )
             {
                 return false;
             }

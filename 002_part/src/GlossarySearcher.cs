@@ -42,7 +42,7 @@ namespace EVNELOR.Action
             public string Description { get; set; }
         }
 
-        private static readonly Regex section = new Regex(@"【図面の簡単な説明】(?<body>.*?)(?=【(?!図[０-９0-9]+)[^】]*】|$)", RegexOptions.Singleline);
+        private static readonly Regex section = new Regex(@"【図面の簡単な説明】(?<body>.*?)(?=【(?!図[０-９0-9]+】|[０-９0-9]+】)[^】]*】|$)", RegexOptions.Singleline);
         private static readonly Regex item = new Regex(@"【(?<name>図[０-９0-9]+)】(?<text>[^【]*)");
 
         public List<ExplainItem> Execute(string richText)

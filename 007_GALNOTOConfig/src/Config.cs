@@ -21,7 +21,7 @@ namespace GALNOTO.Config {
         /// <summary>
         /// バージョン
         /// </summary>
-        public static readonly string Version = $"{Assembly.GetEntryAssembly().GetName().Version}";
+        public static readonly string Version = $"{(Assembly.GetEntryAssembly() ?? typeof(Config).Assembly).GetName().Version}";
 
         /// <summary>
         /// 設定ファイルパス 指定が無い場合はあらかじめcmdから渡しておく

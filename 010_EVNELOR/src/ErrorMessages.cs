@@ -39,7 +39,7 @@ internal sealed partial class ErrorMessages
 		set { resourceCulture = value; }
 	}
 
-	/// <summary>【[0-9]{4}</summary>
+	/// <summary>【[0-9０-９]{4}</summary>
 	internal static string regex_paranumber => ResourceManager.GetString("regex_paranumber", resourceCulture);
 	/// <summary>[【】\[\]［］〔〕]</summary>
 	internal static string regex_CloseParenthesisNumber => ResourceManager.GetString("regex_CloseParenthesisNumber", resourceCulture);
@@ -47,13 +47,13 @@ internal sealed partial class ErrorMessages
 	internal static string regex_claimHeader => ResourceManager.GetString("regex_claimHeader", resourceCulture);
 	/// <summary>段落</summary>
 	internal static string TypeString_CheckNumber_ParagraphNumber => ResourceManager.GetString("TypeString_CheckNumber_ParagraphNumber", resourceCulture);
-	/// <summary>(?&lt;=【)請求項[0-9]+(?=】)</summary>
+	/// <summary>(?&lt;=【)請求項[0-9０-９]+(?=】)</summary>
 	internal static string regex_claim => ResourceManager.GetString("regex_claim", resourceCulture);
 	/// <summary>請求項</summary>
 	internal static string TypeString_CheckNumber_ClaimHeader => ResourceManager.GetString("TypeString_CheckNumber_ClaimHeader", resourceCulture);
 	/// <summary>(?&lt;=【)</summary>
 	internal static string regex_header => ResourceManager.GetString("regex_header", resourceCulture);
-	/// <summary>[0-9]+(?=】)</summary>
+	/// <summary>[0-9０-９]+(?=】)</summary>
 	internal static string regex_numbers => ResourceManager.GetString("regex_numbers", resourceCulture);
 	/// <summary>図</summary>
 	internal static string regex_drawing => ResourceManager.GetString("regex_drawing", resourceCulture);

@@ -3,6 +3,7 @@
 // [method][payload] -> [status code][detail][payload]. Streaming calls are not carried.
 // Mono on Linux rejects '/' in pipe names, so names are mapped ('/' and '\' become '_').
 using System;
+using System.Buffers;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Pipes;
@@ -30,6 +31,55 @@ namespace GrpcDotNetNamedPipes
             w.Write(payload?.Length ?? -1);
             if (payload != null) w.Write(payload);
             w.Flush();
+        }
+
+        public static byte[] Serialize<T>(Marshaller<T> marshaller, T value)
+        {
+            var context = new BytesSerializationContext();
+            marshaller.ContextualSerializer(value, context);
+            return context.Payload;
+        }
+
+        public static T Deserialize<T>(Marshaller<T> marshaller, byte[] payload)
+        {
+            return marshaller.ContextualDeserializer(new BytesDeserializationContext(payload ?? new byte[0]));
+        }
+
+        private sealed class BytesSerializationContext : SerializationContext, IBufferWriter<byte>
+        {
+            private byte[] _buffer = new byte[256];
+            private int _written;
+
+            public byte[] Payload { get; private set; }
+
+            public override void Complete(byte[] payload) => Payload = payload;
+            public override IBufferWriter<byte> GetBufferWriter() => this;
+            public override void SetPayloadLength(int payloadLength) => Ensure(payloadLength);
+            public override void Complete()
+            {
+                Payload = new byte[_written];
+                Array.Copy(_buffer, Payload, _written);
+            }
+
+            public void Advance(int count) => _written += count;
+            public Memory<byte> GetMemory(int sizeHint = 0) { Ensure(Math.Max(sizeHint, 1)); return new Memory<byte>(_buffer, _written, _buffer.Length - _written); }
+            public Span<byte> GetSpan(int sizeHint = 0) => GetMemory(sizeHint).Span;
+
+            private void Ensure(int more)
+            {
+                if (_buffer.Length - _written < more) Array.Resize(ref _buffer, Math.Max(_buffer.Length * 2, _written + more));
+            }
+        }
+
+        private sealed class BytesDeserializationContext : DeserializationContext
+        {
+            private readonly byte[] _payload;
+
+            public BytesDeserializationContext(byte[] payload) { _payload = payload; }
+
+            public override int PayloadLength => _payload.Length;
+            public override byte[] PayloadAsNewBuffer() => (byte[])_payload.Clone();
+            public override ReadOnlySequence<byte> PayloadAsReadOnlySequence() => new ReadOnlySequence<byte>(_payload);
         }
 
         public static (int code, string text, byte[] payload) ReadFrame(Stream stream)
@@ -64,7 +114,7 @@ namespace GrpcDotNetNamedPipes
 
         public override TResponse BlockingUnaryCall<TRequest, TResponse>(Method<TRequest, TResponse> method, string host, CallOptions options, TRequest request)
         {
-            byte[] body = method.RequestMarshaller.Serializer(request);
+            byte[] body = PipeWire.Serialize(method.RequestMarshaller, request);
             (int code, string text, byte[] payload) reply;
             using (var pipe = new NamedPipeClientStream(_serverName, _pipeName, PipeDirection.InOut))
             {
@@ -90,7 +140,7 @@ namespace GrpcDotNetNamedPipes
             {
                 throw new RpcException(new Status((StatusCode)reply.code, reply.text));
             }
-            return method.ResponseMarshaller.Deserializer(reply.payload);
+            return PipeWire.Deserialize(method.ResponseMarshaller, reply.payload);
         }
 
         public override AsyncUnaryCall<TResponse> AsyncUnaryCall<TRequest, TResponse>(Method<TRequest, TResponse> method, string host, CallOptions options, TRequest request)
@@ -226,9 +276,9 @@ namespace GrpcDotNetNamedPipes
                 {
                     try
                     {
-                        var request = method.RequestMarshaller.Deserializer(payload);
+                        var request = PipeWire.Deserialize(method.RequestMarshaller, payload);
                         var response = await handler(request, context).ConfigureAwait(false);
-                        return ((int)StatusCode.OK, string.Empty, method.ResponseMarshaller.Serializer(response));
+                        return ((int)StatusCode.OK, string.Empty, PipeWire.Serialize(method.ResponseMarshaller, response));
                     }
                     catch (RpcException e)
                     {

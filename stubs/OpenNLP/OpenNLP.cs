@@ -161,6 +161,8 @@ namespace OpenNLP.Tools.PosTagger
             add("comprising including having consisting", "VBG");
             add("comprises includes has consists", "VBZ");
             add("configured connected disposed arranged provided coupled attached mounted formed located positioned", "VBN");
+            add("made held built bent cut set put kept shown given taken driven known grown drawn split spread laid led fed wound bound found", "VBN");
+            add("one two three four five six seven eight nine ten", "CD");
             return d;
         }
     }

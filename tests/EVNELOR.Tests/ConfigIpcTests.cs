@@ -46,6 +46,16 @@ namespace EVNELOR.Tests
             return dir;
         }
 
+        public ConfigIpcTests()
+        {
+            // SharedState's static fields read GetSettingFolderPath() (Mono may run them as soon as a test
+            // method touching SharedState is compiled); under xunit argv[1] is not a folder, so fix it first
+            if (Cfg.SettingPath == string.Empty)
+            {
+                UseSettingsFolder();
+            }
+        }
+
         // ---- settings (job A1/A2: Load at start, Save at exit) ----
 
         [Fact]
@@ -91,10 +101,10 @@ namespace EVNELOR.Tests
             File.WriteAllText(Cfg.ConfigFilePath, "<Config><LicenseConfig>");
 
             Cfg loaded = null;
-            // Load shows a MessageBox for a damaged file: close it from a timer inside its modal loop
+            // Load shows a MessageBox for a damaged file: close it (Mono's MessageBoxForm) from a timer inside its modal loop
             using (var timer = new Timer { Interval = 300 })
             {
-                timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); };
+                timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()) f.Close(); };
                 timer.Start();
                 loaded = Cfg.Load();
             }

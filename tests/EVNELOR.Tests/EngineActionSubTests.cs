@@ -34,6 +34,9 @@ namespace EVNELOR.Tests
 
         static Description Ja() => new Description(JaSpec, true);
 
+        // helper "data" の小さな明細書（請求項２・３は「前記電極」「前記基板」を正しく使う）
+        static Description JaFile() => new Description(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(EngineActionSubTests).Assembly.Location), "data", "ja_spec.txt")), true);
+
         static GALNOTO.Config.Config Config(string dir)
         {
             GALNOTO.Config.Config.SettingPath = dir;
@@ -68,15 +71,16 @@ namespace EVNELOR.Tests
             var dir = TempDir();
             var config = Config(dir);
             config.TypoConfig.MixFilePath = Path.Combine(dir, "mix.txt");
-            File.WriteAllLines(config.TypoConfig.MixFilePath, new[] { "# 表記ゆれ", "●サーバ サーバー[ERROR]表記を統一してください" });
+            File.WriteAllLines(config.TypoConfig.MixFilePath, new[] { "# 表記ゆれ", "●コンピュータ コンピューター[ERROR]表記を統一してください", "ネジ ねじ" });
 
-            var items = new MixSearch(Ja()).Search(config);
+            var items = new MixSearch(JaFile()).Search(config);
 
-            var user = Assert.Single(items, i => i.Item == "サーバ サーバー");
+            var user = Assert.Single(items, i => i.Item == "コンピュータ コンピューター");
             Assert.Equal(VariousItem.Possibility.High, user.ErrorPossibility);
             Assert.Equal(AlertInfo.AlertLevel.Error, user.Info.Level);
-            Assert.Equal("『サーバ サーバー』は表記を統一してください", user.Info.Message);
-            Assert.Equal(new List<int> { 6 }, user.ParagraphNumbers);
+            Assert.Equal("『コンピュータ コンピューター』は表記を統一してください", user.Info.Message);
+            Assert.Equal(new List<int> { 7 }, user.ParagraphNumbers);
+            Assert.DoesNotContain(items, i => i.Item == "ネジ ねじ");
         }
 
         [Fact]
@@ -105,6 +109,14 @@ namespace EVNELOR.Tests
             var chain = Assert.Single(results);
             Assert.Equal("1,2", chain.headerTitle);
             Assert.Contains(chain.CheckResultList.List, r => r.Element == "突起部");
+        }
+
+        [Fact]
+        public void ClaimCheck_CorrectAntecedentsAreNotReported()
+        {
+            var results = new ClaimCheck(JaFile()).ExecuteAsync(new List<string>());
+
+            Assert.DoesNotContain(results.SelectMany(r => r.CheckResultList.List), r => r.Element == "電極" || r.Element == "基板");
         }
 
         [Fact]
@@ -172,11 +184,11 @@ namespace EVNELOR.Tests
         [Fact]
         public void InventionName_TitleIsSplitAtConnectiveWords()
         {
-            var check = new CheckInventionName("記録装置及び記録方法");
+            var check = new CheckInventionName("画像を入力する装置及び方法");
 
-            Assert.Null(check.Execute("記録方法"));
-            Assert.Null(check.Execute("画像記録装置"));
-            Assert.NotNull(check.Execute("記録"));
+            Assert.Null(check.Execute("方法"));
+            Assert.Null(check.Execute("画像を入力する装置"));
+            Assert.NotNull(check.Execute("表示装置"));
         }
 
         [Theory]
@@ -187,6 +199,17 @@ namespace EVNELOR.Tests
         {
             var claim = new ClaimItem(1, "部材を備える装置。");
             Assert.Equal(expected, new CheckZenki2(claim, new List<ClaimItem>())._JudgeType_For_TEST("部材", after, before));
+        }
+
+        [Fact]
+        public void ClaimElements_NounRunsAreElementsUpToTheEnd()
+        {
+            var elements = new PickupClaimElements("締結具と、受け部材とを備え、前記締結具は突起部").Execute();
+
+            Assert.Contains("締結具", elements);
+            Assert.Contains("受け部材", elements);
+            Assert.Contains("突起部", elements);
+            Assert.DoesNotContain("備え", elements);
         }
 
         [Fact]
@@ -213,7 +236,7 @@ namespace EVNELOR.Tests
             var items = new TypoNoPeried(Ja()).Search();
 
             var item = Assert.Single(items);
-            Assert.DoesNotContain(5, item.ParagraphNumbers);
+            Assert.Equal(new List<int> { 4 }, item.ParagraphNumbers);
         }
 
         [Fact]

@@ -1,32 +1,230 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using EVNELOR.Action;
 using EVNELOR.Data;
+using EVNELOR.Data.Claims;
+using EVNELOR.Data.Result;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace EVNELOR.Tests
 {
+    /// <summary>
+    /// 明細書チェックエンジンの上位の処理（EVNELOR.Action 直下: 依存表、サポート、語の頻度、目次、段落検索、請求項の系列、符号）
+    /// (helper "top"). The specifications are data/ja_spec.txt and data/en_spec.txt.
+    /// </summary>
     public class EngineActionTopTests
     {
-        readonly ITestOutputHelper o;
-        public EngineActionTopTests(ITestOutputHelper o) { this.o = o; }
+        static string Spec(string name) => File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(EngineActionTopTests).Assembly.Location), "data", name));
 
-        const string En =
-"1-Epsilon: Claims\n1. A device comprising a rotor and a shaft.\n2. The device of claim 1, wherein said rotor has a blade.\n3. The device of claim 1 or 2, wherein said shaft is hollow.\n4. The device of claim 3, wherein said blade is curved.\n2-Theta: Abstract\nA device with a rotor.\n3-Gamma: Description\n[0001] The device 1 has a rotor 10 and a shaft 12.\n[0002] The rotor 10 turns the shaft 12.\n";
+        // As the program loads a text: Description(text, sentence model, POS model, tag dictionary);
+        // the OpenNLP stand-in does not need the model files.
+        static Description Load(string name) => new Description(Spec(name), "symbol.tbl", "symbol.fmt", "symbol.vcb");
+
+        // ---- English (issue 4) ----
 
         [Fact]
-        public void Explore()
+        public void EnglishDependencyTable_HasOneRowPerClaimWithTypeAndCitedClaims()
         {
-            var d = new Description(System.IO.File.ReadAllText("data/en_spec.txt"), "", "", "");
-            o.WriteLine("IsEnglish " + d.IsEnglish);
-            var en = d.DescriptionEn;
-            o.WriteLine("claims? " + en.ContainsClaims + " count " + en.ClaimCollection.Count());
-            foreach (var c in en.ClaimCollection) o.WriteLine(c.ClaimNumber + " " + c._DependType + " [" + string.Join(",", c.DependClaimNumbers) + "] el=" + string.Join("|", c.ClaimElements));
-            foreach (var r in new CheckDependencyEn(en).Execute()) o.WriteLine(string.Join(" / ", r.item2).Replace("\r\n", "\\n"));
-            foreach (var s in new CheckSupportEn().Execute(en)) o.WriteLine("sup " + s.Element + " " + s.ContainsInEmbodiments + " " + s.Result);
-            o.WriteLine("desc=" + en.Description.Replace("\n", "\\n"));
-            o.WriteLine("paras=" + en.ParagraphCount); Assert.True(false);
+            var rows = new CheckDependencyEn(Load("en_spec.txt").DescriptionEn).Execute();
+
+            Assert.Equal(3, rows.Count);
+            Assert.Equal(new[] { "1", "独立", "" }, rows[0].item2);
+            Assert.Equal(DependType.Single, rows[1].dependType);
+            Assert.Equal(new[] { "2", "", " 1～\r\n" }, rows[1].item2);
+            // "any one of claims 1-2": a multiple dependent claim citing 1 and 2
+            Assert.Equal(new[] { "3", "マルチ", " 1～\r\n 2～\r\n" }, rows[2].item2);
+        }
+
+        [Fact]
+        public void EnglishDependencyTable_IsEmptyWithoutClaims()
+        {
+            var text = Spec("en_spec.txt");
+            var noClaims = new Description(text.Substring(0, text.IndexOf("1-Epsilon:")), "", "", "").DescriptionEn;
+            Assert.Empty(new CheckDependencyEn(noClaims).Execute());
+        }
+
+        [Fact]
+        public void EnglishSupportCheck_WarnsOnlyForClaimElementsMissingFromTheDescription()
+        {
+            var result = new CheckSupportEn().Execute(Load("en_spec.txt").DescriptionEn);
+
+            var byElement = result.ToDictionary(e => e.Element);
+            Assert.Equal(SupportCheckElement.CheckResult.None, byElement["substrate"].Result);
+            Assert.Equal(SupportCheckElement.CheckResult.None, byElement["heat sink"].Result);
+            // "claim" (from "according to claim 1") never occurs in the description
+            Assert.Equal(SupportCheckElement.CheckResult.Warning, byElement["claim"].Result);
+            Assert.False(byElement["claim"].ContainsInEmbodiments);
+        }
+
+        [Fact]
+        public void EnglishSupportCheck_MatchesWholeWordsOnly()
+        {
+            // "substrate" is a claim element; "substrates" in the description is another word
+            var text = Spec("en_spec.txt").Replace("the substrate 10", "the substrates").Replace("a substrate 10", "substrates").Replace("has a substrate", "has substrates");
+            var result = new CheckSupportEn().Execute(new Description(text, "", "", "").DescriptionEn);
+            Assert.Equal(SupportCheckElement.CheckResult.Warning, result.Single(e => e.Element == "substrate").Result);
+        }
+
+        [Fact]
+        public void EnglishClaimChains_FollowEveryCitedClaim()
+        {
+            var claims = (ClaimCollectionEn<ClaimItemEn>)Load("en_spec.txt").DescriptionEn.ClaimCollection;
+
+            var chains = new ClaimSeqenceGeneratorEn().Execute(claims);
+
+            Assert.Equal(new[] { "1" }, chains.GetClaimItem(1).ClaimSequences.ToArray());
+            Assert.Equal(new[] { "1,2" }, chains.GetClaimItem(2).ClaimSequences.ToArray());
+            Assert.Equal(new[] { "1,3", "1,2,3" }, chains.GetClaimItem(3).ClaimSequences.ToArray());
+        }
+
+        // ---- Japanese (issue 3) ----
+
+        [Fact]
+        public void SupportCheck_ListsEachClaimElementWithTheSectionsItIsFoundIn()
+        {
+            var result = new CheckSupport(Load("ja_spec.txt")).Execute(false);
+
+            Assert.Equal(result.Select(e => e.Element).OrderBy(e => e), result.Select(e => e.Element));
+            var heatSink = result.Single(e => e.Element == "放熱板");   // claim 3 only: embodiment, not means
+            Assert.True(heatSink.ContainsInClaims);
+            Assert.False(heatSink.ContainsInMeans);
+            Assert.True(heatSink.ContainsInEmbodiments);
+            var electrode = result.Single(e => e.Element == "電極");
+            Assert.True(electrode.ContainsInMeans && electrode.ContainsInEmbodiments);
+            Assert.Equal(SupportCheckElement.CheckResult.None, electrode.Result);
+        }
+
+        [Fact]
+        public void SupportCheck_OnlyClaim1_TakesTheElementsOfTheFirstClaim()
+        {
+            var result = new CheckSupport(Load("ja_spec.txt")).Execute(true);
+
+            Assert.Contains(result, e => e.Element == "電極");
+            Assert.DoesNotContain(result, e => e.Element == "放熱板");
+        }
+
+        [Fact]
+        public void WordFrequency_CountsEveryOccurrenceOnce()
+        {
+            var text = Spec("ja_spec.txt");
+            var list = new CheckWordFrequency(Load("ja_spec.txt")).Execute();
+
+            var top = list.list.First();
+            Assert.Equal("半導体装置", top.Text);
+            Assert.Equal(Regex.Matches(text, "半導体装置").Count, top.Frequency);
+            Assert.Equal(Regex.Matches(text, "放熱板").Count, list.list.Single(w => w.Text == "放熱板").Frequency);
+        }
+
+        const string MapSpec =
+            "【発明の詳細な説明】\n\n【０００１】\n■概要\n\n【０００２】\n本発明は装置に関する。\n\n【０００３】\n■詳細\n\n【０００４】\n装置は基板を備える。\n\n【０００５】\n基板は銅からなる。\n";
+
+        [Fact]
+        public void DocumentMap_EachHeadingCoversItsParagraphsUpToTheNextOrTheEnd()
+        {
+            var map = new CreateMap(new Description(MapSpec, "", "", ""), string.Empty).Execute();
+
+            Assert.Equal(new[] { "概要", "詳細" }, map.Select(m => m.title));
+            Assert.Equal(new[] { 1, 2 }, map[0].Paragraphs);
+            Assert.Equal(new[] { 3, 4, 5 }, map[1].Paragraphs);
+        }
+
+        [Fact]
+        public void DocumentMap_TitlesFromTheTitleListComeFirstWhenTheyOccurInTheText()
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllLines(file, new[] { "【詳細】x", "●本発明", "●存在しない見出し" });
+            try
+            {
+                var map = new CreateMap(new Description(MapSpec, "", "", ""), file).Execute();
+                Assert.Equal(new[] { "詳細", "本発明", "概要", "詳細" }, map.Select(m => m.title));
+                Assert.Empty(map[0].Paragraphs);
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void ParagraphSearch_AndOrRegexAndTheStoredWord()
+        {
+            var d = Load("ja_spec.txt");
+            int embodiment = d.BeginEmbodiment + 1;   // 【０００６】
+
+            var and = new SearchWord(d, SearchWord.SearchType.AND).Execute("放熱板&基板");
+            var or = new SearchWord(d, SearchWord.SearchType.OR).Execute("銅|コンピューター");
+            Assert.Equal(new[] { 0, embodiment }, and);
+            Assert.Equal(new[] { 0, embodiment, embodiment + 1 }, or);
+            Assert.Equal(new[] { embodiment }, new SearchWord(d, SearchWord.SearchType.Regex).Execute("裏面には+"));
+            Assert.Empty(new SearchWord(d, SearchWord.SearchType.Regex).Execute("(("));
+
+            Assert.Equal(embodiment + 1, new SearchWord(d, SearchWord.SearchType.OR, "コンピューター").Start());
+            Assert.Equal(-1, new SearchWord(d, SearchWord.SearchType.OR, "存在しない語").Start());
+            // stored words: a variant-list line, its words split by white space
+            Assert.Equal(new[] { 0, embodiment, embodiment + 1 }, new SearchWord(d, SearchWord.SearchType.OR, "コンピュータ　放熱板").Execute());
+        }
+
+        [Fact]
+        public void ClaimChains_JapaneseClaimsFollowTheirCitations()
+        {
+            var text = Spec("ja_spec.txt").Replace("請求項１又は２に記載", "請求項２に記載");
+            var claims = new Description(text, "", "", "").ClaimStruct.Claims;
+
+            var chains = new ClaimSeqenceGenerator(claims).Execute();
+
+            Assert.Equal(new[] { "1" }, chains[0].ClaimSequences.ToArray());
+            Assert.Equal(new[] { "1,2" }, chains[1].ClaimSequences.ToArray());
+            Assert.Equal(new[] { "1,2,3" }, chains[2].ClaimSequences.ToArray());
+        }
+
+        [Fact]
+        public void SymbolGathering_RunsOverEachRangeWithoutAPatternError()
+        {
+            // The sign/name pairs themselves rest on ConstRegex fragments whose original values
+            // are not in the tree (see README); the ranges and the filter patterns must still run.
+            var d = Load("ja_spec.txt");
+            Assert.NotNull(new PickupSymbols(d, "", "", false, false).Execute());
+            Assert.NotNull(new PickupSymbols(d, "", "", true, false).ExecuteInBackground());
+            Assert.NotNull(new PickupSymbols(d, "", "", false, false).ExecuteInClaim());
+        }
+
+        [Fact]
+        public void SymbolGathering_WordsFromTheSymbolNameFileDoNotLeakIntoTheSharedWordList()
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllLines(file, new[] { "【名詞】放熱板３０[名詞]" }, System.Text.Encoding.UTF8);
+            try
+            {
+                PickupSymbols.NullifyWordList();
+                var before = ConstWordList.GetWordList().ToList();
+
+                new PickupSymbols(Load("ja_spec.txt"), file, "", false, false);
+
+                Assert.Equal(before, ConstWordList.GetWordList());
+            }
+            finally { File.Delete(file); PickupSymbols.NullifyWordList(); }
+        }
+
+        [Fact]
+        public void CreateAbstract_TakesTheProblemAndTheFirstClaim()
+        {
+            // Sections in the code's own 《【…】》 heading form (Description.OnlyProblem)
+            const string text =
+                "【特許請求の範囲】\n【請求項１】\n基板と、電極と、を備える半導体装置。\n\n【発明の詳細な説明】\n【０００１】\n本発明は、半導体装置に関する。\n\n" +
+                "《【課題】》\n放熱性を高めることである。\n\n《【解決手段】》\n【０００２】\n基板と電極とを備える。\n";
+
+            var draft = new CreateAbstract(new Description(text, "", "", "")).Execute();
+
+            Assert.StartsWith("【書類名】要約書" + Environment.NewLine + "【要約】" + Environment.NewLine, draft);
+            Assert.Contains("【課題】放熱性を高めることである。" + Environment.NewLine, draft);
+            Assert.Contains("【解決手段】基板と、電極と、を備える半導体装置" + Environment.NewLine + "【選択図】", draft);
+        }
+
+        [Fact]
+        public void CreateAbstract_RefusesAnEnglishSpecification()
+        {
+            var ex = Assert.Throws<Exception>(() => new CreateAbstract(Load("en_spec.txt")).Execute());
+            Assert.Equal("日本語の明細書で実行してください", ex.Message);
         }
     }
 }

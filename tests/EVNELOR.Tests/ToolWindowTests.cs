@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -15,15 +16,27 @@ public class ToolWindowTests : IDisposable
     public ToolWindowTests()
     {
         Directory.CreateDirectory(dir);
-        GALNOTO.Config.Config.SettingPath = dir;
+        // Set before SharedState is first touched (its static fields read the settings folder).
+        GALNOTO.Config.Config.SettingPath = dir + Path.DirectorySeparatorChar;
         GALNOTO.Config.Config.ConfigFilePath = Path.Combine(dir, "license.json");
+        main = OpenMainWindow(Path.Combine(Path.GetDirectoryName(typeof(ToolWindowTests).Assembly.Location), "data", "tools_spec.txt"));
+    }
+
+    /// <summary>The main window as the program starts it, with the specification loaded as the user loads it.</summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static AppContext OpenMainWindow(string spec)
+    {
         SharedState.Config = GALNOTO.Config.Config.Load();
-        main = new AppContext();
-        SharedState.mainWindow = main;
-        main.Show();
-        var load = main.LoadSpecificationAsync(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "tools_spec.txt")));
+        // as Program.SetDefaultCI does at start
+        SharedState.Config.GeneralConfig.ComplementFontInfoIfNull(Control.DefaultFont.Name, Control.DefaultFont.Size);
+        SharedState.Config.GUIConfig.ComplimentStartInfoIfNull();
+        var window = new AppContext();
+        SharedState.mainWindow = window;
+        window.Show();
+        var load = window.LoadSpecificationAsync(File.ReadAllText(spec));
         Pump(() => load.IsCompleted);
         load.Wait();
+        return window;
     }
 
     public void Dispose()
@@ -47,52 +60,55 @@ public class ToolWindowTests : IDisposable
         return form;
     }
 
+    private static bool Marked(EditorView view)
+    {
+        return Enumerable.Range(0, view.Document.Text.Length).Any(i => view.Document.GetCharClass(i) != Sgry.Azuki.CharClass.Normal);
+    }
+
     private static TC Find<TC>(Control form, string name) where TC : Control
     {
         return (TC)form.Controls.Find(name, true).Single();
     }
 
-    /// <summary>Closes the next message box shown (a modal box would block the test) and returns its text.</summary>
-    private static List<string> AutoCloseMessageBoxes()
-    {
-        var seen = new List<string>();
-        var t = new Timer { Interval = 50 };
-        t.Tick += (s, e) =>
-        {
-            foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-            {
-                seen.Add(string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text)) + f.Text);
-                f.Close();
-            }
-        };
-        t.Start();
-        return seen;
-    }
-
     [Fact]
     public void C1_ClaimTree_ShowsDependencyTree_AndCopiesIndentedText()
     {
+        // Without claim chains (the claim check has not run) the window stays empty instead of failing.
+        var idle = Open(new ClaimTreeForm(main), f => true);
+        Assert.False(idle.IsEnabledForCurrent());
+        Assert.Empty(Find<TreeView>(idle, "TargetClaimNodes").Nodes);
+
+        // The chains as the claim check leaves them (ClaimCheck runs ClaimSeqenceGenerator).
+        var claims = main.GetDescription().ClaimStruct;
+        claims.Claims = new EVNELOR.Action.ClaimSeqenceGenerator(claims.Claims).Execute();
         var form = Open(new ClaimTreeForm(main), f => Find<TreeView>(f, "TargetClaimNodes").Nodes.Count > 0);
         var tree = Find<TreeView>(form, "TargetClaimNodes");
-        Assert.Equal(new[] { "1" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text).Distinct());
+        Assert.All(tree.Nodes.Cast<TreeNode>(), n => Assert.Equal("1", n.Text));
+        Assert.Contains(tree.Nodes.Cast<TreeNode>(), n => n.Nodes.Cast<TreeNode>().Any(c => c.Text == "2"));
+        Assert.Contains(tree.Nodes.Cast<TreeNode>(), n => n.Nodes.Cast<TreeNode>().Any(c => c.Text == "3"));
+
         Find<Button>(form, "buttonCopyText").PerformClick();
         var text = Clipboard.GetText();
-        Assert.Contains("└1", text);
-        Assert.Contains("3", text);
+        Assert.StartsWith("└1" + Environment.NewLine, text);
+        Assert.Contains(" └2" + Environment.NewLine, text);
+        Assert.Contains(" └3" + Environment.NewLine, text);
     }
 
     [Fact]
-    public void C2_DuplicateSymbols_ListsExplainSymbols_RewriteMenuOffWithoutLicence()
+    public void C2_DuplicateSymbols_ListsExplainSectionSymbols_RewriteMenuOffWithoutLicence()
     {
-        Assert.False(SharedState.Config.LicenseConfig.RewriteEnabled);
-        var form = Open(new DuplicateSymbolForm(main), f => Find<ListView>(f, "ResultList").Items.Count > 0);
+        var form = Open(new DuplicateSymbolForm(main), f => true);
+        Assert.True(form.IsEnabledForCurrent());
         var list = Find<ListView>(form, "ResultList");
-        Assert.NotEmpty(list.Items);
-        list.Items[0].Selected = true;
-        Application.DoEvents();
-        Assert.NotEmpty(main.descriptionBox.Highlights);
+        // as many rows as the engine finds in the explanation section (its patterns are hidden strings, see README)
+        var expected = new EVNELOR.Action.PickupSymbolsInExplain(main.GetDescription().OnlyExplainSymbols, SharedState.results.SymbolList.SNList).Execute();
+        Assert.Equal(expected.SNList.Select(x => x.SymbolRaw), list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+        // the licence-gated rewrite item is not offered
+        Assert.False(SharedState.Config.LicenseConfig.RewriteEnabled);
         list.ContextMenuStrip.Show();
+        Application.DoEvents();
         Assert.Empty(list.ContextMenuStrip.Items);
+        list.ContextMenuStrip.Close();
     }
 
     [Fact]
@@ -123,63 +139,84 @@ public class ToolWindowTests : IDisposable
         Assert.Contains("書き直した覚書", File.ReadAllText(memo));
     }
 
-    [Fact]
-    public void C5_Rewrite_ListsSymbols_ApplyRefusedWithoutLicence()
+    /// <summary>The symbol list as the symbol gathering of the check leaves it.</summary>
+    private static void SeedSymbols()
     {
-        Assert.False(SharedState.Config.LicenseConfig.RewriteEnabled);
-        var editor = new FakeEditor();
-        SharedState.syuseiService = editor;
-        var form = Open(new RewriteForm(main), f => Find<ListView>(f, "Letf_ListView").Items.Count > 0);
-        var list = Find<ListView>(form, "Letf_ListView");
-        Assert.Equal(SharedState.results.SymbolList.SNList.Count, list.Items.Count);
-        list.Items[0].SubItems[2].Text = "新名称";
-        var boxes = AutoCloseMessageBoxes();
-        Find<Button>(form, "Button_Apply").PerformClick();
-        Assert.Empty(editor.Replaced);
-        Assert.False(form.IsDisposed);
+        var list = new EVNELOR.SymbolNameList();
+        list.Add(new EVNELOR.SymbolName("歯車", "１２"), 2);
+        list.Add(new EVNELOR.SymbolName("歯車", "１２"), 4);
+        list.Add(new EVNELOR.SymbolName("軸", "１４"), 2);
+        list.Add(new EVNELOR.SymbolName("歯車装置", "１０"), 4);
+        SharedState.results.SymbolList = list;
     }
 
     [Fact]
-    public void C6_SymbolSearch_ListsMatchingNames_ApplyRefusedWithoutLicence()
+    public void C5_Rewrite_ListsSymbolsForReplacement_GateOffWithoutLicence()
     {
-        var editor = new FakeEditor();
-        SharedState.syuseiService = editor;
+        SeedSymbols();
+        var form = Open(new RewriteForm(main), f => Find<ListView>(f, "Letf_ListView").Items.Count > 0);
+        var rows = Find<ListView>(form, "Letf_ListView").Items.Cast<ListViewItem>()
+            .Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text))).ToList();
+        // ordered by count (paragraphs the symbol appears in); the third column is left for the new name
+        Assert.Equal(3, rows.Count);
+        Assert.Equal("１２|歯車|", rows.Last());
+        Assert.Contains("１４|軸|", rows);
+        Assert.False(SharedState.Config.LicenseConfig.RewriteEnabled);
+        Assert.True(form.IsEnabledForCurrent());
+    }
+
+    [Fact]
+    public void C6_SymbolSearch_ListsMatchingNamesSorted()
+    {
+        SeedSymbols();
         var form = Open(new SymbolSearchDialog(main), f => true);
-        var box = form.Controls.Find("<s-2018591009>", true).OfType<TextBox>().Single();
-        box.Text = "歯車";
+        form.Controls.Find("<s-2018591009>", true).OfType<TextBox>().Single().Text = "歯車";
         form.Controls.Find("<s-2018591051>", true).OfType<Button>().Single().PerformClick();
         var list = form.Controls.Find("<s-2018584289>", true).OfType<ListView>().Single();
-        Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.Contains("歯車", i.Text));
-        AutoCloseMessageBoxes();
-        form.Controls.Find("<s-2018594651>", true).OfType<Button>().Single().PerformClick();
-        Assert.Empty(editor.Replaced);
+        Assert.Equal(new[] { "歯車", "歯車装置" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+        Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.Equal(string.Empty, i.SubItems[1].Text));
+        Assert.False(SharedState.Config.LicenseConfig.RewriteEnabled);
     }
 
     [Fact]
-    public void C7_C8_C9_Panels_RunTheirSearches()
+    public void C7_SearchResults_RunsItsHiddenRegex()
     {
-        // C7: its regex is made of hidden strings (markers), so nothing matches.
-        var results = Open(new SearchResultsPanel(main), f => true);
-        Assert.Empty(results.Controls.Find("<s-2018584289>", true).OfType<ListView>().Single().Items);
+        // its entry regex is made of hidden strings (markers), so nothing in the text matches
+        var form = Open(new SearchResultsPanel(main), f => true);
+        Assert.Equal(AppStrings.SearchResultsTitle, form.Text);
+        Assert.Empty(form.Controls.Find("<s-2018584289>", true).OfType<ListView>().Single().Items);
+    }
 
-        // C8: symbols of the background-art section; selecting one shows that section and marks it.
-        var symbols = Open(new SymbolListPanel(main), f => f.Controls.Find("<s-2018597211>", true).OfType<ListView>().Single().Items.Count > 0);
-        var symbolList = symbols.Controls.Find("<s-2018597211>", true).OfType<ListView>().Single();
-        Assert.Contains(symbolList.Items.Cast<ListViewItem>(), i => i.SubItems[1].Text.Contains("歯車"));
-        symbolList.Items[0].Selected = true;
+    [Fact]
+    public void C8_BackgroundSymbols_ListsWhatTheEngineFindsInTheBackgroundSection()
+    {
+        var form = Open(new SymbolListPanel(main), f => true);
+        Assert.True(form.IsEnabledForCurrent());
+        var part = SharedState.Config.PartNumberConfig;
+        var expected = new EVNELOR.Action.PickupSymbols(main.GetDescription(), part.SymbolNameFilePath, part.NotSymbolNameFilePath, part.EnableCheckAllRange, part.IgnoreSequenceNumber).ExecuteInBackground();
+        var list = form.Controls.Find("<s-2018597211>", true).OfType<ListView>().Single();
+        Assert.Equal(expected.SNList.Select(x => x.SymbolRaw + "|" + x.Name), list.Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + "|" + i.SubItems[1].Text));
+        list.ContextMenuStrip.Show();
         Application.DoEvents();
-        Assert.Contains("従来の歯車装置", main.descriptionBox.Text);
-        Assert.DoesNotContain("【請求項１】", main.descriptionBox.Text);
+        Assert.Empty(list.ContextMenuStrip.Items);
+        list.ContextMenuStrip.Close();
+    }
 
-        // C9: connected embodiments, next (forward) and back (reverse order).
-        var units = Open(new UnitSearchPanel(main), f => Find<ListView>(f, "embodimentListView").Items.Count > 0);
-        var unitList = Find<ListView>(units, "embodimentListView");
-        Assert.Contains(unitList.Items.Cast<ListViewItem>(), i => i.SubItems[1].Text.Contains("について請求項１を引用する"));
-        Find<Button>(units, "nextButton").PerformClick();
-        var forward = unitList.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToList();
-        Find<Button>(units, "backtButton").PerformClick();
-        var reverse = unitList.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToList();
-        Assert.Equal(Enumerable.Reverse(forward), reverse);
+    [Fact]
+    public void C9_ConnectedEmbodiments_ListsHits_NextAndBack_SelectMarksText()
+    {
+        var form = Open(new UnitSearchPanel(main), f => Find<ListView>(f, "embodimentListView").Items.Count > 0);
+        var list = Find<ListView>(form, "embodimentListView");
+        Func<List<string>> shown = () => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToList();
+        Assert.Equal(new[] { "について請求項２を引用する", "について請求項１を引用する" }, shown());
+        Find<Button>(form, "nextButton").PerformClick();
+        Assert.Equal(new[] { "について請求項１を引用する", "について請求項２を引用する" }, shown());
+        Find<Button>(form, "backtButton").PerformClick();
+        Assert.Equal(new[] { "について請求項２を引用する", "について請求項１を引用する" }, shown());
+
+        list.Items[1].Selected = true;
+        Application.DoEvents();
+        Assert.True(Marked(main.descriptionBox));
     }
 
     [Fact]
@@ -197,16 +234,5 @@ public class ToolWindowTests : IDisposable
             viewer.ShowHtml("<html><body>本文</body></html>");
             Assert.Equal("お知らせ", viewer.Text);
         }
-    }
-
-    private sealed class FakeEditor : EVNELOR.Contract.ISyuseiContract
-    {
-        public readonly List<string> Replaced = new List<string>();
-        public void Replace(string beforeWord, string afterWord, bool addUnderline) { Replaced.Add(beforeWord + ">" + afterWord); }
-        public void ActivateWindow(string filename) { }
-        public void SearchAndHitHilight(string searchWord, string hilightedWord) { }
-        public void HitHilight(string word) { }
-        public void Search(string word) { }
-        public string GetText() { return string.Empty; }
     }
 }

@@ -8,10 +8,9 @@ namespace EVNELOR
     public static class ConstRegex
     {
         /// <summary>
-        /// 検索から除外する文字列（出願番号などの「0000-000000」形式、ConstRegex2.searchException）で
-        /// 始まらない位置（幅を持たない先読み）。
+        /// 検索から除外する文字列（出願番号などの「0000-000000」形式）。ConstRegex2 と同じものです。
         /// </summary>
-        public static string searchException = "(?!" + EVNELOR.Data.ConstRegex2.searchException + ")";
+        public static string searchException = EVNELOR.Data.ConstRegex2.searchException;
 
         /// <summary>数値（全角・半角、小数を含む）</summary>
         public static string Number = @"(?:[0-9０-９]+(?:[\.．][0-9０-９]+)?)";

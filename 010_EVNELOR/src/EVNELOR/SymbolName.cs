@@ -121,23 +121,27 @@ namespace EVNELOR
         public System.Windows.Forms.ListViewItem WriteToListViewItem
             => new System.Windows.Forms.ListViewItem(new[] { SymbolRaw, Name, string.Empty });
 
-        /// <summary>クリップボード形式：名称</summary>
-        public string PowerSymbolA => Name;
-
         /// <summary>クリップボード形式：符号（記載のまま）</summary>
-        public string PowerSymbolB => SymbolRaw;
+        public string PowerSymbolA => SymbolRaw;
 
-        /// <summary>クリップボード形式：符号の先頭の数字（半角）</summary>
-        public string PowerSymbolADigit => Regex.Match((SymbolRaw ?? string.Empty).ToHankaku(), @"^[0-9]*").Value;
+        /// <summary>クリップボード形式：2つ目の符号（符号が2つ以上並ぶとき。なければ空）</summary>
+        public string PowerSymbolB => Symbols != null && Symbols.Count > 1 ? Symbols[1] : string.Empty;
 
-        /// <summary>クリップボード形式：符号の数字に続く記号・英字（半角）</summary>
-        public string PowerSymbolASign => (SymbolRaw ?? string.Empty).ToHankaku().Substring(PowerSymbolADigit.Length);
+        /// <summary>クリップボード形式：1つ目の符号の数字部分（半角）</summary>
+        public string PowerSymbolADigit => SymbolParts.Groups[1].Value;
 
-        /// <summary>クリップボード形式：区切り（タブ）</summary>
-        public string SelfDefSetTypeString => "\t";
+        /// <summary>クリップボード形式：1つ目の符号の数字に続く英字（半角）</summary>
+        public string PowerSymbolASign => SymbolParts.Groups[2].Value;
 
-        /// <summary>クリップボード形式：名称</summary>
-        public string SubTypeString => Name;
+        /// <summary>クリップボード形式：1つ目の符号のダッシュ（’など。なければ空）</summary>
+        public string SelfDefSetTypeString => SymbolParts.Groups[3].Value;
+
+        /// <summary>クリップボード形式：1つ目の符号の残り（なければ空）</summary>
+        public string SubTypeString => SymbolParts.Groups[4].Value;
+
+        /// <summary>1つ目の符号を、数字・英字・ダッシュ・残りに分けたもの</summary>
+        private Match SymbolParts
+            => Regex.Match((Symbols != null && Symbols.Count > 0 ? Symbols[0] : SymbolRaw ?? string.Empty).ToHankaku().Trim(), @"^([0-9]*)([A-Za-z]*)(['’′]*)(.*)$");
 
         /// <summary>
         /// 符号名称を生成する

@@ -489,12 +489,14 @@ namespace EVNELOR.Data
 
             var matchCollection = regex.Matches(src);
             string result = src;
+            int cnt = 0;
 
             foreach (Match m in matchCollection)
             {
-                // The pattern has no "cnt" group, so the value is empty whenever this converts it.
-                var replaceText = m.Groups[@"cnt"].Value.ToInt().ToParagraphFormat();
-                result = result.Replace(m.Value, replaceText);
+                // Each run of line starts with a half-width space becomes the next paragraph
+                // marker, counted from 1 in text order.
+                var replaceText = (++cnt).ToParagraphFormat();
+                result = regex.Replace(result, replaceText, 1);
             }
 
             return result;
@@ -516,10 +518,11 @@ namespace EVNELOR.Data
             foreach (Match m in matchCollection)
             {
                 // A half-width bracketed number at the start of a line becomes a full-width number
-                // in full-width brackets; for example, [12] becomes ［１２］.
+                // in full-width brackets, with its digits and line start kept; for example, [12]
+                // becomes ［１２］ and [0004] becomes ［０００４］.
                 var replaceText = m.Groups[@"cnt"].Value.ToInt()
-                .ToZenkaku();
-                result = result.Replace(m.Value, $"［{replaceText}］");
+                .ToZenkaku().PadLeft(m.Groups[@"cnt"].Length, '０');
+                result = result.Replace(m.Value, $"\n［{replaceText}］");
             }
 
             return result;

@@ -56,7 +56,11 @@ namespace EVNELOR.Data
             // Removes any earlier entry with the same keyword and type, so a repeated search is
             // not listed twice.
             if (_shList.Exists(_ => _.Type == type && _.Keyword == keyword))
+            {
                 _shList.RemoveAt(_shList.FindIndex(_ => _.Type == type && _.Keyword == keyword));
+                shList.Remove(keyword);
+            }
+            _shList.Add(new SearchHistory { Keyword = keyword, Type = type });
 
             // The oldest entry sits at index 0 and is dropped before the new keyword is appended.
             if (shList.Count > Capacity)

@@ -157,7 +157,7 @@ namespace EVNELOR.FormMainSupport
             // layout.
             removeSpaceInSymbolOnly();
 
-            Input = new Regex(@"(）−[^\s]").Replace(Input, string.Empty);
+            Input = new Regex(@"(）−[^\s])").Replace(Input, string.Empty);
 
             Input = new Regex(@"（").Replace(Input, @"（" + Environment.NewLine);
 
@@ -178,7 +178,7 @@ namespace EVNELOR.FormMainSupport
         {
             removeSpaceInSymbolOnly();
 
-            Input = new Regex(@"(）−[^\s]").Replace(Input, string.Empty);
+            Input = new Regex(@"(）−[^\s])").Replace(Input, string.Empty);
 
             Input = new Regex(@"（").Replace(Input, @"（" + Environment.NewLine);
 

@@ -31,7 +31,6 @@ namespace EVNELOR.Data.Claims {
     /// </summary>
     public enum DependType {
         Independent,
-        IndependentClaim = Independent,
         Single,
         Multiple,
         MultipleMultiple,

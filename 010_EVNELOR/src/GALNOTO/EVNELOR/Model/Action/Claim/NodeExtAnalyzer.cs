@@ -85,8 +85,8 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim
 
         public static List<NodeExt> Marking(IEnumerable<NodeExt> list)
         {
-            // 名詞の塊（数・代名詞・非自立だけのものを除く）を要素の候補として印を付ける
-            return list.Select(p => { if (p.品詞 == "名詞" && !Regex.IsMatch(p.種別 ?? "", "^(数|代名詞|非自立)&?$")) p.Is一般名詞 = true; return p; }).ToList();
+            // 一般名詞・サ変接続・固有名詞などの名詞を含む塊（動詞だけの塊は除く）を要素の候補として印を付ける
+            return list.Select(p => { if (p.品詞 == "名詞" && Regex.IsMatch(p.種別 ?? "", "一般|サ変接続|固有名詞|形容動詞語幹")) p.Is一般名詞 = true; return p; }).ToList();
         }
 
         public static List<NodeExt> Confirm先頭(IEnumerable<NodeExt> list)

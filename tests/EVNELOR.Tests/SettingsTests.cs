@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using GALNOTO.Config.SubConfig.AutoUpdate;
 using GALNOTO.Config.SubConfig.Plugins;
@@ -14,7 +15,7 @@ using Config = GALNOTO.Config.Config;
 /// 設定ダイアログ (D1) とそのページ (D2): ページのコントロールを変え、OK で保存し、
 /// Save が書いた設定ファイルを Load で読み直して確かめる。
 /// </summary>
-[Collection("SettingsFolder")]
+[Collection("Forms")]
 public sealed class SettingsTests : IDisposable
 {
     private readonly string dir = Path.Combine(Path.GetTempPath(), "evnelor-settings-" + Guid.NewGuid().ToString("N"));
@@ -24,6 +25,15 @@ public sealed class SettingsTests : IDisposable
         Directory.CreateDirectory(this.dir);
         Config.SettingPath = this.dir + Path.DirectorySeparatorChar;
         Config.ConfigFilePath = Path.Combine(this.dir, "settings.xml");
+        LoadSettings();
+    }
+
+    /// <summary>
+    /// SharedState の静的初期化は設定フォルダを読むので、フォルダを決めた後に別メソッドで触る。
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static void LoadSettings()
+    {
         SharedState.Config = Config.Load();
     }
 
@@ -161,7 +171,8 @@ public sealed class SettingsTests : IDisposable
         SaveThroughDialog<MemoSettingsForm>(p => ((TextBox)Field(p, "txtMemoPath")).Text = memo);
         // 次の起動と同じく設定ファイルから読み直す
         SharedState.Config = Config.Load();
-        using (var viewer = new MemoViewerForm(null))
+        using (var main = new AppContext())
+        using (var viewer = new MemoViewerForm(SetMainWindow(main)))
         {
             var flags = BindingFlags.Instance | BindingFlags.NonPublic;
             Assert.True((bool)typeof(MemoViewerForm).GetMethod("CanPluginButtonsEnabled", flags).Invoke(viewer, null));
@@ -169,6 +180,13 @@ public sealed class SettingsTests : IDisposable
             Assert.Equal(memo, ((TextBox)Field(viewer, "textBoxFileFullPath")).Text);
             Assert.Equal("覚書の中身", ((Control)Field(viewer, "idMemoBlock")).Text);
         }
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static AppContext SetMainWindow(AppContext main)
+    {
+        SharedState.mainWindow = main;
+        return main;
     }
 
     [Fact]
