@@ -180,12 +180,32 @@ namespace EVNELOR.Tests
         [Fact]
         public void SymbolGathering_RunsOverEachRangeWithoutAPatternError()
         {
-            // The sign/name pairs themselves rest on ConstRegex fragments whose original values
-            // are not in the tree (see README); the ranges and the filter patterns must still run.
+            // Each range and every filter pattern must build and run (the pairs: next test).
             var d = Load("ja_spec.txt");
             Assert.NotNull(new PickupSymbols(d, "", "", false, false).Execute());
             Assert.NotNull(new PickupSymbols(d, "", "", true, false).ExecuteInBackground());
             Assert.NotNull(new PickupSymbols(d, "", "", false, false).ExecuteInClaim());
+        }
+
+        [Fact]
+        public void SymbolGathering_FindsTheNameSignPairsOfTheEmbodiment()
+        {
+            // As CheckRunner.SymbolGathering calls it with the default PartNumber settings; 図１ is a figure, not a sign
+            var part = new GALNOTO.Config.SubConfig.PartNumber();
+            var list = new PickupSymbols(Load("ja_spec.txt"), part.SymbolNameFilePath, part.NotSymbolNameFilePath, part.EnableCheckAllRange, part.IgnoreSequenceNumber).Execute();
+
+            var pairs = list.SNList.Select(s => s.Name + ":" + s.SymbolRaw).ToArray();
+            Assert.Equal(new[] { "半導体装置:１", "基板:１０", "電極:２０", "放熱板:３０" }, pairs);
+        }
+
+        [Fact]
+        public void SymbolGathering_TakesTheNameAfterAParticleAndDropsFiguresStepsAmountsAndBareNumbers()
+        {
+            var d = new Description("基板１０の上に電極２０を設ける（図２、ステップＳ３）。厚さ５ｍｍの枠体４０ａと、ネジ５０とを備える。\n１０　基板", true);
+
+            var pairs = new PickupSymbols(d, "", "", true, false).Execute().SNList.Select(s => s.Name + ":" + s.SymbolRaw).ToArray();
+
+            Assert.Equal(new[] { "基板:１０", "電極:２０", "枠体:４０ａ", "ネジ:５０" }, pairs);
         }
 
         [Fact]

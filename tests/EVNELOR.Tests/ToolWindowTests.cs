@@ -12,6 +12,8 @@ public class ToolWindowTests : IDisposable
 {
     private readonly string dir = Path.Combine(Path.GetTempPath(), "tooltests-" + Guid.NewGuid().ToString("N"));
     private readonly AppContext main;
+    private readonly string oldSettingPath = GALNOTO.Config.Config.SettingPath;
+    private readonly string oldConfigFilePath = GALNOTO.Config.Config.ConfigFilePath;
 
     public ToolWindowTests()
     {
@@ -42,6 +44,8 @@ public class ToolWindowTests : IDisposable
     public void Dispose()
     {
         foreach (var f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+        GALNOTO.Config.Config.SettingPath = oldSettingPath;
+        GALNOTO.Config.Config.ConfigFilePath = oldConfigFilePath;
         try { Directory.Delete(dir, true); } catch (IOException) { }
     }
 
@@ -127,16 +131,21 @@ public class ToolWindowTests : IDisposable
         File.WriteAllText(memo, "「誤記」の覚書\n>  コメント\n");
         SharedState.Config.PluginsConfig.MemoFilePath = memo;
         var form = Open(new MemoViewerForm(main), f => Find<TextBox>(f, "textBoxFileFullPath").Text == memo);
-        Assert.Contains("「誤記」の覚書", Find<Control>(form, "idMemoBlock").Text);
+        var block = Find<Sgry.Azuki.WinForms.AzukiControl>(form, "idMemoBlock");
+        Assert.Contains("「誤記」の覚書", block.Text);
+        // 「…」 in the error colours, ">  " lines as comments
+        Assert.Equal(Sgry.Azuki.CharClass.Heading1, block.Document.GetCharClass(block.Document.Text.IndexOf('「')));
+        Assert.Equal(Sgry.Azuki.CharClass.Comment, block.Document.GetCharClass(block.Document.Text.IndexOf('>')));
 
         using (var dialog = new ElementEditorDialog(memo, ElementEditorDialog.MemoMode.Normal, string.Empty))
         {
             dialog.EditedText = "書き直した覚書";
             dialog.Save();
         }
+        // the viewer reloads the saved file, as after its Edit button
         form.RunWork();
-        Application.DoEvents();
-        Assert.Contains("書き直した覚書", File.ReadAllText(memo));
+        Pump(() => !form.IsBusy && Find<Control>(form, "idMemoBlock").Text.Contains("書き直した覚書"));
+        Assert.Equal("書き直した覚書", Find<Control>(form, "idMemoBlock").Text);
     }
 
     /// <summary>The symbol list as the symbol gathering of the check leaves it.</summary>

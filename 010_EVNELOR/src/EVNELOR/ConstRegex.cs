@@ -24,8 +24,8 @@ namespace EVNELOR
         /// <summary>符号の並びの生の記載（符号と、読点・中黒などの区切り）</summary>
         public static string SymbolRaw = @"(?:[ 　]*)";
 
-        /// <summary>符号の前に置かれる名称（漢字・かな・カナ・英字の並び）</summary>
-        public static string Name = @"(?:[一-龠々〆ヵヶぁ-んァ-ヶーa-zA-Zａ-ｚＡ-Ｚ]+)";
+        /// <summary>符号の前後に置かれる名称（漢字・かな・カナ・英字の並び。空も可：符号だけの候補は「^」+Number で除かれます）</summary>
+        public static string Name = @"(?:[一-龠々〆ヵヶぁ-んァ-ヶーa-zA-Zａ-ｚＡ-Ｚ]*)";
 
         /// <summary>数値・英字・漢数字</summary>
         public static string NumberAlphabetKanji = @"(?:[0-9０-９a-zA-Zａ-ｚＡ-Ｚ一二三四五六七八九十]+)";
@@ -48,11 +48,11 @@ namespace EVNELOR
         /// <summary>符号を伴わない名称とみなす語</summary>
         public static string notNameWithSymbol = @"(?:図|表|式|請求項|段落|工程|ステップ|実施例|比較例)";
 
-        /// <summary>符号の直前にあっても名称とはみなさない語</summary>
-        public static string nameException = @"(?:図|表|式|請求項|段落|ステップ|Ｓ|S)";
+        /// <summary>符号の直前にあっても名称とはみなさない語（図・請求項などの番号、住所の丁目・番）</summary>
+        public static string nameException = @"(?:図|表|式|請求項|段落|ステップ|Ｓ|S|丁目|番)";
 
-        /// <summary>記号名称の開始位置（行頭の空白・番号）</summary>
-        public static string Start = @"^[ 　\t]*";
+        /// <summary>記号名称の前に付いた語（最後のひらがなまで。例：「の上に電極２０」の「の上に」）</summary>
+        public static string Start = @"^.*[ぁ-ん](?=[^ぁ-ん]+$)";
 
         /// <summary>記号名称の終了位置</summary>
         public static string End = @"(?:[ 　\t]*)";
