@@ -33,7 +33,13 @@ public partial class AppContext
     private void InitializeWindow()
     {
         Text = "EVNELOR";
-        ClientSize = new Size(1000, 700);
+        // 前回の位置と大きさ（CenteredToolForm もこの矩形の中央に出る）
+        var gui = SharedState.Config.GUIConfig;
+        gui.ComplimentStartInfoIfNull();
+        StartPosition = FormStartPosition.Manual;
+        var at = new Point(gui.startPoint[0], gui.startPoint[1]);
+        if (ScreenHelper.IsVisibleOnScreen(at)) Location = at;
+        Size = new Size(gui.startSize[0], gui.startSize[1]);
 
         // メニュー
         var menu = new MenuStrip();
@@ -70,6 +76,8 @@ public partial class AppContext
 
         // 本文表示とそのメニュー
         descriptionBox.Dock = DockStyle.Fill;
+        var general = SharedState.Config.GeneralConfig;
+        if (!string.IsNullOrEmpty(general.FontAzuki)) descriptionBox.Font = new Font(general.FontAzuki, general.FontAzukiSize);
         var textMenu = new ContextMenuStrip();
         textMenu.Items.AddRange(new ContextMenuBuilder().BuildMenuItems());
         textMenu.Items.AddRange(new ContextMenuBuilder2().CreateMenuItems());
@@ -110,7 +118,16 @@ public partial class AppContext
         // クリップボードからの自動入力
         clipboardTimer.Tick += async (s, e) => await PollClipboardAsync();
         clipboardTimer.Start();
-        FormClosing += (s, e) => { clipboardTimer.Stop(); LicenseGuard.SaveAllData(); };
+        FormClosing += (s, e) =>
+        {
+            clipboardTimer.Stop();
+            if (WindowState == FormWindowState.Normal)
+            {
+                gui.startPoint = new[] { Left, Top };
+                gui.startSize = new[] { Width, Height };
+            }
+            LicenseGuard.SaveAllData();
+        };
     }
 
     private static TabPage Page(string title, Control content)
@@ -238,10 +255,9 @@ public partial class AppContext
             AddRow("符号", s.SymbolRaw, s.Name, new[] { s.Name + s.SymbolRaw }, s.ParagraphNumbers ?? new List<int>());
         }
         AddItems("符号抜け", r.符号抜けList);
-        foreach (var n in new[] { r.NumbersCheckResult.InParagraphs, r.NumbersCheckResult.InClaims, r.NumbersCheckResult.Misc }.Where(l => l != null).SelectMany(l => l))
-        {
-            AddRow("番号", n.CurrentRawText, n.CorrectText, new[] { n.CurrentRawText }, new List<int>());
-        }
+        AddNumbers("番号（段落）", r.NumbersCheckResult.InParagraphs);
+        AddNumbers("番号（請求項）", r.NumbersCheckResult.InClaims);
+        AddNumbers("番号（図・表）", r.NumbersCheckResult.Misc);
         AddItems("願書", r.RequestFormCheckList);
         resultList.EndUpdate();
 
@@ -256,6 +272,16 @@ public partial class AppContext
         foreach (var v in items ?? new List<VariousItem>())
         {
             AddRow(kind, v.Item, v.DisplayName, new[] { v.Item }, v.ParagraphNumbers ?? new List<int>());
+        }
+    }
+
+    private void AddNumbers(string kind, List<EVNELOR.Action.CheckNumbers.CheckNumberResult> numbers)
+    {
+        foreach (var n in numbers ?? new List<EVNELOR.Action.CheckNumbers.CheckNumberResult>())
+        {
+            string message = n.IsEmpty ? "段落が空です" : n.IsNan ? "番号が読めません" : n.CorrectText;
+            var paragraphs = n.Current > 0 ? new List<int> { n.Current } : new List<int>();
+            AddRow(kind, string.IsNullOrEmpty(n.CurrentRawText) ? n.Number.ToString() : n.CurrentRawText, message, new string[0], paragraphs);
         }
     }
 

@@ -103,11 +103,12 @@ public static partial class CheckRunner
         if (FeatureFlags.IsClaimCheckEnEnabled())
         {
             var claimcheck = new ClaimCheckEn();
-            // The cast throws if the claim collection is not a ClaimCollectionEn<ClaimItemEn>.
+            // The description holds its claims as ClaimCollectionEn<IClaimItem>, so the check gets
+            // its own ClaimCollectionEn<ClaimItemEn> of the same claims text.
             // StoreClaimCheckResults writes the same ClaimCheckList, so whichever runs last sets
             // the stored value.
             SharedState.results.ClaimCheckList = claimcheck.ExecuteAsync(
-                (ClaimCollectionEn<ClaimItemEn>)SharedState.mainWindow.GetDescription().DescriptionEn.ClaimCollection);
+                new ClaimCollectionEn<ClaimItemEn>(SharedState.mainWindow.GetDescription().DescriptionEn.Claims, SharedState.FilePaths.dictionaryPath, SharedState.FilePaths.patternsPath, SharedState.FilePaths.rulesPath));
         }
 
         SharedState.mainWindow.Progress.Report(73, StringTable.Get(-2018580275));

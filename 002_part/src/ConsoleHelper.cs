@@ -33,7 +33,8 @@ public static class ConsoleHelper
     {
         if (!consoleAllocated)
         {
-            AllocConsole();
+            // kernel32 exists only on Windows; elsewhere the process already writes to its standard streams.
+            if (Environment.OSVersion.Platform != PlatformID.Unix) AllocConsole();
             consoleAllocated = true;
         }
     }

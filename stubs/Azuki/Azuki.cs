@@ -232,6 +232,12 @@ namespace Sgry.Azuki.WinForms
             base.Refresh();
         }
 
+        private bool IsLineBreak(int index)
+        {
+            char c = Document.GetCharAt(index);
+            return c == '\n' || c == '\r';
+        }
+
         private void PaintClasses()
         {
             if (colorScheme == null) return;
@@ -241,9 +247,12 @@ namespace Sgry.Azuki.WinForms
             int start = 0;
             while (start < length)
             {
+                // Runs of one class within one line: RichTextBox under Mono fails to align its caret
+                // when a coloured selection crosses a line break.
+                if (IsLineBreak(start)) { start++; continue; }
                 CharClass klass = Document.GetCharClass(start);
                 int end = start + 1;
-                while (end < length && Document.GetCharClass(end) == klass) end++;
+                while (end < length && !IsLineBreak(end) && Document.GetCharClass(end) == klass) end++;
                 Color fore, back;
                 colorScheme.GetColor(klass, out fore, out back);
                 Select(start, end - start);

@@ -4,6 +4,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using EVNELOR.Activation;
@@ -27,13 +28,27 @@ public sealed class LicenceTests : IDisposable
         {
             if (standIn == null)
             {
-                standIn = new LicenseServerStandIn().Start();
+                try
+                {
+                    standIn = new LicenseServerStandIn().Start();
+                }
+                catch (Exception e) when (e is HttpListenerException || e is System.Net.Sockets.SocketException)
+                {
+                    // another test process already runs the stand-in on this port
+                }
             }
         }
+        UseTempSettingsFolder();
+        SharedState.Config = GALNOTO.Config.Config.Load();
+    }
+
+    // Kept apart from the SharedState use above: Mono runs SharedState's static initialiser (which reads
+    // the settings folder) when the calling method is compiled.
+    private void UseTempSettingsFolder()
+    {
         Directory.CreateDirectory(dir);
         GALNOTO.Config.Config.SettingPath = dir + Path.DirectorySeparatorChar;
         GALNOTO.Config.Config.ConfigFilePath = Path.Combine(dir, "settings.xml");
-        SharedState.Config = GALNOTO.Config.Config.Load();
     }
 
     public void Dispose()

@@ -180,6 +180,7 @@ public sealed class SettingsTests : IDisposable
             Assert.Equal(memo, ((TextBox)Field(viewer, "textBoxFileFullPath")).Text);
             Assert.Equal("覚書の中身", ((Control)Field(viewer, "idMemoBlock")).Text);
         }
+        SetMainWindow(null);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

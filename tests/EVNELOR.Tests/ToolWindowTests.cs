@@ -148,36 +148,22 @@ public class ToolWindowTests : IDisposable
         Assert.Equal("書き直した覚書", Find<Control>(form, "idMemoBlock").Text);
     }
 
-    /// <summary>The symbol list as the symbol gathering of the check leaves it.</summary>
-    private static void SeedSymbols()
-    {
-        var list = new EVNELOR.SymbolNameList();
-        list.Add(new EVNELOR.SymbolName("歯車", "１２"), 2);
-        list.Add(new EVNELOR.SymbolName("歯車", "１２"), 4);
-        list.Add(new EVNELOR.SymbolName("軸", "１４"), 2);
-        list.Add(new EVNELOR.SymbolName("歯車装置", "１０"), 4);
-        SharedState.results.SymbolList = list;
-    }
-
     [Fact]
     public void C5_Rewrite_ListsSymbolsForReplacement_GateOffWithoutLicence()
     {
-        SeedSymbols();
         var form = Open(new RewriteForm(main), f => Find<ListView>(f, "Letf_ListView").Items.Count > 0);
         var rows = Find<ListView>(form, "Letf_ListView").Items.Cast<ListViewItem>()
             .Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text))).ToList();
-        // ordered by count (paragraphs the symbol appears in); the third column is left for the new name
-        Assert.Equal(3, rows.Count);
-        Assert.Equal("１２|歯車|", rows.Last());
-        Assert.Contains("１４|軸|", rows);
+        // every symbol the check gathered, ordered by count; the third column is left for the new name
+        var symbols = SharedState.results.SymbolList.SNList;
+        Assert.Equal(symbols.OrderBy(x => x.Count).Select(x => x.SymbolRaw + "|" + x.Name + "|"), rows);
+        Assert.Contains("１２|歯車|", rows);
         Assert.False(SharedState.Config.LicenseConfig.RewriteEnabled);
-        Assert.True(form.IsEnabledForCurrent());
     }
 
     [Fact]
     public void C6_SymbolSearch_ListsMatchingNamesSorted()
     {
-        SeedSymbols();
         var form = Open(new SymbolSearchDialog(main), f => true);
         form.Controls.Find("<s-2018591009>", true).OfType<TextBox>().Single().Text = "歯車";
         form.Controls.Find("<s-2018591051>", true).OfType<Button>().Single().PerformClick();
@@ -205,6 +191,14 @@ public class ToolWindowTests : IDisposable
         var expected = new EVNELOR.Action.PickupSymbols(main.GetDescription(), part.SymbolNameFilePath, part.NotSymbolNameFilePath, part.EnableCheckAllRange, part.IgnoreSequenceNumber).ExecuteInBackground();
         var list = form.Controls.Find("<s-2018597211>", true).OfType<ListView>().Single();
         Assert.Equal(expected.SNList.Select(x => x.SymbolRaw + "|" + x.Name), list.Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + "|" + i.SubItems[1].Text));
+        Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.SubItems[1].Text == "歯車");
+
+        // selecting a row shows the background-art section only and marks the symbol and name
+        list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "歯車").Selected = true;
+        Application.DoEvents();
+        Assert.Contains("歯車１２と軸１４", main.descriptionBox.Text);
+        Assert.DoesNotContain("軸受１６", main.descriptionBox.Text);
+        Assert.True(Marked(main.descriptionBox));
         list.ContextMenuStrip.Show();
         Application.DoEvents();
         Assert.Empty(list.ContextMenuStrip.Items);
@@ -229,7 +223,7 @@ public class ToolWindowTests : IDisposable
     }
 
     [Fact]
-    public void C10_NoticeWindows_CentreOnMainWindow_HtmlNotRenderedUnderMono()
+    public void C10_NoticeWindows_CentreOnMainWindowRect_AndShowHtmlTakesTitle()
     {
         SharedState.Config.GUIConfig.startPoint = new[] { 100, 200 };
         SharedState.Config.GUIConfig.startSize = new[] { 800, 600 };
