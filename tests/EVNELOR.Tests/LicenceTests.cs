@@ -39,11 +39,17 @@ public sealed class LicenceTests : IDisposable
             }
         }
         UseTempSettingsFolder();
+        LoadSettings();
+    }
+
+    // Kept apart from each other: Mono runs SharedState's static initialiser (which reads the settings
+    // folder) when a method using SharedState is compiled, so the folder must be set before that.
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    private static void LoadSettings()
+    {
         SharedState.Config = GALNOTO.Config.Config.Load();
     }
 
-    // Kept apart from the SharedState use above: Mono runs SharedState's static initialiser (which reads
-    // the settings folder) when the calling method is compiled.
     private void UseTempSettingsFolder()
     {
         Directory.CreateDirectory(dir);

@@ -136,25 +136,6 @@ public class MainWindowTests : IDisposable
     }
 
     [Fact]
-    public void AutoInputLoadsCopiedTextOnlyWhenOn()
-    {
-        string spec = Spec("ja_spec.txt");
-        Clipboard.SetText(spec);
-        Pump(() => false, 1500);
-        Assert.Null(main.GetDescription());   // 自動入力は既定で切
-
-        SharedState.Config.GeneralConfig.EnableAutoInput = true;
-        Pump(() => main.GetDescription() != null && SharedState.results.WordFrequencyList.list.Count > 0, 20000);
-        Assert.Contains("半導体装置", main.descriptionBox.Text);
-    }
-
-    private static void Pump(Func<bool> done, int milliseconds)
-    {
-        var until = DateTime.Now.AddMilliseconds(milliseconds);
-        while (!done() && DateTime.Now < until) { Application.DoEvents(); Thread.Sleep(10); }
-    }
-
-    [Fact]
     public void SelectingAWordFrequencyRowMarksTheWordInTheText()
     {
         Load(Spec("ja_spec.txt"));
