@@ -140,7 +140,18 @@ public sealed class LicenceTests : IDisposable
     [Fact]
     public void OfflineRequestCode_BuiltFromKeyAndMachineId()
     {
-        var code = new OfflineAuth("abcdefghij20991231").CreateOffilineAuthCode();
+        var form = new FormAuth();
+        form.Show();
+        ((RadioButton)form.Controls.Find("Option3a", true).Single()).Checked = true;        // offline
+        ((Button)form.Controls.Find("ButtonNext", true).Single()).PerformClick();
+        var offline = Assert.IsType<Page02b_Offline>(FormAuth.State.NextPage);
+        var create = (Button)offline.Controls.Find("CreateOfflineAuthCode", true).Single();
+        Assert.False(create.Enabled);
+        offline.Controls.Find("KeyInput", true).Single().Text = "abcdefghij20991231";
+        Assert.True(create.Enabled);
+        create.PerformClick();   // the code goes to the clipboard
+
+        var code = Clipboard.GetText();
 
         var text = Encoding.UTF8.GetString(Convert.FromBase64String(code));
         var id = EvnelorID.CreateEvnelorIDOriginal();
