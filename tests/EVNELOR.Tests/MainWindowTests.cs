@@ -220,6 +220,25 @@ public class MainWindowTests : IDisposable
     }
 
     [Fact]
+    public void AutoInputLoadsNewClipboardTextOnlyWhenOn()
+    {
+        var general = SharedState.Config.GeneralConfig;
+        general.DisableClipboardViewer = false;
+        void Pump(Func<bool> done) { var until = DateTime.Now.AddSeconds(30); while (!done() && DateTime.Now < until) { Application.DoEvents(); Thread.Sleep(10); } }
+
+        general.EnableAutoInput = false;
+        Clipboard.SetText("【請求項１】\n歯車１０を備える装置。");
+        var off = DateTime.Now.AddSeconds(2.5);
+        Pump(() => DateTime.Now > off);
+        Assert.Null(main.GetDescription());
+
+        general.EnableAutoInput = true;
+        Clipboard.SetText("【請求項１】\n軸２０を備える装置。");
+        Pump(() => main.GetDescription() != null && SharedState.results.NumbersCheckResult.InClaims != null);
+        Assert.Contains("軸２０", main.descriptionBox.Text);
+    }
+
+    [Fact]
     public void AltStartActionReportsAMissingTool()
     {
         var ex = Assert.ThrowsAny<Exception>(() => ModifierActions.RunAltActionAsync().GetAwaiter().GetResult());
