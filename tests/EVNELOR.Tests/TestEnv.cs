@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit.Abstractions;
 using Xunit.Sdk;
 
@@ -6,6 +8,7 @@ using Xunit.Sdk;
 // Config.GetSettingPath's command-line branch (under the runner argv[1] is the test assembly).
 [assembly: Xunit.TestFramework("EVNELOR.Tests.TestEnv", "EVNELOR.Tests")]
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Xunit.TestCollectionOrderer("EVNELOR.Tests.CrashHandlerLast", "EVNELOR.Tests")]
 
 namespace EVNELOR.Tests
 {
@@ -17,6 +20,15 @@ namespace EVNELOR.Tests
             Directory.CreateDirectory(dir);
             GALNOTO.Config.Config.SettingPath = dir;
             GALNOTO.Config.Config.ConfigFilePath = dir + "license.json";
+        }
+    }
+
+    /// <summary>The crash handler ends with Application.Exit, so its collection runs last.</summary>
+    public sealed class CrashHandlerLast : Xunit.ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+        {
+            return collections.OrderBy(c => c.DisplayName == CrashHandlerTests.Name);
         }
     }
 }

@@ -2,31 +2,13 @@ namespace EVNELOR.Action.Typo
 {
     public partial class MixIntegratedEn
     {
-        /// <summary>
-        /// 一覧の「主＝副」の区切り
-        /// </summary>
-        private const string EQUAL_STRING = "＝";
+        // 区切り・文言・候補の判定は日本語版 MixIntegrated と同じ
+        private const string EQUAL_STRING = MixIntegrated.EQUAL_STRING;
+        private const string MESSAGE2 = MixIntegrated.MESSAGE2;
 
-        /// <summary>
-        /// 一覧の説明に付ける文言
-        /// </summary>
-        private const string MESSAGE2 = "は表記ゆれの可能性があります。";
-
-        /// <summary>
-        /// 二語が表記ゆれの候補かどうか。Mark と同じ基準（最初の一文字が同じ、文字数の差が２以下、
-        /// main に sub が含まれない、類似度が threshold 以上）。総当たりで同じ組を二度数えないよう、
-        /// main が長い方（同じ長さなら順序が後の方）のときだけ判定する。
-        /// </summary>
         private bool CompareWordPair(ref string main, ref string sub, double threshold)
         {
-            if (main.Length < sub.Length || (main.Length == sub.Length && string.CompareOrdinal(main, sub) <= 0))
-            {
-                return false;
-            }
-            return sub[0].Equals(main[0])
-                && (main.Length - sub.Length) <= 2
-                && !main.Contains(sub)
-                && new SpellCheck.JaroWinklerDistance().GetDistance(main, sub) >= threshold;
+            return MixIntegrated.CompareWordPair(ref main, ref sub, threshold);
         }
     }
 }
