@@ -118,6 +118,8 @@ public partial class AppContext
         // クリップボードからの自動入力
         clipboardTimer.Tick += async (s, e) => await PollClipboardAsync();
         clipboardTimer.Start();
+        // 閉じずに破棄されたとき（テストなど）も止める：止めないと破棄後も読み込みを始める
+        Disposed += (s, e) => clipboardTimer.Dispose();
         FormClosing += (s, e) =>
         {
             clipboardTimer.Stop();

@@ -224,7 +224,8 @@ public class MainWindowTests : IDisposable
     {
         var general = SharedState.Config.GeneralConfig;
         general.DisableClipboardViewer = false;
-        void Pump(Func<bool> done) { var until = DateTime.Now.AddSeconds(30); while (!done() && DateTime.Now < until) { Application.DoEvents(); Thread.Sleep(10); } }
+        // 読み込みはタイマーの async void で走る：終わるまで回す（途中でやめると xunit がその完了を待ち続ける）
+        void Pump(Func<bool> done) { var until = DateTime.Now.AddSeconds(30); while (!done() && DateTime.Now < until) { Application.DoEvents(); Thread.Sleep(10); } Application.DoEvents(); }
 
         general.EnableAutoInput = false;
         Clipboard.SetText("【請求項１】\n歯車１０を備える装置。");
@@ -234,7 +235,8 @@ public class MainWindowTests : IDisposable
 
         general.EnableAutoInput = true;
         Clipboard.SetText("【請求項１】\n軸２０を備える装置。");
-        Pump(() => main.GetDescription() != null && SharedState.results.NumbersCheckResult.InClaims != null);
+        Pump(() => main.Progress.Value == 100);
+        Assert.Contains("軸２０", main.GetDescription().Text);
         Assert.Contains("軸２０", main.descriptionBox.Text);
     }
 
@@ -243,5 +245,27 @@ public class MainWindowTests : IDisposable
     {
         var ex = Assert.ThrowsAny<Exception>(() => ModifierActions.RunAltActionAsync().GetAwaiter().GetResult());
         Assert.True(ex.Message == "ツールがありません" || ex.Message == "移動するファイルがありません", ex.Message);
+    }
+
+    [Fact]
+    public void HelpMenuCommandsOpenTheLicenceWizardAndTheSettingsDialog()
+    {
+        var opened = new List<string>();
+        using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f is SettingsDialog || f is GALNOTO.Auth.GUI.FormAuth).ToList())
+                {
+                    opened.Add(f.GetType().Name);
+                    f.Close();
+                }
+            };
+            timer.Start();
+            var help = new ToolMenuBuilder().CreateMenuItems().OfType<ToolStripMenuItem>().ToList();
+            help[help.Count - 3].PerformClick();
+            help[help.Count - 2].PerformClick();
+        }
+        Assert.Equal(new[] { "FormAuth", "SettingsDialog" }, opened);
     }
 }
