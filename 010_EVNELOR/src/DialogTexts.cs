@@ -2,7 +2,6 @@ using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
-using System.Linq;
 using System.Resources;
 
 [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
@@ -24,9 +23,7 @@ internal sealed partial class DialogTexts
 		{
 			if (resourceMan == null)
 			{
-				// The manifest name carries the folder path (e.g. "EVNELOR._010_EVNELOR.src.DialogTexts.resources").
-				var baseName = typeof(DialogTexts).Assembly.GetManifestResourceNames().Select(n => n.Substring(0, n.Length - ".resources".Length)).FirstOrDefault(n => n == "DialogTexts" || n.EndsWith(".DialogTexts")) ?? "DialogTexts";
-				resourceMan = new ResourceManager(baseName, typeof(DialogTexts).Assembly);
+				resourceMan = new ResourceManager("DialogTexts", typeof(DialogTexts).Assembly);
 			}
 			return resourceMan;
 		}

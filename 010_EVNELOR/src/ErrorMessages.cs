@@ -2,7 +2,6 @@ using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
-using System.Linq;
 using System.Resources;
 
 [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
@@ -24,9 +23,7 @@ internal sealed partial class ErrorMessages
 		{
 			if (resourceMan == null)
 			{
-				// The manifest name carries the folder path (e.g. "EVNELOR._010_EVNELOR.src.ErrorMessages.resources").
-				var baseName = typeof(ErrorMessages).Assembly.GetManifestResourceNames().Select(n => n.Substring(0, n.Length - ".resources".Length)).FirstOrDefault(n => n == "ErrorMessages" || n.EndsWith(".ErrorMessages")) ?? "ErrorMessages";
-				resourceMan = new ResourceManager(baseName, typeof(ErrorMessages).Assembly);
+				resourceMan = new ResourceManager("ErrorMessages", typeof(ErrorMessages).Assembly);
 			}
 			return resourceMan;
 		}
