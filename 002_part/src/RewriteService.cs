@@ -55,12 +55,6 @@ namespace EVNELOR.Command
             }
         }
 
-        /// <summary>送った置換</summary>
-        public IReadOnlyList<string> Done { get { return this.done; } }
-
-        /// <summary>送れなかった置換</summary>
-        public IReadOnlyList<string> Failed { get { return this.failed; } }
-
         /// <summary>結果の報告文</summary>
         public string Report()
         {

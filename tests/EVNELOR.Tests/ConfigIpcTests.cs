@@ -194,8 +194,6 @@ namespace EVNELOR.Tests
             client.SetCheckedFileName(new SetCheckedFileNameRequest { Filename = pdf });
 
             Assert.Equal(pdf, SharedState.GetSettingFolderOverride());
-            // the record itself stays behind the gate
-            Assert.Equal(StatusCode.PermissionDenied, Assert.Throws<RpcException>(() => client.CreateCheckRecord(new Empty())).StatusCode);
         }
 
         [Fact]

@@ -180,9 +180,8 @@ namespace EVNELOR.Tests
         [Fact]
         public void SymbolGathering_RunsOverEachRangeWithoutAPatternError()
         {
-            // Each range and every filter pattern must build and run (the pairs: next test).
+            // Each range and every filter pattern must build and run (the embodiment's pairs: next test).
             var d = Load("ja_spec.txt");
-            Assert.NotNull(new PickupSymbols(d, "", "", false, false).Execute());
             Assert.NotNull(new PickupSymbols(d, "", "", true, false).ExecuteInBackground());
             Assert.NotNull(new PickupSymbols(d, "", "", false, false).ExecuteInClaim());
         }

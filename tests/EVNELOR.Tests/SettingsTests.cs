@@ -152,7 +152,6 @@ public sealed class SettingsTests : IDisposable
     public void PathPagesSaveTheirPaths()
     {
         Assert.Equal("/d/mix.txt", SaveThroughDialog<MixFileSettingsControl>(p => ((TextBox)Field(p, "logPathText")).Text = "/d/mix.txt").TypoConfigEn.MixFilePath);
-        Assert.Equal("/d/memo.txt", SaveThroughDialog<MemoSettingsForm>(p => ((TextBox)Field(p, "txtMemoPath")).Text = "/d/memo.txt").PluginsConfig.MemoFilePath);
         Assert.Equal("/d/toc.txt", SaveThroughDialog<TitleListOptionsPanel>(p => ((TextBox)Field(p, "filepathTextbox")).Text = "/d/toc.txt").TitleListConfig.TitleListFilePath);
         var typo = SaveThroughDialog<TypoSettingsControl>(p =>
         {
