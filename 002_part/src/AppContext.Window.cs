@@ -257,9 +257,9 @@ public partial class AppContext
             AddRow("符号", s.SymbolRaw, s.Name, new[] { s.Name + s.SymbolRaw }, s.ParagraphNumbers ?? new List<int>());
         }
         AddItems("符号抜け", r.符号抜けList);
-        AddNumbers("番号（段落）", r.NumbersCheckResult.InParagraphs);
-        AddNumbers("番号（請求項）", r.NumbersCheckResult.InClaims);
-        AddNumbers("番号（図・表）", r.NumbersCheckResult.Misc);
+        AddParagraphNumbers(r.NumbersCheckResult.InParagraphs);
+        AddFoundNumbers("番号（請求項）", r.NumbersCheckResult.InClaims);
+        AddFoundNumbers("番号（図・表）", r.NumbersCheckResult.Misc);
         AddItems("願書", r.RequestFormCheckList);
         resultList.EndUpdate();
 
@@ -277,14 +277,27 @@ public partial class AppContext
         }
     }
 
-    private void AddNumbers(string kind, List<EVNELOR.Action.CheckNumbers.CheckNumberResult> numbers)
+    /// <summary>連番から外れた段落番号（Number）を、その番号が始める段落とともに並べる</summary>
+    private void AddParagraphNumbers(List<EVNELOR.Action.CheckNumbers.CheckNumberResult> numbers)
     {
         foreach (var n in numbers ?? new List<EVNELOR.Action.CheckNumbers.CheckNumberResult>())
         {
-            string message = n.IsEmpty ? "段落が空です" : n.IsNan ? "番号が読めません" : n.CorrectText;
-            var paragraphs = n.Current > 0 ? new List<int> { n.Current } : new List<int>();
-            AddRow(kind, string.IsNullOrEmpty(n.CurrentRawText) ? n.Number.ToString() : n.CurrentRawText, message, new string[0], paragraphs);
+            AddRow("番号（段落）", n.Number.ToString(), "段落番号が連番になっていません", new string[0], new List<int> { ParagraphStartingAt(n.Index) });
         }
+    }
+
+    /// <summary>本文の位置 at の段落番号が始める段落（Description と同じく最初の段落番号から一つずつ数える）</summary>
+    private int ParagraphStartingAt(int at)
+    {
+        var numbers = Regex.Matches(description.Text, @"(【|\[|〔|［)(\d{4})(\-\d{4})?(】|\]|〕|］)").Cast<Match>().ToList();
+        return numbers.Count == 0 ? 0 : EVNELOR.Extensions.StringExtensions.ToInt(numbers[0].Groups[2].Value) + numbers.Count(m => m.Index < at);
+    }
+
+    /// <summary>見つかった番号（昇順）を一行に並べる：抜けは番号の飛びとして見える</summary>
+    private void AddFoundNumbers(string kind, List<EVNELOR.Action.CheckNumbers.CheckNumberResult> numbers)
+    {
+        if (numbers == null || numbers.Count == 0) return;
+        AddRow(kind, string.Join(",", numbers.Select(n => n.Number)), "見つかった番号", new string[0], new List<int>());
     }
 
     private void AddRow(string kind, string item, string message, string[] words, List<int> paragraphs)

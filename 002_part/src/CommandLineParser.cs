@@ -18,6 +18,8 @@ public static class CommandLineParser
              {
                  GALNOTO.Config.Config.ConfigFilePath = o.ConfigPath;
                  SharedState.Config = EvnelorConfig.Load();
+                 // 起動時の設定と同じく、文化とフォントの既定値を補う
+                 Program.SetDefaultCI();
              }
 
              // --auth-online(-only): ウィザードのオンライン認証を実行する。-k/--key は保存済みのキーを上書きする

@@ -56,7 +56,7 @@ static class Program
 
     }
 
-    private static void SetDefaultCI ()
+    internal static void SetDefaultCI ()
     {
         System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo ( SharedState.Config.GeneralConfig.CultureInfo );
         SharedState.Config.GeneralConfig.ComplementFontInfoIfNull ( System.Windows.Forms.Control.DefaultFont.Name, System.Windows.Forms.Control.DefaultFont.Size );

@@ -60,6 +60,8 @@ namespace EVNELOR.Tests
 
             Assert.Contains(items, i => i.DisplayName == "段落の終わりの符号" && i.ParagraphNumbers.Contains(4));
             Assert.Contains(items, i => i.Item == "、、、、" || i.Item.Contains("、、、、"));
+            // 字句の繰り返しは一行の中だけ：五行以上の段落（請求項の前の部分）は誤記ではない
+            Assert.DoesNotContain(items, i => i.DisplayName.EndsWith("は余分な文字列です") && i.Item.Contains("\n"));
             Assert.Contains(items, i => i.DisplayName.Contains("「") && i.ParagraphNumbers.Contains(5));
             Assert.Contains(items, i => i.DisplayName == "漢字で書くのが望ましい語");
             Assert.Contains(items, i => i.Item.Contains("代わって"));

@@ -39,6 +39,16 @@ namespace EVNELOR.Tests
         }
 
         [Fact]
+        public void EnglishVariants_ParagraphNumbersAreNoVariants()
+        {
+            // as CheckRunner calls it for an English specification ([0001]…[0004] are numbers, not words)
+            var items = new EVNELOR.Action.Typo.MixIntegratedEn(Load("en_spec.txt")).Search();
+
+            Assert.NotEmpty(items);
+            Assert.DoesNotContain(items, i => Regex.IsMatch(i.Item, @"^\d+＝\d+$"));
+        }
+
+        [Fact]
         public void EnglishDependencyTable_IsEmptyWithoutClaims()
         {
             var text = Spec("en_spec.txt");
@@ -198,9 +208,9 @@ namespace EVNELOR.Tests
         }
 
         [Fact]
-        public void SymbolGathering_TakesTheNameAfterAParticleAndDropsFiguresStepsAmountsAndBareNumbers()
+        public void SymbolGathering_TakesTheNameAfterAParticleAndDropsFiguresStepsExamplesAmountsAndBareNumbers()
         {
-            var d = new Description("基板１０の上に電極２０を設ける（図２、ステップＳ３）。厚さ５ｍｍの枠体４０ａと、ネジ５０とを備える。\n１０　基板", true);
+            var d = new Description("基板１０の上に電極２０を設ける（図２、ステップＳ３）。厚さ５ｍｍの枠体４０ａと、ネジ５０とを備える。\n実施例１について説明する。\n１０　基板", true);
 
             var pairs = new PickupSymbols(d, "", "", true, false).Execute().SNList.Select(s => s.Name + ":" + s.SymbolRaw).ToArray();
 

@@ -208,6 +208,9 @@ public sealed class LicenceTests : IDisposable
             Assert.False(CommandLineParser.TryParseOptions(new[] { "--config", other }));
             Assert.Equal(other, GALNOTO.Config.Config.ConfigFilePath);
             Assert.Equal(3, SharedState.Config.LicenseConfig.NotifyDays);
+            // a new settings file gets the start's defaults (culture, fonts), so the main window's pages can be made
+            Assert.False(CommandLineParser.TryParseOptions(new[] { "--config", Path.Combine(dir, "new.xml") }));
+            new WordFrequencyPanel().Dispose();
 
             // --auth-online(-only) -k: online activation with that key, refused; -only ends the program
             err.GetStringBuilder().Clear();

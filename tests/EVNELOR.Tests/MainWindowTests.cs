@@ -123,7 +123,9 @@ public class MainWindowTests : IDisposable
         Assert.Equal(new[] { "基板", "電極", "放熱板", "半導体装置" }.OrderBy(x => x), rows.Where(r => r.Text == "符号").Select(r => r.SubItems[2].Text).OrderBy(x => x));
         // 【提出書類】の国際特許分類が「１～４文字　／」の形でない
         Assert.Equal("Ｈ０１Ｌ　２３／３６", rows.Single(r => r.Text == "願書").SubItems[1].Text);
-        Assert.Equal(new[] { "1", "2", "3" }, rows.Where(r => r.Text == "番号（請求項）").Select(r => r.SubItems[1].Text));
+        // 番号：正しい明細書では段落番号の誤りはなく、請求項の番号は見つかった順に一行で並ぶ
+        Assert.DoesNotContain(rows, r => r.Text == "番号（段落）");
+        Assert.Equal("1,2,3", rows.Single(r => r.Text == "番号（請求項）").SubItems[1].Text);
 
         // 結果を選ぶと本文のその箇所に印が付く
         rows.Single(r => r.Text == "符号" && r.SubItems[2].Text == "基板").Selected = true;
@@ -133,6 +135,17 @@ public class MainWindowTests : IDisposable
         Assert.Equal(Sgry.Azuki.CharClass.Keyword, doc.GetCharClass(at));
         Assert.Equal(Sgry.Azuki.CharClass.Keyword3, doc.GetCharClass(doc.Text.IndexOf("電極２０", StringComparison.Ordinal)));   // 同じ段落
         Assert.Equal(Sgry.Azuki.CharClass.Normal, doc.GetCharClass(doc.Text.IndexOf("前記基板上", StringComparison.Ordinal)));
+    }
+
+    [Fact]
+    public void AMissingParagraphNumberIsShownWithItsParagraph()
+    {
+        Load(Spec("ja_spec.txt").Replace("【０００５】\n", string.Empty));
+
+        var results = Find<ListView>(main, l => l.Columns.Count == 4);
+        var row = results.Items.Cast<ListViewItem>().Single(r => r.Text == "番号（段落）");
+        // 【０００６】が【０００４】の次：その段落（５番目の段落番号が始める段落）とともに示す
+        Assert.Equal(new[] { "6", "段落番号が連番になっていません", "5" }, row.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(c => c.Text));
     }
 
     [Fact]

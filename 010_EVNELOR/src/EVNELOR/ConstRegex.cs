@@ -2,7 +2,7 @@ namespace EVNELOR
 {
     /// <summary>
     /// 符号・名称・数値などを探すための正規表現の部品です。
-    /// 呼び出し側で連結して使うため、どの部品も捕捉グループを作りません（グループ番号をずらさないため）。
+    /// 呼び出し側で連結して使うため、frontGomi を除き、どの部品も捕捉グループを作りません（グループ番号をずらさないため）。
     /// 符号の説明の一覧用の部品は EVNELOR.Data.ConstRegex2 にあります。
     /// </summary>
     public static class ConstRegex
@@ -30,8 +30,8 @@ namespace EVNELOR
         /// <summary>数値・英字・漢数字</summary>
         public static string NumberAlphabetKanji = @"(?:[0-9０-９a-zA-Zａ-ｚＡ-Ｚ一二三四五六七八九十]+)";
 
-        /// <summary>《…》で付けられた参照の前置き（例：《作用領域画像》）</summary>
-        public static string frontGomi = @"(?:[^》]*》)?";
+        /// <summary>《…》で付けられた参照の前置き（例：《作用領域画像》）を読み飛ばし、その後（または先頭）で捕捉グループを開きます。呼び出し側が「)」で閉じます</summary>
+        public static string frontGomi = @"(?:[^《》]*》)?(?<![^》])(";
 
         /// <summary>数値の後に続く単位（漢字・カナ）</summary>
         public static string unitKanji = @"(?:個|枚|本|回|度|倍|層|段|列|分|秒|時間|日|年|種|箇所|重量部|質量部|質量％|重量％|％|ｍｍ|ｃｍ|ｍ|ｎｍ|μｍ|ｋｇ|ｇ|ｍｇ|Ｖ|Ａ|Ｗ|Ｈｚ|℃)";
@@ -45,8 +45,8 @@ namespace EVNELOR
         /// <summary>化学の単位の記載</summary>
         public static string UnitForChemical = @"(?:[mμn]?mol(?:/[mμ]?L)?|wt%|mass%|vol%|重量%|質量%|体積%|ppm)";
 
-        /// <summary>符号を伴わない名称とみなす語</summary>
-        public static string notNameWithSymbol = @"(?:図|表|式|請求項|段落|工程|ステップ|実施例|比較例)";
+        /// <summary>符号が付いても名称とはみなさない語と、その符号（frontGomi の開いたグループを閉じます）</summary>
+        public static string notNameWithSymbol = @"(?:図|表|式|請求項|段落|工程|ステップ|実施例|比較例)" + Symbol + ")";
 
         /// <summary>符号の直前にあっても名称とはみなさない語（図・請求項などの番号、住所の丁目・番）</summary>
         public static string nameException = @"(?:図|表|式|請求項|段落|ステップ|Ｓ|S|丁目|番)";

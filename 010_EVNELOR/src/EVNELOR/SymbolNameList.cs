@@ -163,7 +163,7 @@ namespace EVNELOR
         {
             // Removes the 《 marker and the pattern after it from the combined text before
             // comparing it with the other entries.
-            var r = new Regex("《" + ConstRegex.frontGomi);
+            var r = new Regex("《" + ConstRegex.frontGomi + ")");
             for (int i = 0; i < symbolNameList.Count; i++)
             {
                 var nameForCheckReference = r.Replace(symbolNameList[i].NameWithSymbol, string.Empty);

@@ -954,16 +954,16 @@ namespace EVNELOR.Action
         internal List<string> FilterSymbolNames(IEnumerable<string> list)
         {
             List<string> resultSymbolList = new List<string>();
-            // 図１・請求項１・ステップＳ１など（リング・ネットワーク・ブロックが前に付くものは除く）
-            var kigouRegex = new Regex(@"(?<!リング)(?<!ネットワーク)(?<!ブロック)(" + ConstRegex.frontGomi + ConstRegex.nameException + ConstRegex.Symbol + @")");
+            // 図１・請求項１・ステップＳ１など、どこにあっても（リング・ネットワーク・ブロックが前に付くものは除く）
+            var kigouRegex = new Regex(@"(?<!リング)(?<!ネットワーク)(?<!ブロック)(" + ConstRegex.nameException + ConstRegex.Symbol + @")");
             // The (?!ｎｍ) lookahead stops a number followed by ｎｍ from counting as number+unit for
             // this pattern.
             var numberReqex = new Regex(@"(" + ConstRegex.Number + @"(?!ｎｍ))(" + ConstRegex.unit + @")$");
             var numberReqex2 = new Regex(@"^" + ConstRegex.Number);
             var numberReqex3 = new Regex(ConstRegex.Number + ConstRegex.certainlyUnit + @")$");
             // 先頭（《…》の参照の後）が英字・数字で始まるもの
-            var numberReqex4 = new Regex(@"^(" + ConstRegex.frontGomi + ConstRegex.Alphabet + @")");
-            var numberReqex5 = new Regex(@"^(" + ConstRegex.frontGomi + ConstRegex.Number + @")");
+            var numberReqex4 = new Regex(ConstRegex.frontGomi + ConstRegex.Alphabet + @")");
+            var numberReqex5 = new Regex(ConstRegex.frontGomi + ConstRegex.Number + @")");
             var numberReqex6 = new Regex(ConstRegex.frontGomi + ConstRegex.notNameWithSymbol + @"$");
             foreach (string p in list)
             {

@@ -106,10 +106,6 @@ namespace EVNELOR.Action.Typo
             return new List<int>(resultParagraphNumbers);
         }
 
-        /// <summary>
-        /// Unlike the Japanese version, purely numeric runs are kept, so numbers are grouped and
-        /// compared as words too.
-        /// </summary>
         private List<IGrouping<char, string>> ExtractRegexWords()
         {
             var list = new List<IGrouping<char, string>>();
@@ -119,8 +115,10 @@ namespace EVNELOR.Action.Typo
             Regex regex = new Regex(@"(?:__|[^\x00-\x07\x0e-\x1f{}=+\%\x21-\x2f\x3a-\x40\x5b-\x60\x7b-\x7f])+");
             if (regex.IsMatch(text))
             {
+                // 数値だけの単語を除外する
                 list = regex.Matches(text)
                     .OfType<Match>().Select(m => m.Value)
+                    .Where(s => !Regex.IsMatch(s, @"^[+-]?\d*(\.\d*)?$"))
                     .Distinct()
                     .GroupBy(s => s.First()).ToList();
             }

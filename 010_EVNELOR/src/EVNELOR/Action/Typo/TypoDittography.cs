@@ -83,7 +83,7 @@ namespace EVNELOR.Action.Typo
             var description = cls_Description;
 
             // 文章スペース含め文章数%4以上存在する回数出現している文字で含んでいる文字
-            var periodInParagraph = new Regex(@".+([。|、├|＿|_|\:|\~|=|―|\(|\)]){4,}.+|.+\s.+\s.+\s.+\s.+|.+\-.+\-.+\-.+\-.+");
+            var periodInParagraph = new Regex(@".+([。|、├|＿|_|\:|\~|=|―|\(|\)]){4,}.+|.+[^\S\r\n].+[^\S\r\n].+[^\S\r\n].+[^\S\r\n].+|.+\-.+\-.+\-.+\-.+");
             // Tried in this order per paragraph; only the first matching pattern contributes, via
             // the break.
             var excludePatterns = new List<Regex>
@@ -91,7 +91,7 @@ namespace EVNELOR.Action.Typo
                     // 文章スペース含め文章数%4以上存在する回数出現している文字で含んでいる文字
                     new Regex(@".+([。|、├|＿|_|\:|\~|=|―|\(|\)]){4,}.+"),
                     // 文章スペース含め文章数%4以上存在する回数出現している文字
-                    new Regex(@".+\s.+\s.+\s.+\s.+"),
+                    new Regex(@".+[^\S\r\n].+[^\S\r\n].+[^\S\r\n].+[^\S\r\n].+"),
                     // 文章-含め文章数%4以上存在する回数出現している文字
                     new Regex(@".+\-.+\-.+\-.+\-.+"),
                 };
