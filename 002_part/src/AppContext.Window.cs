@@ -289,8 +289,8 @@ public partial class AppContext
     /// <summary>本文の位置 at の段落番号が始める段落（Description と同じく最初の段落番号から一つずつ数える）</summary>
     private int ParagraphStartingAt(int at)
     {
-        var numbers = Regex.Matches(description.Text, @"(【|\[|〔|［)(\d{4})(\-\d{4})?(】|\]|〕|］)").Cast<Match>().ToList();
-        return numbers.Count == 0 ? 0 : EVNELOR.Extensions.StringExtensions.ToInt(numbers[0].Groups[2].Value) + numbers.Count(m => m.Index < at);
+        var numbers = Regex.Matches(description.Text, Description.ParagraphMarker).Cast<Match>().ToList();
+        return numbers.Count == 0 ? 0 : EVNELOR.Extensions.StringExtensions.ToInt(Regex.Match(numbers[0].Value, @"\d{4}").Value) + numbers.Count(m => m.Index < at);
     }
 
     /// <summary>見つかった番号（昇順）を一行に並べる：抜けは番号の飛びとして見える</summary>

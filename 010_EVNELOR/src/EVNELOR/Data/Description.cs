@@ -373,13 +373,16 @@ namespace EVNELOR.Data
             }
         }
 
+        /// <summary>段落番号の印（【０００１】・[0001]・[0001-0002] など）。ここから新しい段落が始まる</summary>
+        internal const string ParagraphMarker = @"(【|\[|〔|［)\d{4}(\-\d{4})?(】|\]|〕|］)";
+
         void SplitParagraphs(string data)
         {
             string[] buf;
             // Matches bracketed numbers such as 【０００１】, [0001] or [0001-0002] in lenticular,
             // half-width, full-width or tortoise-shell brackets. Each one is put on a line of its
             // own, which ends the current paragraph.
-            var escapeText = @"(【|\[|〔|［)\d{4}(\-\d{4})?(】|\]|〕|］)";
+            var escapeText = ParagraphMarker;
             var newLine = Environment.NewLine;
             var regex = new Regex(escapeText);
             // Splits only on Environment.NewLine, so text that uses only "\n" comes out as one
