@@ -27,7 +27,7 @@ public sealed class RewriteForm : BackgroundFormBase
 	public override string Title => ChsMF_OneClickRewriteForm_Caption;
 	protected override bool CanPluginButtonsEnabled()
 	{
-		// Only Japanese documents are supported. A missing analyze parameter counts as
+		// Only Japanese documents are supported. A missing description counts as
 		// unsupported.
 		if( SharedState.mainWindow.GetDescription() == null )
 			return false;

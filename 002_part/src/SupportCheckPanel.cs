@@ -80,7 +80,7 @@ public sealed partial class SupportCheckPanel : UserControl, IPageListView
         { SharedState.mainWindow.cpk().bqb(ref lvResultItem); }
 
         // The colour setters take the item by ref, so whatever item they leave in the variable is
-        // returned. Results other than NG and OK keep the default colours.
+        // returned. Results other than Warning and None keep the default colours.
         return lvResultItem;
     }
 

@@ -35,7 +35,7 @@ public sealed class SymbolSearchDialog : BackgroundFormBase
 
     protected override bool CanPluginButtonsEnabled()
     {
-        // Enabled only for Japanese; when cpi() returns null the dialog stays disabled.
+        // Enabled only for Japanese; when GetDescription() returns null the dialog stays disabled.
         if (SharedState.mainWindow.GetDescription() == null) return false;
         switch (SharedState.mainWindow.GetDescription().Language)
         {

@@ -64,7 +64,7 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
             var regex = new Regex(@"について請求項.*を引用する" + @"|about claim " + @"\d+(?:-" + @"\d+)?" + @" according to claim.*" + @"|" + EVNELOR.ConstRegex.UnitForChemical + @"");
 
             var content = SharedState.mainWindow.GetDescription().OnlyEmbodiement;
-            // With no match, both lists keep what the previous scan left in them.
+            // With no match, both lists stay empty: ClearItems empties them before each scan.
             if (regex.IsMatch(content))
             {
                 var matches = regex.Matches(content);

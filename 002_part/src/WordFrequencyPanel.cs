@@ -86,7 +86,7 @@ public sealed class WordFrequencyPanel : UserControl, IPageListView
 
     /// <summary>
     /// Builds a two-column row of word and frequency bar. Only High possibility gets the warning
-    /// colour; Low and None keep the default look.
+    /// colour; Low and Normal keep the default look.
     /// </summary>
     private ListViewItem CreateItem(WordFrequency w)
     {

@@ -65,7 +65,7 @@ namespace GALNOTO.Config {
                 // is taken as the settings folder (unless it is an option such as --config) and any
                 // further arguments are ignored.
                 if (cmdLineArgs.Length == 1 || cmdLineArgs[1].StartsWith("-")) {
-                    // cmd渡されてないのでデフォルトパスを見る
+                    // cmdでフォルダが渡されてないのでデフォルトパスを見る
                     var defConfigPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\GALNOTO";
                     if (!Directory.Exists(defConfigPath)) {
                         // ないんだったら作る

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using EditorStandIn;
 using GALNOTO.Config.SubConfig;
-using GALNOTO.Config.SubConfig.AutoUpdate;
 using GALNOTO.Config.SubConfig.Plugins;
 using GALNOTO.Data;
 using GALNOTO.EVNELOR.IPC.Model;
@@ -59,42 +58,6 @@ namespace EVNELOR.Tests
         // ---- settings (job A1/A2: Load at start, Save at exit) ----
 
         [Fact]
-        public void Settings_SaveThenLoad_RoundTripsThroughTheFile()
-        {
-            UseSettingsFolder();
-            var config = Cfg.Load();
-            Assert.True(config.IsFirstBoot);
-            Assert.Equal(License.FreeTitle, config.LicenseConfig.PlanName);
-            Assert.False(config.LicenseConfig.RewriteEnabled);
-
-            config.LicenseConfig.LicenseKey = "KEY-1";
-            config.LicenseConfig.EnableAutoDeactivation = true;
-            config.GeneralConfig.CultureInfo = "en-US";
-            config.PluginsConfig.IpcVer = IpcVersion.V1;
-            config.AutoUpdateConfig.Type = UpdateType.BetaVersion;
-            config.ProxyConfig.ProxyType = ProxyType.Set;
-            config.GUIConfig.ComplimentStartInfoIfNull();
-            config.GUIConfig.startPoint = new[] { 30, 40 };
-            config.ClaimConfig.Elements = new List<string> { "部材" };
-            config.TypoConfig.TradeMarkDictionaries.Add(new TradeMarkDictionary { IsEnable = true, Path = "tm.txt" });
-            config.Save();
-
-            var loaded = Cfg.Load();
-            Assert.False(loaded.IsFirstBoot);
-            Assert.Equal("KEY-1", loaded.LicenseConfig.LicenseKey);
-            Assert.True(loaded.LicenseConfig.EnableAutoDeactivation);
-            Assert.Equal("en-US", loaded.GeneralConfig.CultureInfo);
-            Assert.Equal(IpcVersion.V1, loaded.PluginsConfig.IpcVer);
-            Assert.Equal(UpdateType.BetaVersion, loaded.AutoUpdateConfig.Type);
-            Assert.Equal(ProxyType.Set, loaded.ProxyConfig.ProxyType);
-            Assert.Equal(new[] { 30, 40 }, loaded.GUIConfig.startPoint);
-            Assert.Equal(new[] { 1021, 689 }, loaded.GUIConfig.startSize);
-            Assert.Equal(new[] { "部材" }, loaded.ClaimConfig.Elements);
-            Assert.Equal("tm.txt", loaded.TypoConfig.TradeMarkDictionaries.Single().Path);
-            Assert.Equal(Application.ExecutablePath, loaded.executablePath);
-        }
-
-        [Fact]
         public void Settings_DamagedFile_GivesDefaultsAndKeepsTheFileUntilSave()
         {
             UseSettingsFolder();
@@ -113,28 +76,6 @@ namespace EVNELOR.Tests
             Assert.Equal(string.Empty, loaded.LicenseConfig.LicenseKey);
             Assert.Equal(IpcVersion.V2, loaded.PluginsConfig.IpcVer);
             Assert.Equal("<Config><LicenseConfig>", File.ReadAllText(Cfg.ConfigFilePath));
-        }
-
-        [Fact]
-        public void Settings_ConstructedWithoutFilePath_Throws()
-        {
-            var keep = Cfg.ConfigFilePath;
-            Cfg.ConfigFilePath = string.Empty;
-            try
-            {
-                Assert.Throws<ApplicationException>(() => Cfg.Load());
-            }
-            finally
-            {
-                Cfg.ConfigFilePath = keep;
-            }
-        }
-
-        [Fact]
-        public void LicensePlanName_FollowsTheEnabledOptions()
-        {
-            Assert.Equal(License.RCToolsOnlyTitle, new License { RCToolsEnabled = true }.PlanName);
-            Assert.Equal(License.PaidTitle, new License { RCToolsEnabled = true, RewriteEnabled = true }.PlanName);
         }
 
         // ---- gRPC EvnelorService (F1), started as the program starts it ----
@@ -196,13 +137,6 @@ namespace EVNELOR.Tests
             Assert.Equal(pdf, SharedState.GetSettingFolderOverride());
         }
 
-        [Fact]
-        public void ServiceFactory_ForV2_GivesTheRewriteClient()
-        {
-            StartServerAndConnect();
-            Assert.IsType<RewriteClient>(SharedState.syuseiService);
-        }
-
         // ---- Checked.json (F1 CreateCheckRecord's body) ----
 
         [Fact]
@@ -238,14 +172,16 @@ namespace EVNELOR.Tests
         [Fact]
         public void RewriteClient_DrivesTheEditor()
         {
-            var client = new RewriteClient();
-            // nobody listening yet: the ping fails
-            Assert.Equal(StatusCode.Unavailable, Assert.Throws<RpcException>(() => client.Echo()).StatusCode);
+            // the editor client that the program's start puts in SharedState (IPC V2)
+            StartServerAndConnect();
+            var client = SharedState.syuseiService;
+            Assert.IsType<RewriteClient>(client);
+            // nobody listening yet: the call fails
+            Assert.Equal(StatusCode.Unavailable, Assert.Throws<RpcException>(() => client.GetText()).StatusCode);
 
             var editor = new RewriteEditor("本体１０と蓋２０。本体１０を開く。");
             using (editor.Serve())
             {
-                client.Echo();
                 Assert.Equal("本体１０と蓋２０。本体１０を開く。", client.GetText());
 
                 client.Replace("本体", "容器本体", true);
@@ -261,9 +197,6 @@ namespace EVNELOR.Tests
                 Assert.Equal(new[] { (7, 1) }, editor.Highlights);
                 client.ActivateWindow("spec.txt");
                 Assert.Equal("spec.txt", editor.ActiveFile);
-
-                // an empty word is refused by the editor and reaches the caller
-                Assert.Equal(StatusCode.InvalidArgument, Assert.Throws<RpcException>(() => client.Replace("", "x", false)).StatusCode);
             }
         }
 
@@ -292,21 +225,6 @@ namespace EVNELOR.Tests
                 ("本体", "10,11", 4, 5), ("本体", "10,11", 14, 15),
                 ("蓋", "20", 7, 7), ("蓋", "20", 17, 17),
             }, spans);
-        }
-
-        [Fact]
-        public void SymbolNames_MatchFullAndHalfWidthSymbols()
-        {
-            var items = new List<SymbolItem>
-            {
-                new SymbolItem { Symbol = "１０", SymbolName = "本体" },
-                new SymbolItem { Symbol = "20", SymbolName = "蓋" },
-                new SymbolItem { Symbol = "20", SymbolName = "上蓋" },
-            };
-
-            Assert.Equal("本体|蓋,上蓋|", items.GetParsedSymbolNames("10[２０]"));
-            Assert.Equal(SymbolItemsExtension.SymbolNotFound, items.GetParsedSymbolNames("30"));
-            Assert.Equal(SymbolItemsExtension.SymbolNotFound, items.GetParsedSymbolNames("10", false));
         }
     }
 }

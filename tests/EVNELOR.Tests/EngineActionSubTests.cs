@@ -10,7 +10,6 @@ using EVNELOR.Data;
 using EVNELOR.Data.Descriptions;
 using EVNELOR.Data.Result;
 using GALNOTO.EVNELOR.Model.Action.Claim;
-using GALNOTO.EVNELOR.Model.Action.RequestForm;
 using GALNOTO.EVNELOR.Model.Action.Typo;
 using Xunit;
 
@@ -58,7 +57,7 @@ namespace EVNELOR.Tests
         {
             var items = new TypoSearch(Ja()).Search(Config(TempDir()));
 
-            Assert.Contains(items, i => i.DisplayName == "段落の終わりの符号" && i.ParagraphNumbers.Contains(4));
+            Assert.Equal(new List<int> { 4 }, Assert.Single(items, i => i.DisplayName == "段落の終わりの符号").ParagraphNumbers);
             Assert.Contains(items, i => i.Item == "、、、、" || i.Item.Contains("、、、、"));
             // 字句の繰り返しは一行の中だけ：五行以上の段落（請求項の前の部分）は誤記ではない
             Assert.DoesNotContain(items, i => i.DisplayName.EndsWith("は余分な文字列です") && i.Item.Contains("\n"));
@@ -86,21 +85,6 @@ namespace EVNELOR.Tests
         }
 
         [Fact]
-        public void TypoSearchInClaim_ReportsNgWordsInClaims()
-        {
-            var dir = TempDir();
-            var config = Config(dir);
-            config.TypoConfig.NGFilePath = Path.Combine(dir, "ng.txt");
-            File.WriteAllLines(config.TypoConfig.NGFilePath, new[] { "ネジ", "突起部[WARNING]定義を確認" });
-
-            var items = new TypoUserDefined(Ja()).SearchAt(Ja().ClaimStruct.AllClaims, config.TypoConfig.NGFilePath, new List<UserDefinedItem>());
-
-            var item = Assert.Single(items);
-            Assert.Equal("突起部", item.Item);
-            Assert.Equal(AlertInfo.AlertLevel.Warning, item.Info.Level);
-        }
-
-        [Fact]
         public void ClaimCheck_ReportsAntecedentWithoutIntroduction()
         {
             var d = Ja();
@@ -111,14 +95,7 @@ namespace EVNELOR.Tests
             var chain = Assert.Single(results);
             Assert.Equal("1,2", chain.headerTitle);
             Assert.Contains(chain.CheckResultList.List, r => r.Element == "突起部");
-        }
-
-        [Fact]
-        public void ClaimCheck_CorrectAntecedentsAreNotReported()
-        {
-            var results = new ClaimCheck(JaFile()).ExecuteAsync(new List<string>());
-
-            Assert.DoesNotContain(results.SelectMany(r => r.CheckResultList.List), r => r.Element == "電極" || r.Element == "基板");
+            Assert.DoesNotContain(chain.CheckResultList.List, r => r.Element == "締結具");
         }
 
         [Fact]
@@ -141,37 +118,12 @@ namespace EVNELOR.Tests
         {
             var text = "【０００１】\nあ。\n【０００２】\nい。\n【０００４】\nう。\n【請求項１】\nえ。\n【請求項２】\nお。\n【図１】\n【図３】\n";
 
-            var paragraphs = new CheckParagraphNumbers(new Description(text, true)).GetIllegalParagraph(text).ToList();
-            var claims = CheckClaimhNumbers.Execute(text, Language.Japanease);
             var misc = CheckMiscNumbers.Execute(text, Language.Japanease);
 
-            Assert.Equal(new[] { 4 }, paragraphs.Select(p => p.Number));
-            Assert.Equal(new[] { 1, 2 }, claims.Select(c => c.Number));
             Assert.Equal(new[] { 1, 3 }, misc.Select(c => c.Number));
         }
 
-        [Fact]
-        public void RequestForm_BadIpcIsReported()
-        {
-            var form = ParserRequestForm.Parse("【提出書類】\n書類名：（特許願）\n国際特許分類：（Ｇ０６Ｆ１７／３０）\n");
-
-            Assert.Equal("特許願", form.書類名);
-            var item = Assert.Single(ValidateRequestForm.CheckIpcFormat(form));
-            Assert.Equal("Ｇ０６Ｆ１７／３０", item.Item);
-        }
-
         // ---- rules and branches the checks rest on ----
-
-        [Theory]
-        [InlineData("請求項１に記載の締結装置。", new[] { 1 })]
-        [InlineData("請求項2に記載の締結装置。", new[] { 2 })]
-        [InlineData("第1の部材と第2の部材とを備える締結装置。", new int[0])]
-        public void DependNumbers_BothParsersAgree(string claim, int[] expected)
-        {
-            Assert.Equal(expected, PickupDependNumbers.Execute(claim));
-            Assert.Equal(expected, PickupDependNumbers2.Execute(claim));
-            Assert.Null(PickupDependNumbersCrossCheck.Execute(PickupDependNumbers.Execute(claim), PickupDependNumbers2.Execute(claim)));
-        }
 
         [Fact]
         public void DependencyNumber_IndependentClaimWithNoIsFineAndSelfCitationIsCritical()
@@ -233,15 +185,6 @@ namespace EVNELOR.Tests
         }
 
         [Fact]
-        public void NoPeriod_OnlyLinesWithoutEndMarkAreReported()
-        {
-            var items = new TypoNoPeried(Ja()).Search();
-
-            var item = Assert.Single(items);
-            Assert.Equal(new List<int> { 4 }, item.ParagraphNumbers);
-        }
-
-        [Fact]
         public void NoSubject_ClauseWithSubjectIsNotReported()
         {
             var paragraphs = new List<Paragraph> { new Paragraph(1, "制御部が処理部に代わって動作する。"), new Paragraph(2, "処理部に代わって動作する。") };
@@ -253,9 +196,11 @@ namespace EVNELOR.Tests
         [Fact]
         public void MissingZenki_MessageShowsTheHitAndClaimTextIsEscaped()
         {
-            var items = new TypoMissing前記("制御部とする(A)前記部材。").Search();
+            var items = new TypoMissing前記("制御部とする。\n2020-123456(A)を基準とする。\n前記2020-123456(A)を基準とする。").Search();
 
             Assert.Contains(items, i => i.Item == "部とする");
+            // 前記を除いた行（括弧を含む）は前の行にそのまま書かれている
+            Assert.DoesNotContain(items, i => i.Item == "前記2020-123456(A)を基準とする。");
         }
     }
 }

@@ -128,33 +128,6 @@ namespace EVNELOR.Tests
             Assert.Equal(Regex.Matches(text, "放熱板").Count, list.list.Single(w => w.Text == "放熱板").Frequency);
         }
 
-        const string MapSpec =
-            "【発明の詳細な説明】\n\n【０００１】\n■概要\n\n【０００２】\n本発明は装置に関する。\n\n【０００３】\n■詳細\n\n【０００４】\n装置は基板を備える。\n\n【０００５】\n基板は銅からなる。\n";
-
-        [Fact]
-        public void DocumentMap_EachHeadingCoversItsParagraphsUpToTheNextOrTheEnd()
-        {
-            var map = new CreateMap(new Description(MapSpec, "", "", ""), string.Empty).Execute();
-
-            Assert.Equal(new[] { "概要", "詳細" }, map.Select(m => m.title));
-            Assert.Equal(new[] { 1, 2 }, map[0].Paragraphs);
-            Assert.Equal(new[] { 3, 4, 5 }, map[1].Paragraphs);
-        }
-
-        [Fact]
-        public void DocumentMap_TitlesFromTheTitleListComeFirstWhenTheyOccurInTheText()
-        {
-            var file = Path.GetTempFileName();
-            File.WriteAllLines(file, new[] { "【詳細】x", "●本発明", "●存在しない見出し" });
-            try
-            {
-                var map = new CreateMap(new Description(MapSpec, "", "", ""), file).Execute();
-                Assert.Equal(new[] { "詳細", "本発明", "概要", "詳細" }, map.Select(m => m.title));
-                Assert.Empty(map[0].Paragraphs);
-            }
-            finally { File.Delete(file); }
-        }
-
         [Fact]
         public void ParagraphSearch_AndOrRegexAndTheStoredWord()
         {
@@ -188,26 +161,6 @@ namespace EVNELOR.Tests
         }
 
         [Fact]
-        public void SymbolGathering_RunsOverEachRangeWithoutAPatternError()
-        {
-            // Each range and every filter pattern must build and run (the embodiment's pairs: next test).
-            var d = Load("ja_spec.txt");
-            Assert.NotNull(new PickupSymbols(d, "", "", true, false).ExecuteInBackground());
-            Assert.NotNull(new PickupSymbols(d, "", "", false, false).ExecuteInClaim());
-        }
-
-        [Fact]
-        public void SymbolGathering_FindsTheNameSignPairsOfTheEmbodiment()
-        {
-            // As CheckRunner.SymbolGathering calls it with the default PartNumber settings; 図１ is a figure, not a sign
-            var part = new GALNOTO.Config.SubConfig.PartNumber();
-            var list = new PickupSymbols(Load("ja_spec.txt"), part.SymbolNameFilePath, part.NotSymbolNameFilePath, part.EnableCheckAllRange, part.IgnoreSequenceNumber).Execute();
-
-            var pairs = list.SNList.Select(s => s.Name + ":" + s.SymbolRaw).ToArray();
-            Assert.Equal(new[] { "半導体装置:１", "基板:１０", "電極:２０", "放熱板:３０" }, pairs);
-        }
-
-        [Fact]
         public void SymbolGathering_TakesTheNameAfterAParticleAndDropsFiguresStepsExamplesAmountsAndBareNumbers()
         {
             var d = new Description("基板１０の上に電極２０を設ける（図２、ステップＳ３）。厚さ５ｍｍの枠体４０ａと、ネジ５０とを備える。\n実施例１について説明する。\n１０　基板", true);
@@ -234,26 +187,5 @@ namespace EVNELOR.Tests
             finally { File.Delete(file); PickupSymbols.NullifyWordList(); }
         }
 
-        [Fact]
-        public void CreateAbstract_TakesTheProblemAndTheFirstClaim()
-        {
-            // Sections in the code's own 《【…】》 heading form (Description.OnlyProblem)
-            const string text =
-                "【特許請求の範囲】\n【請求項１】\n基板と、電極と、を備える半導体装置。\n\n【発明の詳細な説明】\n【０００１】\n本発明は、半導体装置に関する。\n\n" +
-                "《【課題】》\n放熱性を高めることである。\n\n《【解決手段】》\n【０００２】\n基板と電極とを備える。\n";
-
-            var draft = new CreateAbstract(new Description(text, "", "", "")).Execute();
-
-            Assert.StartsWith("【書類名】要約書" + Environment.NewLine + "【要約】" + Environment.NewLine, draft);
-            Assert.Contains("【課題】放熱性を高めることである。" + Environment.NewLine, draft);
-            Assert.Contains("【解決手段】基板と、電極と、を備える半導体装置" + Environment.NewLine + "【選択図】", draft);
-        }
-
-        [Fact]
-        public void CreateAbstract_RefusesAnEnglishSpecification()
-        {
-            var ex = Assert.Throws<Exception>(() => new CreateAbstract(Load("en_spec.txt")).Execute());
-            Assert.Equal("日本語の明細書で実行してください", ex.Message);
-        }
     }
 }

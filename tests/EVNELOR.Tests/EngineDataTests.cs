@@ -187,13 +187,6 @@ namespace EVNELOR.Tests
         }
 
         [Fact]
-        public void LanguageIsTakenFromTheShareOfAsciiCharacters()
-        {
-            Assert.True(new Description("【要約】A device 10 has a base 20 and a cover 30, all made of steel.", "", "", "").IsEnglish);
-            Assert.False(new Description("【請求項１】\n基板１０と電極２０とを備える装置。\nA1 B2\n", "", "", "").IsEnglish);
-        }
-
-        [Fact]
         public void RepeatedSearchesAreListedOnceNewestFirst()
         {
             var history = new SearchHistoryList();

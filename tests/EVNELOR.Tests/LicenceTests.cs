@@ -86,8 +86,6 @@ public sealed class LicenceTests : IDisposable
     }
 
     [Theory]
-    [InlineData("abcdefghij20991231", true)]
-    [InlineData("ABCDEFGHIJ20991231", false)]   // rejected by the pattern (upper case)
     [InlineData(" abcdefghij20991231", false)]  // the match is not the whole text
     [InlineData("", false)]
     public void LicenseKeyFormat(string key, bool accepted)

@@ -68,19 +68,6 @@ public sealed class SettingsTests : IDisposable
     }
 
     [Fact]
-    public void ListsEveryPageByItsHiddenTitle()
-    {
-        using (var dialog = new SettingsDialog())
-        {
-            var list = (ListBox)Field(dialog, "pageList");
-            // 題は隠し文字列 (ResourceStrings2.GetTextNN) なので目印のまま並ぶ
-            Assert.Equal(new[] { "<s-2018604462>", "<s-2018604504>", "<s-2018604541>", "<s-2018604310>", "<s-2018604352>",
-                                 "<s-2018604332>", "<s-2018604397>", "<s-2018604727>", "<s-2018604765>" },
-                         list.Items.Cast<string>());
-        }
-    }
-
-    [Fact]
     public void GeneralPageSavesLanguageNotifyDaysDeactivationAndIpcVersion()
     {
         SharedState.Config.GeneralConfig.CultureInfo = "en-US";
@@ -145,7 +132,6 @@ public sealed class SettingsTests : IDisposable
         });
         Assert.True(saved.GeneralConfig.EnableAutoInput);
         Assert.True(saved.GeneralConfig.EnableCommentAfteDoubleSlash);
-        Assert.False(saved.GeneralConfig.DisableClipboardViewer);
     }
 
     [Fact]

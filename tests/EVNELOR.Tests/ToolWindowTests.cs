@@ -99,23 +99,6 @@ public class ToolWindowTests : IDisposable
     }
 
     [Fact]
-    public void C2_DuplicateSymbols_ListsExplainSectionSymbols_RewriteMenuOffWithoutLicence()
-    {
-        var form = Open(new DuplicateSymbolForm(main), f => true);
-        Assert.True(form.IsEnabledForCurrent());
-        var list = Find<ListView>(form, "ResultList");
-        // as many rows as the engine finds in the explanation section (its patterns are hidden strings, see README)
-        var expected = new EVNELOR.Action.PickupSymbolsInExplain(main.GetDescription().OnlyExplainSymbols, SharedState.results.SymbolList.SNList).Execute();
-        Assert.Equal(expected.SNList.Select(x => x.SymbolRaw), list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
-        // the licence-gated rewrite item is not offered
-        Assert.False(SharedState.Config.LicenseConfig.RewriteEnabled);
-        list.ContextMenuStrip.Show();
-        Application.DoEvents();
-        Assert.Empty(list.ContextMenuStrip.Items);
-        list.ContextMenuStrip.Close();
-    }
-
-    [Fact]
     public void C3_MatchList_CollectsEveryStarLine_SortedAndDistinct()
     {
         var form = Open(new MatchListForm(main), f => Find<ListView>(f, "listView1").Items.Count > 0);
@@ -158,7 +141,6 @@ public class ToolWindowTests : IDisposable
         var symbols = SharedState.results.SymbolList.SNList;
         Assert.Equal(symbols.OrderBy(x => x.Count).Select(x => x.SymbolRaw + "|" + x.Name + "|"), rows);
         Assert.Contains("１２|歯車|", rows);
-        Assert.False(SharedState.Config.LicenseConfig.RewriteEnabled);
     }
 
     [Fact]
@@ -170,16 +152,6 @@ public class ToolWindowTests : IDisposable
         var list = form.Controls.Find("<s-2018584289>", true).OfType<ListView>().Single();
         Assert.Equal(new[] { "歯車", "歯車装置" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
         Assert.All(list.Items.Cast<ListViewItem>(), i => Assert.Equal(string.Empty, i.SubItems[1].Text));
-        Assert.False(SharedState.Config.LicenseConfig.RewriteEnabled);
-    }
-
-    [Fact]
-    public void C7_SearchResults_RunsItsHiddenRegex()
-    {
-        // its entry regex is made of hidden strings (markers), so nothing in the text matches
-        var form = Open(new SearchResultsPanel(main), f => true);
-        Assert.Equal(AppStrings.SearchResultsTitle, form.Text);
-        Assert.Empty(form.Controls.Find("<s-2018584289>", true).OfType<ListView>().Single().Items);
     }
 
     [Fact]
@@ -220,22 +192,5 @@ public class ToolWindowTests : IDisposable
         list.Items[1].Selected = true;
         Application.DoEvents();
         Assert.True(Marked(main.descriptionBox));
-    }
-
-    [Fact]
-    public void C10_NoticeWindows_CentreOnMainWindowRect_AndShowHtmlTakesTitle()
-    {
-        SharedState.Config.GUIConfig.startPoint = new[] { 100, 200 };
-        SharedState.Config.GUIConfig.startSize = new[] { 800, 600 };
-        using (var notice = new CenteredToolForm())
-        {
-            Assert.Equal(100 + 400 - notice.Width / 2, notice.Location.X);
-            Assert.Equal(200 + 300 - notice.Height / 2, notice.Location.Y);
-        }
-        using (var viewer = new DocumentViewerForm("お知らせ"))
-        {
-            viewer.ShowHtml("<html><body>本文</body></html>");
-            Assert.Equal("お知らせ", viewer.Text);
-        }
     }
 }

@@ -96,8 +96,8 @@ namespace EVNELOR.Action
             switch (_description.Language)
             {
                 case Language.Japanease:
-                    // A language other than these two leaves lastIndex at 0, so the last heading
-                    // would be given paragraph 0.
+                    // A language other than these two leaves lastIndex at 0, so the last heading's
+                    // range below would be empty or negative.
                     lastIndex = _description.ParagraphCount - 1;
                     break;
 

@@ -189,9 +189,6 @@ namespace EVNELOR.Action.Typo
         }
 
         /// <summary>
-        /// Passes both language paths; the one used depends on the document language.
-        /// </summary>
-        /// <summary>
         /// 登録語の出現段落から結果を作る（一覧の表示名は登録語、説明はメッセージ）
         /// </summary>
         private static VariousItem CreateVariousItem(List<int> paragraphs, Description d, UserDefinedItem item)
@@ -199,6 +196,9 @@ namespace EVNELOR.Action.Typo
             return new VariousItem(paragraphs, item.Item, item.Info.Message, item.Possibility, item.Info);
         }
 
+        /// <summary>
+        /// Passes both language paths; the one used depends on the document language.
+        /// </summary>
         public List<VariousItem> Search(EvnelorConfig config)
         {
             return Search(config.TypoConfig.MixFilePath, config.TypoConfigEn.MixFilePath);

@@ -17,8 +17,7 @@ namespace EVNELOR.Action.Typo
         private readonly Description cls_Description;
         private string item_string = "段落の終わりの符号";
         /// <summary>
-        /// Matches a word character followed by optional whitespace and at most one non-word
-        /// character at a line end.
+        /// Matches a word character followed by optional whitespace at a line end.
         /// </summary>
         private string pattern_noperiod = @"\w\s*$";
         #endregion

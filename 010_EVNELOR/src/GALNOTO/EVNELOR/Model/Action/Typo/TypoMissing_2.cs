@@ -39,8 +39,8 @@ namespace GALNOTO.EVNELOR.Model.Action.Typo {
         }
 
         /// <summary>
-        /// Lazily yields one item per regex match, with a single position at the match start in
-        /// sourceText; no matches yields nothing.
+        /// Lazily yields one item per regex match in sourceText, at the claim-text paragraph 0 like
+        /// the other claim checks; no matches yields nothing.
         /// </summary>
         private IEnumerable<VariousItem> SearchSegments(string startReg, Func<string, string> replace, string msg, string ruleid) {
             foreach (Match match in Regex.Matches(sourceText, startReg)) {

@@ -12,8 +12,8 @@ using System.Linq;
 
 namespace GALNOTO.EVNELOR.Model.Action.Typo {
     /// <summary>
-    /// Reports each distinct prohibited character found in the paragraphs, listing every position
-    /// where it occurs.
+    /// Reports each distinct prohibited character found in the paragraphs, listing each paragraph
+    /// where it occurs, once.
     /// </summary>
     public class TypoProhibitedCharsByJPO : SearchBase {
         private List<Paragraph> paragraphs;
