@@ -67,8 +67,8 @@ public sealed class ClaimTreeForm : BackgroundFormBase
         if( !SharedState.mainWindow.GetDescription().IsEnglish )
         {
 
-            // Each queue of ClaimSequences becomes its own path under the root. For example [1,2,3] gives
-            // 1→2→3.
+            // Each queue of ClaimSequences becomes its own path under the root. For example
+            // [1,2,3] gives 1→2→3.
             SharedState.mainWindow.GetDescription().ClaimStruct.Claims.ToList().ForEach(
                 claimitem => addClaims( item, claimitem.ClaimSequences.ToListOfQueue() ) );
         }
