@@ -280,17 +280,18 @@ public partial class AppContext
     /// <summary>連番から外れた段落番号（Number）を、その番号が始める段落とともに並べる</summary>
     private void AddParagraphNumbers(List<EVNELOR.Action.CheckNumbers.CheckNumberResult> numbers)
     {
+        // 本文の段落番号の印は一度だけ探す
+        var markers = Regex.Matches(description.Text, Description.ParagraphMarker).Cast<Match>().ToList();
         foreach (var n in numbers ?? new List<EVNELOR.Action.CheckNumbers.CheckNumberResult>())
         {
-            AddRow("番号（段落）", n.Number.ToString(), "段落番号が連番になっていません", new string[0], new List<int> { ParagraphStartingAt(n.Index) });
+            AddRow("番号（段落）", n.Number.ToString(), "段落番号が連番になっていません", new string[0], new List<int> { ParagraphStartingAt(markers, n.Index) });
         }
     }
 
     /// <summary>本文の位置 at の段落番号が始める段落（Description と同じく最初の段落番号から一つずつ数える）</summary>
-    private int ParagraphStartingAt(int at)
+    private static int ParagraphStartingAt(List<Match> markers, int at)
     {
-        var numbers = Regex.Matches(description.Text, Description.ParagraphMarker).Cast<Match>().ToList();
-        return numbers.Count == 0 ? 0 : EVNELOR.Extensions.StringExtensions.ToInt(Regex.Match(numbers[0].Value, @"\d{4}").Value) + numbers.Count(m => m.Index < at);
+        return markers.Count == 0 ? 0 : EVNELOR.Extensions.StringExtensions.ToInt(Regex.Match(markers[0].Value, @"\d{4}").Value) + markers.Count(m => m.Index < at);
     }
 
     /// <summary>見つかった番号（昇順）を一行に並べる：抜けは番号の飛びとして見える</summary>
