@@ -173,6 +173,18 @@ namespace EVNELOR.Tests
 
             var item = Assert.Single(new TypoRegisteredTrademark(paragraphs).Search(new List<string> { "ソニー" }));
             Assert.Equal(new List<int> { 1 }, item.ParagraphNumbers);
+
+            // 商標辞書の空行は語にならず、「+」は文字として探す。長いカタカナ語の段落もすぐに終わる
+            var dir = TempDir();
+            var config = Config(dir);
+            var file = Path.Combine(dir, "trademark.txt");
+            File.WriteAllLines(file, new[] { "ソニー", "", "C++" });
+            config.TypoConfig.TradeMarkDictionaries.Add(new GALNOTO.Config.SubConfig.TradeMarkDictionary { Path = file, IsEnable = true });
+            paragraphs.Add(new Paragraph(3, "C++で書いたインターフェースコントローラーユニットモジュールプログラムを用いる。"));
+            var search = System.Threading.Tasks.Task.Run(() => new TypoRegisteredTrademark(paragraphs).Search(config));
+            Assert.True(search.Wait(TimeSpan.FromSeconds(10)));
+            Assert.Equal(new[] { "「ソニー」が出現しています。", "「C++」が出現しています。" }, search.Result.Select(i => i.DisplayName));
+            Assert.Equal(new List<int> { 3 }, search.Result[1].ParagraphNumbers);
         }
 
         [Fact]

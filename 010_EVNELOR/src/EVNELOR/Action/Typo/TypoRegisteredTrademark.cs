@@ -101,11 +101,11 @@ namespace EVNELOR.Action.Typo
 
         public List<String> CreateTrademarkList(List<TradeMarkDictionary> dictionaries)
         {
-            // Only enabled dictionaries are read; every line of each file becomes one word after
-            // trimming and removing duplicates.
+            // Only enabled dictionaries are read; every non-blank line of each file becomes one word
+            // after trimming and removing duplicates.
             return dictionaries.Where(item => item.IsEnable)
                 .SelectMany(item => _GetTrademarkWords(item))
-                .Select(item => item.Trim()).Distinct().ToList();
+                .Select(item => item.Trim()).Where(item => !String.IsNullOrEmpty(item)).Distinct().ToList();
         }
 
         /// <summary>
@@ -140,23 +140,23 @@ namespace EVNELOR.Action.Typo
 
             if (new Regex(hiragana).IsMatch(word))
             {
-                tempOut = @"(" + hiragana + @")*";
+                tempOut = @"(" + hiragana + @")?";
                 searchOut = hiragana + "|";
             }
             else if (new Regex(katakana).IsMatch(word))
             {
-                tempOut = @"(" + katakana + @")*";
+                tempOut = @"(" + katakana + @")?";
                 searchOut = katakana + "|";
             }
             else if (new Regex(alphabet).IsMatch(word))
             {
-                tempOut = @"(" + alphabet + @")*";
+                tempOut = @"(" + alphabet + @")?";
                 searchOut = alphabet + "|";
             }
 
-            // The word is inserted as it is, with no escaping, so regex metacharacters in a
-            // dictionary entry change the pattern. Matching ignores case.
-            return new Regex(tempOut + word + @"((" + searchOut + @")*)", RegexOptions.IgnoreCase);
+            // The word is escaped, so regex metacharacters in a dictionary entry are matched as
+            // text. Matching ignores case.
+            return new Regex(tempOut + Regex.Escape(word) + @"((" + searchOut + @")*)", RegexOptions.IgnoreCase);
         }
     }
 }
