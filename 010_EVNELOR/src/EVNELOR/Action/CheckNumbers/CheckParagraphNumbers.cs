@@ -93,9 +93,9 @@ namespace EVNELOR.Action.CheckNumbers
                
                 {
                     yield return new CheckNumberResult(  curParNumber,match.Index);
-                    // Decrementing after a mismatch keeps later paragraphs from all being reported
-                    // because of one gap.
-                    curParNumber--;
+                    // Taking the found number after a mismatch keeps later paragraphs from all being
+                    // reported because of one gap.
+                    curParNumber = match.Value.ToInt();
                 }
             }
             // A final count that differs from CutMeansParagraphCount is reported at index 0.
