@@ -96,6 +96,8 @@ namespace EVNELOR.Tests
             Assert.Equal("1,2", chain.headerTitle);
             Assert.Contains(chain.CheckResultList.List, r => r.Element == "突起部");
             Assert.DoesNotContain(chain.CheckResultList.List, r => r.Element == "締結具");
+            // 登録した語に正規表現の記号があっても、そのままの文字として扱われる
+            Assert.Single(new ClaimCheck(Ja()).ExecuteAsync(new List<string> { "C++" }));
         }
 
         [Fact]
@@ -145,6 +147,12 @@ namespace EVNELOR.Tests
             Assert.NotNull(check.Execute("表示装置"));
         }
 
+        [Fact]
+        public void Preamble_NameWithBracketsIsMatchedAsWritten()
+        {
+            Assert.Null(new CheckPreamble().Execute("装置(A)の制御方法", "装置(A)"));
+        }
+
         [Theory]
         [InlineData("前記部材を備える。", "", CheckZenkiResult.ErrorType.従属先に記載なし_前記のみ存在_確定)]
         [InlineData("前記部材を備える。", "部材を有する。", CheckZenkiResult.ErrorType.エラーなし)]
@@ -164,6 +172,16 @@ namespace EVNELOR.Tests
             Assert.Contains("受け部材", elements);
             Assert.Contains("突起部", elements);
             Assert.DoesNotContain("備え", elements);
+        }
+
+        [Fact]
+        public void CompareToClaim_SentenceSideCountsEachSentenceWordOnce()
+        {
+            // 請求項の「部材」は三回、文は「部材」「用いる」の二語
+            var ratios = new EVNELOR.Action.CompareSentences.CompareToClaim().Execute("部材と部材と部材とを備える装置。", "部材を用いる。");
+
+            Assert.Equal(0.6, ratios.Item1, 6);
+            Assert.Equal(0.5, ratios.Item2, 6);
         }
 
         [Fact]

@@ -51,9 +51,8 @@ namespace EVNELOR.Action.Claim
             var headRegex = new Regex(@"([^ ]+装置|[^ ]+システム|[^ ]+方法|[^ ]+プログラム|[^ ]+媒体|[^ ]+用紙|[^ ]+カード)");
             if (headRegex.IsMatch(claim))
             {
-                // The description name is used unescaped as a regex, so regex characters in it
-                // change what matches.
-                var regex = new Regex(name + @"([^ ]+装置|[^ ]+システム|[^ ]+方法|[^ ]+プログラム|[^ ]+媒体|[^ ]+用紙|[^ ]+カード)");
+                // The description name is escaped, so regex characters in it match literally.
+                var regex = new Regex(Regex.Escape(name) + @"([^ ]+装置|[^ ]+システム|[^ ]+方法|[^ ]+プログラム|[^ ]+媒体|[^ ]+用紙|[^ ]+カード)");
                 if (regex.IsMatch(claim))
                 {
                     return string.Empty;

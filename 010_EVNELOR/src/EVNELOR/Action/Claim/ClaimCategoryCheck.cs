@@ -26,7 +26,7 @@ namespace EVNELOR.Action.Claim
         {
             var name = claim.Name;
             // 自分が参照先の請求項のタイプを含んでいるかどうか
-            if (claim.DependClaimNumbers.Select(x => claims.GetClaimItem(x)).Any(x => x == null))
+            if (claim.DependClaimNumbers.Select(x => claims.GetClaimItem(x)).Any(x => x == null || !name.Contains(x.Name)))
             {
                 // The error flag is set on the claim itself, so callers can see it apart from the
                 // returned alert.

@@ -99,11 +99,11 @@ namespace EVNELOR.Action.Claim
             var trailingPattern = StringLookup.my(-101037991);
             var combinedPattern = StringLookup.my(-101036576) + ConstRegex.searchException + StringLookup.my(-101037980);
 
-            // Each element is inserted into the pattern unescaped, so any regex metacharacter in
-            // an element changes the pattern.
+            // Each element is inserted into the pattern escaped, so regex metacharacters in an
+            // element match literally.
             var elementRegexes = CheckZenki2Cache.Elements
                 .Concat(CheckZenki2Cache.ElementsUncertainly)
-                .Select(x => new Regex(leadingPattern + x + trailingPattern));
+                .Select(x => new Regex(leadingPattern + Regex.Escape(x) + trailingPattern));
 
             var excludedWords = new List<string>()
             {

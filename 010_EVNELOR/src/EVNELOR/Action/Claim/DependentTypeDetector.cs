@@ -68,7 +68,7 @@ namespace EVNELOR.Action.Claim
                     // a parent itself depends on several claims, otherwise indirect.
                     if (inheritanceTypes.Any(x => x == InheritanceDependType.Multiple || x == InheritanceDependType.MultipleMultiple))
                     {
-                        if (dependTypes.Any(x => x == DependType.Multiple || x == DependType.MultipleMultiple))
+                        if (dependTypes.Any(x => x == DependType.Multiple || x == DependType.MultipleMultiple || x == DependType.IndirectMultipleMultiple))
                         {
                             claim._InheritanceDependType = InheritanceDependType.MultipleMultiple;
                             claim._DependType = DependType.MultipleMultiple;

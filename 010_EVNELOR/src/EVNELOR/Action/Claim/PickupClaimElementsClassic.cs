@@ -82,9 +82,9 @@ namespace EVNELOR.Action.Claim
                     var result = text.Substring(0, index)
                     .Replace(GALNOTO.EVNELOR.Model.Action.Claim.
                     PickupClaimElementsCommon.regex前記, string.Empty);
-                    // When the marker occurs, the span from the first match of regex記 through to
-                    // the marker at the end of the text is removed.
-                    if (result.Contains(GALNOTO.EVNELOR.Model.Action.Claim.
+                    // When the text ends with the marker, the span from the first match of regex記
+                    // through to that marker is removed.
+                    if (result.EndsWith(GALNOTO.EVNELOR.Model.Action.Claim.
                         PickupClaimElementsCommon.text記))
                     {
                         var regex = new Regex(GALNOTO.EVNELOR.Model.Action.Claim.

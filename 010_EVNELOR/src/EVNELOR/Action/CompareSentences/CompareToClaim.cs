@@ -33,15 +33,15 @@ namespace EVNELOR.Action.CompareSentences
 
             rootForms請求項.ForEach(e =>
             {
-                // A word is counted each time it appears in the claim, so repeated claim words can
-                // push the ratio above what the set overlap would give.
+                // A word is counted each time it appears in the claim; the sentence side counts its
+                // own words, so neither ratio goes above 1.
                 if (rootForms文.Contains(e)) count++;
             });
 
             // If the claim has no tokens, the division gives NaN rather than throwing, since these
             // are doubles.
             var ratioCToX = count / token請求項Count;
-            var ratioXToC = count / token文Count;
+            var ratioXToC = rootForms文.Count(e => rootForms請求項.Contains(e)) / token文Count;
             return new Tuple<double, double>(ratioCToX, ratioXToC);
         }
         #endregion
