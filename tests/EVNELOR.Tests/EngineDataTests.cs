@@ -53,6 +53,11 @@ namespace EVNELOR.Tests
             Assert.Equal(new[] { 4, 5 }, d.Means.Select(p => p.Number));
             Assert.Equal("【要約書】\n放熱性に優れた半導体装置を提供する。\n", d.Abstract.Replace("\r", ""));
             Assert.True(d.ContainsMeans);
+
+            // 《【…】》の見出しの後に次の見出しがなければ、その部分は本文の終わりまで
+            Assert.Equal("放熱性を高める。", new Description("本文。\n\n《【課題】》\n放熱性を高める。\n", true).OnlyProblem);
+            Assert.Equal("\n基板を備える。\n", new Description("本文。\n\n《【解決手段】》\n基板を備える。\n", true).OnlyMeans);
+            Assert.Equal("\n装置１を備える。\n", new Description("本文。\n\n《【発明を実施するための形態】》\n装置１を備える。\n", true).OnlyEmbodiement);
         }
 
         [Fact]
@@ -77,6 +82,8 @@ namespace EVNELOR.Tests
             Assert.Equal(new[] { 1, 2 }, claims[2].DependClaimNumbers);
             Assert.Equal(new[] { DependType.Independent, DependType.Single, DependType.Multiple }, claims.Select(c => c._DependType).ToArray());
             Assert.Equal(new[] { "1:3", "1:2:3" }, claims[2].ClaimSequences);
+            // claim ごとに番号を挙げた引用は、その番号をすべて拾う
+            Assert.Equal(new[] { 1, 2 }, new ClaimItemEn(3, " The device according to claim 1 or claim 2.", "", "", "").DependClaimNumbers);
         }
 
         [Fact]
@@ -125,6 +132,8 @@ namespace EVNELOR.Tests
             Assert.Equal("装置１は基板１０を備える。\n", d.DescriptionNonPara.Embodiment.Single().Text);
             Assert.Equal("１０　基板\n", d.DescriptionNonPara.SymbolExplanation.Single().Text);
             Assert.False(d.ContainsClaims);
+            // 請求の範囲は【請求項ｎ】の見出しを越えて、次の見出しまで
+            Assert.Equal("【請求項１】基板を備える装置。\n", new DescriptionNonParagraph("【特許請求の範囲】【請求項１】基板を備える装置。\n【技術分野】本発明は装置に関する。\n").Claims.Single().Text);
         }
 
         [Fact]
@@ -151,6 +160,15 @@ namespace EVNELOR.Tests
 
             Assert.Equal(new[] { "基板を備える装置。", "電極を更に備える、請求項１に記載の装置。" }, claims.Claims.Select(c => c.Text));
             Assert.Empty(new ClaimCollection("【請求項１】\n見出しのない請求項。\n").Claims);
+        }
+
+        [Fact]
+        public void AbstractPartsAreTakenAfterTheirMarkersUpToTheLengthGuidance()
+        {
+            var a = new Abstract(new Description("本文。\n\n【要約書】\n「課題」も放熱性を高める。「課題」およそ５０字から１００字で書く。\n", true));
+
+            Assert.Equal("放熱性を高める。", a.Problem);
+            Assert.Equal(string.Empty, new Abstract(new Description("【０００１】\n本文。\n", true)).Problem);
         }
 
         [Fact]

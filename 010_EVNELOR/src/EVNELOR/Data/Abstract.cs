@@ -40,8 +40,7 @@ namespace EVNELOR.Data
             // The three parts are extracted from the same text, so they may overlap or be empty
             // independently of each other.
             SetText(this.description.Abstract);
-            // The keywords already include the corner brackets, and extract adds another pair
-            // around them.
+            // The keywords already include the corner brackets.
             SetProblem(extract(Text, @"「課題」"));
             SetMean(extract(Text, @"「解決手段」"));
             SetFigNumber(extract(Text, @"「代表図」"));
@@ -115,12 +114,12 @@ namespace EVNELOR.Data
         private string extract(string source, string keyword)
         {
             // Empty when the marker is absent; otherwise it takes the text after the first marker.
-            if (source.Contains("「" + keyword + "」も"))
+            if (source.Contains(keyword + "も"))
             {
-                Regex regex = new Regex("「" + keyword + "」も");
+                Regex regex = new Regex(keyword + "も");
                 string temp = regex.Split(source)[1];
                 // The keyword is used unescaped in a regular expression.
-                Regex regex2 = new Regex(keyword + "およそ\\d字から");
+                Regex regex2 = new Regex(keyword + "およそ\\d+字から");
                 if (regex2.IsMatch(temp))
                 {
                     // Cuts the text before any trailing guidance about the length in characters.

@@ -10,8 +10,8 @@ namespace EVNELOR.Data
     {
         IEnumerator<string> IEnumerable<string>.GetEnumerator()
         {
-            // For English data the English paragraphs come first, then the Japanese list is
-            // enumerated as well, so both sets are yielded.
+            // For English data the English paragraphs are yielded; the Japanese list that follows
+            // is empty then, because Initialize splits only Japanese text into it.
             if (IsEnglish)
             {
                 for (var i = 0; i < DescriptionEn.ParagraphCount; i++)

@@ -53,7 +53,7 @@ namespace EVNELOR.Data
         DescriptionNonParagraph nonParagraphDescription;
 
         string textBody;
-        string abstractBody;
+        string abstractBody = string.Empty;
         #endregion
 
 
@@ -224,10 +224,10 @@ namespace EVNELOR.Data
             var regex_end = new Regex(@"\n{2}(【|《)" + target[0] + "(.+)+(】|》)");
             string rest = regex_end.Match(Text.Substring(begpos)).Value;
 
-            // IndexOf searches the whole Text, so a matching string earlier in the text, or an
-            // empty match that finds 0, can give an endpos before begpos, and Substring would then
-            // throw.
-            int endpos = Text.IndexOf(rest);
+            // With no later heading the section runs to the end of the text. Otherwise IndexOf
+            // searches the whole Text, so a matching string earlier in the text can give an endpos
+            // before begpos, and Substring would then throw.
+            int endpos = rest == string.Empty ? Text.Length : Text.IndexOf(rest);
             string mixedtext = Text.Substring(begpos, endpos - begpos);
 
             var regex_clean = new Regex(@"\n");
@@ -249,7 +249,7 @@ namespace EVNELOR.Data
             var regex_end = new Regex(@"\n{2}(【|《)" + target[0] + "(.+)+(】|》)");
             string rest = regex_end.Match(Text.Substring(begpos)).Value;
 
-            int endpos = Text.IndexOf(rest);
+            int endpos = rest == string.Empty ? Text.Length : Text.IndexOf(rest);
             return Text.Substring(begpos, endpos - begpos);
         } // 解決手段部分のテキストの取得
         public string OnlyEmbodiement { get { return ExtractEmbodiment(); } }
@@ -268,7 +268,7 @@ namespace EVNELOR.Data
             if (!result) return string.Empty;
             var regex_end = new Regex(@"\n{2}(【|《)" + target[0] + "(.+)+(】|》)");
             string rest = regex_end.Match(Text.Substring(begpos)).Value;
-            endpos = Text.IndexOf(rest);
+            endpos = rest == string.Empty ? Text.Length : Text.IndexOf(rest);
 
             // An empty or negative span is returned as empty instead of letting Substring throw.
             if ((endpos - begpos) <= 0)

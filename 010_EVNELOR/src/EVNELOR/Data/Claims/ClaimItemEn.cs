@@ -172,7 +172,7 @@ namespace EVNELOR.Data.Claims
                 return Enumerable.Range(num1, num2 - num1 + 1).ToList<int>();
             }
             if (regex3.IsMatch(input1))
-                return regex3.Match(input1).Groups["capsule"].Captures.Cast<Capture>().Select(c => int.Parse(c.Value)).ToList<int>();
+                return regex3.Matches(input1).Cast<Match>().Select(m => int.Parse(m.Groups["capsule"].Value)).Distinct().ToList<int>();
             return new List<int>();
         }
     }

@@ -28,9 +28,10 @@ namespace EVNELOR.Data.Descriptions
             SetBackground(this.Text_sub("技術分野"));
             SetProblem(this.Text_sub("背景技術"));
             SetMeans(this.Text_sub("課題を解決するための手段"));
-            // Claims and abstract end at the next opening bracket of any kind, while Text_sub
-            // sections end at the next full bracketed heading.
-            SetClaims(this.Text("特許請求の範囲", "【"));
+            // Claims end at the next bracketed heading that is no claim heading, the abstract at
+            // the next opening bracket of any kind, while Text_sub sections end at the next full
+            // bracketed heading.
+            SetClaims(this.Text("特許請求の範囲", "【(?!請求項)[^】]*】"));
             // Figure explanation runs up to the symbol explanation heading, or to the end of the
             // text if that heading is missing.
             SetFigExplanation(this.Text("図面の簡単な説明", "符号の説明"));
