@@ -136,6 +136,20 @@ namespace EVNELOR.Tests
         }
 
         [Fact]
+        public void DependNumbers_CitedClaimsAreReadFromTheClaimText()
+        {
+            // 請求項の引用でない数字は引用先ではない
+            Assert.Empty(PickupDependNumbers.Execute("３本の脚を備える装置。"));
+            Assert.Equal(new List<int> { 2 }, PickupDependNumbers.Execute("請求項 2に記載の装置。"));
+            // 「請求項及び」で並べた番号はすべて引用先
+            Assert.Equal(new List<int> { 1, 2 }, PickupDependNumbers.Execute("請求項及び1請求項及び2"));
+            Assert.Equal(new List<int> { 1, 2, 3 }, PickupDependNumbers.Execute("請求項及び 1、2請求項及び3"));
+            Assert.Equal(new List<int> { 1, 2, 3, 4 }, PickupDependNumbers.Execute("請求項及び 1、2、3及び4"));
+            // 納付の記載は請求項を引用しない
+            Assert.Empty(PickupDependNumbers.Execute("予納台帳納付額15000"));
+        }
+
+        [Fact]
         public void InventionName_TitleIsSplitAtConnectiveWords()
         {
             var check = new CheckInventionName("画像を入力する装置及び方法");
@@ -164,6 +178,8 @@ namespace EVNELOR.Tests
             Assert.Contains("受け部材", elements);
             Assert.Contains("突起部", elements);
             Assert.DoesNotContain("備え", elements);
+            // 「…を示す請求項１」の引用の前置きは要素に含めない
+            Assert.DoesNotContain(new PickupClaimElements("位置を示す請求項１に記載の装置").Execute(), e => e.Contains("示す"));
         }
 
         [Fact]
@@ -191,6 +207,16 @@ namespace EVNELOR.Tests
 
             var item = Assert.Single(new TypoNoSubject(paragraphs).Search());
             Assert.Equal(new List<int> { 2 }, item.ParagraphNumbers);
+        }
+
+        [Fact]
+        public void MissingDai_BareArticleNumberIsReportedWithItsCorrection()
+        {
+            var item = Assert.Single(new TypoMissing第("第２条に従い、２条の規定を適用する。").Spell());
+            Assert.Equal("２条 → 第２条", item.Item);
+            Assert.Equal("第２条に直す", item.DisplayName);
+            // 「第１２条」の「２条」は第の抜けではない
+            Assert.Empty(new TypoMissing第("第２条及び第１２条に従う。").Spell());
         }
 
         [Fact]

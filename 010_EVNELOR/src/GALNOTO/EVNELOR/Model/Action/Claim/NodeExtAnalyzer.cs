@@ -127,16 +127,16 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim
 
             for (int i = 0; i < nodeArray.Length; i++)
             {
-                // Contains tests the pattern text literally, so a key only hits if the surface
-                // holds the characters ".*" themselves; the paired second value is never read.
-                var target = maps.Where(p => nodeArray[i].Surface.Contains(p.Item1));
+                // Each key is a regex tested against the surface; the paired second value is never
+                // read.
+                var target = maps.Where(p => Regex.IsMatch(nodeArray[i].Surface, p.Item1));
                 var firstMatch = target.FirstOrDefault();
                 if (firstMatch.Item1 != null)
                 {
                     var value = firstMatch.Item1;
                     nodeArray[i].Surface末尾 = value;
-                    // The key is then used as a regex with "\.*" (literal dots) added, so the
-                    // removal is regex-based while the test is literal.
+                    // The key is then used as a regex with "\.*" (literal dots) added to remove the
+                    // matched part.
                     var tmpRegex = new Regex(value + @"\.*");
                     nodeArray[i].Surface = tmpRegex.Replace(nodeArray[i].Surface, string.Empty);
                 }
@@ -244,9 +244,9 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim
                 var node = nodeArray[i];
                 if (node.品詞 == "動詞" && node.種別 == "非自立" && node.基本形 == "する")
                 {
-                    // Assumes a preceding node; a leading "する" would index -1 and throw.
-                    var prevNode = nodeArray[i - 1];
-                    if (prevNode.種別.Contains("サ変接続"))
+                    // A leading "する" has no preceding node and is dropped like an unmatched one.
+                    var prevNode = i > 0 ? nodeArray[i - 1] : null;
+                    if (prevNode != null && prevNode.種別.Contains("サ変接続"))
                     {
                         newNode.Surface = prevNode.Surface + node.Surface;
                         newNode.品詞 = "名詞&動詞";

@@ -78,7 +78,8 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 
 			} else if (r1_or.IsMatch(input)) {
 				// 単ハイフン
-				var l = r1_or.Match(input).Groups[1].Value;
+				// Group 1 is 請求項 or and; the only number is group 2, so the range is that number.
+				var l = r1_or.Match(input).Groups[2].Value;
 				var h = r1_or.Match(input).Groups[2].Value;
 				// Inclusive range. When the start is above the end, nothing is added.
 				for (int i = l.ToInt(); i <= h.ToInt(); i++) ret.Add(i);
@@ -94,7 +95,7 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 				// When both patterns match, r3 wins.
 				var match = (r3.IsMatch(input)) ? r3 : r4;
 				// 中黒1対1パターン（前段)
-				var left = new List<string>(match.Match(input).Groups[1].Value.Replace(a, string.Empty).Replace(@"及び",@"、").Replace(NAKAKURO3, @"、").Split(new string[] { @"、"}, StringSplitOptions.RemoveEmptyEntries));
+				var left = new List<string>(string.Join(@"、", match.Match(input).Groups.Cast<Group>().Skip(1).Select(g => g.Value)).Replace(a, string.Empty).Replace(@"及び",@"、").Replace(NAKAKURO3, @"、").Split(new string[] { @"、"}, StringSplitOptions.RemoveEmptyEntries));
 				Regex numberRegex = new Regex(@"\d+");
 				left.ForEach(action);
 
@@ -124,23 +125,24 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 					ret.Add(t.ToInt());
 				};
 
-				var left = new List<string>(match.Match(input).Groups[1].Value.Replace(NAKAKURO3, @"、").Replace(NAKAKURO2, @"、").Replace(NAKAKURO, @"、").Replace(',', '、').Replace('，', '、').Replace(a, string.Empty).Split('、'));
+				var left = new List<string>(string.Join(@"、", match.Match(input).Groups.Cast<Group>().Skip(1).Select(g => g.Value)).Replace(NAKAKURO3, @"、").Replace(NAKAKURO2, @"、").Replace(NAKAKURO, @"、").Replace(',', '、').Replace('，', '、').Replace(a, string.Empty).Split('、'));
 				Regex numberRegex = new Regex(@"\d+");
 				left.ForEach(action);
 
 			} else if (r7_5.IsMatch(input)) {
 
 				var match = r7_5;
-				foreach(var capture in match.Match(input).Groups["ARABIAN_NUMBER"].Captures) {
+				foreach(var capture in match.Match(input).Groups.Cast<Group>().Skip(1)) {
 					ret.Add(((Capture)capture).Value.ToInt());
 				}
 
 			} else if (r11_2.IsMatch(input)) {
 				var match = r11_2;
 				var left  = match.Match(input).Groups[1].Value;
-				var right = match.Match(input).Groups[2].Value;
-				// Inclusive range from group 1 to group 2.
-				for (int i = left.ToInt(); i <= right.ToInt(); i++) ret.Add(i);
+				// The pattern has one group: the range is its one number, and the other
+				// alternatives name no claim.
+				var right = left;
+				if (left != string.Empty) for (int i = left.ToInt(); i <= right.ToInt(); i++) ret.Add(i);
 			} else if (r2.IsMatch(input) || r2_or.IsMatch(input)) {
 				// 中黒1パターン
 

@@ -17,16 +17,16 @@ namespace GALNOTO.EVNELOR.Model.Action.Typo
             foreach (var key in new Regex(@"第(\p{N}|\p{N}{2}|\p{N}{3})条").Matches(this.sourceText).Cast<Match>()
                 .Select(x => x.Groups[1].Value).Distinct())
             {
-                // The lookbehind skips occurrences already preceded by 第, leaving only the bare
-                // form.
-                r = new Regex($@"(?<!第){key}条");
+                // The lookbehind skips occurrences already preceded by 第 or by a digit of a
+                // longer number, leaving only the bare form.
+                r = new Regex($@"(?<![第\p{{N}}]){key}条");
                 // Only the first bare occurrence per number is reported.
                 m = r.Match(this.sourceText);
                 if (m.Success)
                 {
                     yield return new VariousItem(new List<int> { 0 },
-                           $"第{m.Value} → 第"+"{m.Value}条",
-                           $"{m.Value}条に直す",
+                           $"{m.Value} → 第{m.Value}",
+                           $"第{m.Value}に直す",
                            VariousItem.Possibility.High);
                 }
             }

@@ -83,8 +83,9 @@ namespace GALNOTO.EVNELOR.Model.Test.Action.Japanese.RequsetForm {
                 string token = list[i];
 
                 if (token == StringDecoder.my(-101036821)) {
-                    // A bracketed group is evaluated recursively and pushed as one operand; the
-                    // index then skips to its closing bracket.
+                    // A bracketed group is evaluated recursively and taken as one operand, joined
+                    // to the left operand by a pending operator; the index then skips to its
+                    // closing bracket.
                     int matchedCBraketIndex = findMatchedCBraketIndex(list, i);
 
 
@@ -92,7 +93,12 @@ namespace GALNOTO.EVNELOR.Model.Test.Action.Japanese.RequsetForm {
 
                     string expression = evaluateCondition(conditionList, newCondition);
 
-                    s.Push(expression);
+                    if (operatorStack.Count > 0) {
+                        s.Push(evaluate(s.Pop(), expression));
+                        operatorStack.Pop();
+                    } else {
+                        s.Push(expression);
+                    }
 
                     i = matchedCBraketIndex;
 
@@ -150,12 +156,16 @@ namespace GALNOTO.EVNELOR.Model.Test.Action.Japanese.RequsetForm {
             return conditionList.Any(c => c == token) ? StringDecoder.my(-100984611) : StringDecoder.my(-100984624);
         }
         /// <summary>
-        /// Three outcomes: both sides match, one side matches, or neither matches.
+        /// Three outcomes: both sides match, one side matches, or neither matches. A side that is
+        /// itself a combined value counts as matching when all of it matched, and as partly
+        /// matching when part of it did.
         /// </summary>
         private static string evaluate(string expression1, string expression2) {
-            if (expression1 == StringDecoder.my(-100984611) && expression2 == StringDecoder.my(-100984611)) {
+            if ((expression1 == StringDecoder.my(-100984611) || expression1 == StringDecoder.my(-100984632))
+                && (expression2 == StringDecoder.my(-100984611) || expression2 == StringDecoder.my(-100984632))) {
                 return StringDecoder.my(-100984632);
-            } else if (expression1 == StringDecoder.my(-100984611) || expression2 == StringDecoder.my(-100984611)) {
+            } else if (expression1 != StringDecoder.my(-100984624) && expression1 != StringDecoder.my(-100984576)
+                || expression2 != StringDecoder.my(-100984624) && expression2 != StringDecoder.my(-100984576)) {
                 return StringDecoder.my(-100984581);
             }
             return StringDecoder.my(-100984576);
