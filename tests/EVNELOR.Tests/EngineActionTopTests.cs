@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using EVNELOR.Action;
 using EVNELOR.Data;
@@ -90,6 +91,17 @@ namespace EVNELOR.Tests
             Assert.Equal(new[] { "1,3", "1,2,3" }, chains.GetClaimItem(3).ClaimSequences.ToArray());
         }
 
+        [Fact]
+        public void EnglishSymbols_TakeTheNameBeforeExpressesAndKeepWholeWords()
+        {
+            // "capacitor" holds the stop word "cap", but only as part of a word
+            var text = Spec("en_spec.txt").Replace("[0004] A heat sink", "[0004] Reference numeral of every capacitor expresses 40.\nA heat sink");
+
+            var pairs = new PickupSymbolsEn().Execute(new Description(text, "", "", "").DescriptionEn).SNList.Select(s => s.Name + ":" + s.SymbolRaw);
+
+            Assert.Equal(new[] { "reference numeral of every capacitor:40." }, pairs);
+        }
+
         // ---- Japanese (issue 3) ----
 
         [Fact]
@@ -126,6 +138,22 @@ namespace EVNELOR.Tests
             Assert.Equal("半導体装置", top.Text);
             Assert.Equal(Regex.Matches(text, "半導体装置").Count, top.Frequency);
             Assert.Equal(Regex.Matches(text, "放熱板").Count, list.list.Single(w => w.Text == "放熱板").Frequency);
+            // English: the paragraphs of DescriptionEn
+            var en = new CheckWordFrequency(Load("en_spec.txt")).Execute();
+            Assert.Equal(Regex.Matches(Spec("en_spec.txt"), "substrate").Count, en.list.Single(w => w.Text == "substrate").Frequency);
+        }
+
+        const string MapSpec =
+            "【発明の詳細な説明】\n\n【０００１】\n■概要\n\n【０００２】\n本発明は装置に関する。\n\n【０００３】\n■詳細\n\n【０００４】\n装置は基板を備える。\n\n【０００５】\n基板は銅からなる。\n";
+
+        [Fact]
+        public void DocumentMap_EachHeadingCoversItsParagraphsUpToTheNextOrTheEnd()
+        {
+            var map = new CreateMap(new Description(MapSpec, "", "", ""), string.Empty).Execute();
+
+            Assert.Equal(new[] { "概要", "詳細" }, map.Select(m => m.title));
+            Assert.Equal(new[] { 1, 2 }, map[0].Paragraphs);
+            Assert.Equal(new[] { 3, 4, 5 }, map[1].Paragraphs);
         }
 
         [Fact]
@@ -140,6 +168,9 @@ namespace EVNELOR.Tests
             Assert.Equal(new[] { 0, embodiment, embodiment + 1 }, or);
             Assert.Equal(new[] { embodiment }, new SearchWord(d, SearchWord.SearchType.Regex).Execute("裏面には+"));
             Assert.Empty(new SearchWord(d, SearchWord.SearchType.Regex).Execute("(("));
+            // the range search keeps to its paragraphs in AND and OR mode too, not only in Regex mode
+            var inRange = typeof(SearchWord).GetMethod("SearchParagraphsInRange", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Equal(new[] { embodiment }, inRange.Invoke(new SearchWord(d, SearchWord.SearchType.AND), new object[] { "放熱板&基板", 1, embodiment }));
 
             Assert.Equal(embodiment + 1, new SearchWord(d, SearchWord.SearchType.OR, "コンピューター").Start());
             Assert.Equal(-1, new SearchWord(d, SearchWord.SearchType.OR, "存在しない語").Start());
@@ -168,6 +199,24 @@ namespace EVNELOR.Tests
             var pairs = new PickupSymbols(d, "", "", true, false).Execute().SNList.Select(s => s.Name + ":" + s.SymbolRaw).ToArray();
 
             Assert.Equal(new[] { "基板:１０", "電極:２０", "枠体:４０ａ", "ネジ:５０" }, pairs);
+            // two signs joined by ／ become one alternative each
+            var expand = typeof(PickupSymbols).GetMethod("ExpandSymbolCandidateLists", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Equal("|2020-123456 １０|2020-123456 ２０", expand.Invoke(new PickupSymbols(d, "", "", true, false), new object[] { "2020-123456 １０／２０" }));
+        }
+
+        [Fact]
+        public void SymbolGathering_InClaimsFlagsOnlyNamesThatDifferForOneSign()
+        {
+            var claims = new Description("【特許請求の範囲】\n【請求項１】\n基板１０と、前記基板１０上に設けられた電極２０と、を備える半導体装置。\n", true);
+            var pairs = new PickupSymbols(claims, "", "", true, false).ExecuteInClaim().SNList.Select(s => s.Name + ":" + s.SymbolRaw);
+            Assert.Equal(new[] { "基板:１０", "前記基板:１０", "電極:２０" }, pairs);
+
+            // 「カバー(上)部」は「カバー(上)」を含む（括弧は文字）。同名の「筐体」が二つあっても両方に印
+            var names = new[] { new SymbolName("カバー(上)", "１０"), new SymbolName("カバー(上)部", "１０"), new SymbolName("筐体", "１０"), new SymbolName("筐体", "１０、２０") };
+            var list = new SymbolNameList { IsForClaimCheck = true };
+            names.ToList().ForEach(list.Add);
+            list.SetDuplicativeSymbolName();
+            Assert.Equal(new[] { false, false, true, true }, names.Select(n => n.IsDuplicative));
         }
 
         [Fact]
@@ -183,8 +232,17 @@ namespace EVNELOR.Tests
                 new PickupSymbols(Load("ja_spec.txt"), file, "", false, false);
 
                 Assert.Equal(before, ConstWordList.GetWordList());
+
+                // a new symbol file setting reaches the escaped list too
+                File.WriteAllLines(file, new[] { "[Symbols.StandardSymbol]放熱板" });
+                ConstWordList.ApplySetting(file, 10);
+                ConstWordList.Clear();
+                Assert.Contains(Regex.Escape("[Symbols.StandardSymbol]放熱板"), ConstWordList.GetWordListEscaped());
+                ConstWordList.ApplySetting(string.Empty, 10);
+                ConstWordList.Clear();
+                Assert.DoesNotContain(Regex.Escape("[Symbols.StandardSymbol]放熱板"), ConstWordList.GetWordListEscaped());
             }
-            finally { File.Delete(file); PickupSymbols.NullifyWordList(); }
+            finally { File.Delete(file); ConstWordList.ApplySetting(string.Empty, 10); ConstWordList.Clear(); PickupSymbols.NullifyWordList(); }
         }
 
     }

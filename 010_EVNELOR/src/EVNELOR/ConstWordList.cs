@@ -152,17 +152,16 @@ namespace EVNELOR
         /// </summary>
         public static List<string> GetWordListEscaped()
         {
-            // Escaped cache is built once and never reset by Clear, so it can hold terms from
-            // before a setting change.
+            // Escaped cache is built once and reset by Clear, like the unescaped list.
             if (init_escaped.Any())
                 return init_escaped;
 
             if (!init.Any())
                 init = GetWordList();
 
-            // AsParallel without AsOrdered does not guarantee the original order, so the
-            // longest-first ordering may not carry over to this list.
-            init_escaped = init.AsParallel().
+            // AsOrdered keeps the original order, so the longest-first ordering carries over to
+            // this list.
+            init_escaped = init.AsParallel().AsOrdered().
                 Select(n => Regex.Escape(n)).
                 ToList();
             return init_escaped;
@@ -214,8 +213,9 @@ namespace EVNELOR
         /// </summary>
         public static void Clear()
         {
-            // Only the unescaped list is cleared.
+            // Both the unescaped and the escaped list are cleared.
             init.Clear();
+            init_escaped.Clear();
         }
 
         /// <summary>

@@ -250,9 +250,9 @@ namespace EVNELOR
                     String targetName = String.Empty;
 
                     // ②動詞以外（体言系）のみ残す
-                    var items1List = snlWeedOut.SNList.Select(t => t.Items1[0]).ToList();
-                    // Uses the first Items1 element as the word class; each entry needs at least
-                    // one item or this throws. If every entry is 動詞, nothing is flagged.
+                    var items1List = snlWeedOut.SNList.Select(t => t.Items1.FirstOrDefault()).ToList();
+                    // Uses the first Items1 element as the word class; an entry without one counts
+                    // as not 動詞. If every entry is 動詞, nothing is flagged.
                     if (items1List.Exists(t => t != "動詞"))
                     {
                         items1List.ForEach(t =>
@@ -274,17 +274,16 @@ namespace EVNELOR
                             continue;
                         else
                         {
-                            // Names are used as regex patterns, so similarity means either name
-                            // matches within the other; regex metacharacters in names change the
-                            // result.
-                            var isSimilar = Regex.IsMatch(name, targetName);
+                            // Names are matched literally, so similarity means either name is
+                            // found within the other.
+                            var isSimilar = Regex.IsMatch(name, Regex.Escape(targetName));
                             if (!isSimilar)
-                                isSimilar = Regex.IsMatch(targetName, name);
+                                isSimilar = Regex.IsMatch(targetName, Regex.Escape(name));
 
-                            // Single throws if two collected entries share this name. The first
+                            // Every collected entry with this name gets the flag. The first
                             // dissimilar name stops the loop, so later names keep their earlier
                             // flags.
-                            snlWeedOut.SNList.Single(t => t.Name == name).IsDuplicative = !isSimilar;
+                            snlWeedOut.SNList.Where(t => t.Name == name).ToList().ForEach(t => t.IsDuplicative = !isSimilar);
 
                             if (isSimilar)
                                 continue;

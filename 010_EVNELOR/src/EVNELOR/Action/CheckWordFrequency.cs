@@ -40,8 +40,8 @@ namespace EVNELOR.Action
             var replaceptions = new List<string>() { ErrorMessages.regex_EvnelorReserved, ConstRegex.OpenandClose, ErrorMessages.TypeString_RegexTypeEquals, ErrorMessages.TypeString_RegexTypeGreaterLess };
             var searchExceptionRegex = new Regex(ErrorMessages.regex_ParWithPeriod + ConstRegex.searchException + ErrorMessages.regex_EndParWithPeriod);
 
-            // Each iteration counts the words of one paragraph.
-            Parallel.For(0, description_.ParagraphCount, index =>
+            // Each iteration counts the words of one paragraph, in the description's language.
+            Parallel.For(0, description_.IsEnglish ? description_.DescriptionEn.ParagraphCount : description_.ParagraphCount, index =>
             {
                 var target = description_.GetParagraph(index);
                 target = ReplaceText(target, replaceptions);

@@ -828,7 +828,7 @@ namespace EVNELOR.Action
             return outputStr;
         }
         /// <summary>
-        /// Same splitting as ExpandNumberCandidateLists, for alphabet-only lists.
+        /// Like ExpandSymbolCandidateLists, for two letters joined by ／: each becomes an entry.
         /// </summary>
         internal string ExpandAlphabetCandidateLists(string inputStr)
         {
@@ -845,7 +845,7 @@ namespace EVNELOR.Action
             foreach (Match mc in seachRegex.Matches(inputStr))
             {
                 var Prefix = mc.Groups[1].Value;
-                List<string> alphabetChars = new List<string>((mc.Groups[2].Value + mc.Groups[3].Value).Split('、', '，'));
+                List<string> alphabetChars = new List<string>((mc.Groups[2].Value + "、" + mc.Groups[3].Value).Split('、', '，'));
                 var Result = string.Empty;
                 alphabetChars.ForEach(_ => Result = Result + OR + Prefix + _);
                 outputStr = outputStr.Replace(mc.Groups[0].Value, Result);
@@ -872,7 +872,7 @@ namespace EVNELOR.Action
             foreach (Match mc in seachRegex.Matches(inputStr))
             {
                 var Prefix = mc.Groups[1].Value;
-                List<string> numberChars = new List<string>((mc.Groups[2].Value + mc.Groups[3].Value).Split('、', '，'));
+                List<string> numberChars = new List<string>((mc.Groups[2].Value + "、" + mc.Groups[3].Value).Split('、', '，'));
                 var Result = string.Empty;
                 numberChars.ForEach(_ => Result = Result + OR + Prefix + _);
                 outputStr = outputStr.Replace(mc.Groups[0].Value, Result);

@@ -253,10 +253,11 @@ namespace EVNELOR.Action
         {
             string symbolNameFlag = ConstRegex.SymbolNameFlag;
             string addInParentheses = @"(?: in parentheses| of every [a-zA-Z0-9]+)?";
-            // Group 2 is the run of non-space characters after "expresses" plus an optional
-            // article, line break or percent sign; it becomes the symbol.
+            // Group 1 is the name, the text before "expresses"; group 2 is the run of non-space
+            // characters after "expresses" plus an optional article, line break or percent sign;
+            // it becomes the symbol.
             System.Text.RegularExpressions.Regex regex
-                = new System.Text.RegularExpressions.Regex($@"(" + symbolNameFlag + $@"{addInParentheses} expresses (?: a | the |\n|%|)(\S*))");
+                = new System.Text.RegularExpressions.Regex($@"(" + symbolNameFlag + $@"{addInParentheses}) expresses (?: a | the |\n|%|)(\S*)");
 
             var returnList = new System.Collections.Generic.List<EVNELOR.Data.SymbolNameEn>();
 
@@ -288,7 +289,7 @@ namespace EVNELOR.Action
                 }
 
                 // 名称を含んでいると認識されない文字列を、名称から省く
-                StopWords.ForEach(j => { name = name.Replace(j, string.Empty); });
+                StopWords.ForEach(j => { name = System.Text.RegularExpressions.Regex.Replace(name, @"\b" + System.Text.RegularExpressions.Regex.Escape(j) + @"\b", string.Empty); });
 
                 // trimする
                 name = name.Trim();

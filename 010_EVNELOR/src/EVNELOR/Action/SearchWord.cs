@@ -171,8 +171,8 @@ namespace EVNELOR.Action
             // 検索ワードを分解する処理
             System.Func<string[]> splitWords = () => SplitSearchWords(wordString);
 
-            // Only Regex mode honours firstParagraph and endParagraph; AND and OR still search
-            // every paragraph.
+            // Regex mode searches only firstParagraph to endParagraph; AND and OR search every
+            // paragraph and keep those in that range below.
             switch (Type)
             {
                 // 検索単語を"&"で結ぶ場合
@@ -226,6 +226,8 @@ namespace EVNELOR.Action
 
 
             }
+
+            result = result.Where(i => firstParagraph <= i && i <= endParagraph).ToList();
 
             // 表示順に記入されるようソート
             result.Sort();
