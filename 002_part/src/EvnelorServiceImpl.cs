@@ -47,8 +47,7 @@ public sealed class EvnelorServiceImpl : EvnelorService.EvnelorServiceBase
     public override Task<Description> Parse ( ParseRequest request, ServerCallContext context )
     {
         VerifyLicense ();
-        // The reply is built by ParseE, so its symbols come from the shared results and its
-        // explanations from the window text after a glossary search.
+        // The reply is built by ParseE, so its symbols and explanations come from the file's text.
         string text = SharedState.mainWindow.GetCheckedFileRawText ( request.FileName );
         return Task.FromResult ( ParseE ( text ) );
     }
@@ -202,16 +201,11 @@ public sealed class EvnelorServiceImpl : EvnelorService.EvnelorServiceBase
 
         // 説明の取得
         var resolver = new ExplainResolver ();
-        // Explanations are resolved from the window's current rich text once the search has
-        // finished.
-        var expList = resolver.Execute ( SharedState.mainWindow.GetCurrentRichText () );
+        // Explanations are resolved from the passed text once the search has finished.
+        var expList = resolver.Execute ( text );
 
-        var response = new Description ();
-        foreach ( SymbolName sname in SharedState.results.SymbolList.SNList )
-        {
-            var symbols = sname.Symbols.Select ( s => new Symbol () { Code = s } );
-            response.Items.AddRange ( symbols );
-        }
+        // 符号も渡されたテキストから集める
+        var response = this.Parse ( text );
         var explains = expList.Select ( f => new Explain() { Name = f.Glossary, Description = f.Description } );    // 読み取ったExplainオブジェクト
         response.Explains.AddRange ( explains );
 

@@ -124,6 +124,21 @@ namespace EVNELOR.Tests
                 Assert.Equal(StatusCode.PermissionDenied, e.StatusCode);
                 Assert.Equal("ライセンスを登録してください", e.Status.Detail);
             }
+
+            // ゲートの内側の本体：応答は渡されたテキストの符号と図の説明（空の画面の本文ではない）
+            SharedState.Config.GeneralConfig.ComplementFontInfoIfNull(Control.DefaultFont.Name, Control.DefaultFont.Size);
+            using (var window = new AppContext())
+            {
+                SharedState.mainWindow = window;
+                window.Show();
+                var parseE = typeof(EvnelorServiceImpl).GetMethod("ParseE", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                var reply = (GALNOTO.EVNELOR.IPC.Model.Generated.Description)parseE.Invoke(new EvnelorServiceImpl(), new object[]
+                {
+                    "【特許請求の範囲】\n【請求項１】\n本体と軸とを備える装置。\n\n《【発明を実施するための形態】》\n【０００１】\n本体７３は軸７５を備える。\n\n《【図面の簡単な説明】》\n【０００２】\n【図１】本体７３の正面図である。\n",
+                });
+                Assert.Equal(new[] { "７３", "７５" }, reply.Items.Select(s => s.Code).OrderBy(c => c));
+                Assert.Equal(("図１", "本体７３の正面図である。"), (reply.Explains.Single().Name, reply.Explains.Single().Description));
+            }
         }
 
         [Fact]
