@@ -21,7 +21,7 @@ public static class ProcessRunner
         try
         {
             var path = Environment.CurrentDirectory + @"\Tools\";
-            string toolConfigFilePath = StringHelper.Quotation(path + "MoveFileGateCmd.exe.config");
+            string toolFilePath = StringHelper.Quotation(path + "MoveFileGateCmd.exe");
             string configFilePath = StringHelper.Quotation(path + "MoveTool.xml");
 
             var information = string.Empty;
@@ -32,11 +32,11 @@ public static class ProcessRunner
             }
             else
             {
-                information = StringHelper.Quotation(configFilePath) + " " + StringHelper.Quotation(moveFilePath) + " " + StringHelper.Quotation(toolPath);
+                information = configFilePath + " " + StringHelper.Quotation(moveFilePath) + " " + StringHelper.Quotation(toolPath);
             }
 
             //実行する
-            var result = await ProcessX.StartAsync(toolConfigFilePath + " " + information).ToTask();
+            var result = await ProcessX.StartAsync(toolFilePath + " " + information).ToTask();
             return string.Join(Environment.NewLine, result);
         }
         catch (ProcessErrorException ex)

@@ -258,6 +258,22 @@ public class MainWindowTests : IDisposable
     {
         var ex = Assert.ThrowsAny<Exception>(() => ModifierActions.RunAltActionAsync().GetAwaiter().GetResult());
         Assert.True(ex.Message == "ツールがありません" || ex.Message == "移動するファイルがありません", ex.Message);
+
+        // 版の印が合えば Tools の MoveFileGateCmd.exe を起動する（ここにはないので、その起動の誤りが返る）
+        var here = Environment.CurrentDirectory;
+        File.WriteAllText(Path.Combine(here, "version.txt"), "1.0");
+        Directory.CreateDirectory(Path.Combine(here, "update"));
+        File.WriteAllText(Path.Combine(here, "update", "version.txt"), "verString1.0");
+        try
+        {
+            var result = System.Threading.Tasks.Task.Run(() => ProcessRunner.RunProcessAsync(dir, string.Empty, true)).Result;
+            Assert.Contains("MoveFileGateCmd.exe'", result);
+        }
+        finally
+        {
+            File.Delete(Path.Combine(here, "version.txt"));
+            Directory.Delete(Path.Combine(here, "update"), true);
+        }
     }
 
     [Fact]
