@@ -248,12 +248,12 @@ public sealed class ClaimTreeForm : BackgroundFormBase
     }
 
     /// <summary>
-    /// Always makes new nodes and never merges with existing children. [1,2] then [1,3] gives two
-    /// separate 1 branches. Dequeue consumes the queue passed in.
+    /// Follows the children that already hold the chain's first numbers and makes new nodes only
+    /// for the rest. [1,2] then [1,3] share one 1 branch. Dequeue consumes the queue passed in.
     /// </summary>
     private void addClaims( ClaimTreeNode rootNode, Queue<int> q )
     {
-        var node = rootNode;
+        var node = this.choiceChildClaims( rootNode, q );
         while( q.Count != 0 )
         {
             // The value AddChild returns becomes the parent of the next number in the chain.

@@ -81,21 +81,21 @@ public class ToolWindowTests : IDisposable
         var idle = Open(new ClaimTreeForm(main), f => true);
         Assert.False(idle.IsEnabledForCurrent());
         Assert.Empty(Find<TreeView>(idle, "TargetClaimNodes").Nodes);
+        Find<Button>(idle, "buttonCopyImage").PerformClick();   // nothing to copy: the button waits for a tree
 
         // The chains as the claim check leaves them (ClaimCheck runs ClaimSeqenceGenerator).
         var claims = main.GetDescription().ClaimStruct;
         claims.Claims = new EVNELOR.Action.ClaimSeqenceGenerator(claims.Claims).Execute();
         var form = Open(new ClaimTreeForm(main), f => Find<TreeView>(f, "TargetClaimNodes").Nodes.Count > 0);
         var tree = Find<TreeView>(form, "TargetClaimNodes");
-        Assert.All(tree.Nodes.Cast<TreeNode>(), n => Assert.Equal("1", n.Text));
+        // chains that share their first claims share one branch
+        Assert.Equal("1", Assert.Single(tree.Nodes.Cast<TreeNode>()).Text);
         Assert.Contains(tree.Nodes.Cast<TreeNode>(), n => n.Nodes.Cast<TreeNode>().Any(c => c.Text == "2"));
         Assert.Contains(tree.Nodes.Cast<TreeNode>(), n => n.Nodes.Cast<TreeNode>().Any(c => c.Text == "3"));
 
         Find<Button>(form, "buttonCopyText").PerformClick();
         var text = Clipboard.GetText();
-        Assert.StartsWith("└1" + Environment.NewLine, text);
-        Assert.Contains(" └2" + Environment.NewLine, text);
-        Assert.Contains(" └3" + Environment.NewLine, text);
+        Assert.Equal(string.Join(Environment.NewLine, "└1", " ├2", " └3", string.Empty), text);
     }
 
     [Fact]
