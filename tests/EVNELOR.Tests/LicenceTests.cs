@@ -98,6 +98,8 @@ public sealed class LicenceTests : IDisposable
     {
         var form = new FormAuth();
         form.Show();
+        var choice = form.Controls.Find("SelectionBox", true).Single().Controls.OfType<RadioButton>().Single(r => r.Checked);
+        Assert.Equal("Activate using a License Key", choice.Text);
         ((Button)form.Controls.Find("ButtonNext", true).Single()).PerformClick();   // default choice: online with a key
         var online = Assert.IsType<Page02a_Online>(FormAuth.State.NextPage);
         var activate = (Button)online.Controls.Find("ActivateButton", true).Single();

@@ -192,5 +192,15 @@ public class ToolWindowTests : IDisposable
         list.Items[1].Selected = true;
         Application.DoEvents();
         Assert.True(Marked(main.descriptionBox));
+        // the paragraph holding the hit is marked
+        var doc = main.descriptionBox.Document;
+        Assert.Equal(Sgry.Azuki.CharClass.Keyword3, doc.GetCharClass(doc.Text.IndexOf("実施例１について", StringComparison.Ordinal)));
+
+        // scanning again a specification with no hits leaves none of the old ones
+        var load = main.LoadSpecificationAsync("【請求項１】\n歯車を備える装置。\n");
+        Pump(() => load.IsCompleted);
+        form.RunWork();
+        Pump(() => !form.IsBusy);
+        Assert.Empty(list.Items);
     }
 }
