@@ -7,8 +7,8 @@ namespace GALNOTO.EVNELOR.Models
         public static bool Validate(string fileName, string figureNumber)
         {
             // 全角文字列を半角にするなどの方法で用いられるRegexクラスでマッチング判定する。
-            var toHankaku = new Regex(CSharp.Japanese.Kanaxs.Kana.ToHankaku(figureNumber), RegexOptions.IgnoreCase);
-            var notHankaku = new Regex(figureNumber, RegexOptions.IgnoreCase);
+            var toHankaku = new Regex(Regex.Escape(CSharp.Japanese.Kanaxs.Kana.ToHankaku(figureNumber)), RegexOptions.IgnoreCase);
+            var notHankaku = new Regex(Regex.Escape(figureNumber), RegexOptions.IgnoreCase);
             // Either form matching anywhere in the file name is enough; "1" also matches "FIG10".
             return
                 toHankaku.IsMatch(fileName) ||

@@ -79,9 +79,9 @@ namespace GALNOTO.Auth.Models.Models.WebAPI
 					UseProxy = useProxy
 				};
 			}
-			if (enablePasword)
+			if (useProxy && enablePasword)
 			{
-				handler.Credentials = new NetworkCredential(user, password);
+				handler.Proxy.Credentials = new NetworkCredential(user, password);
 			}
 		}
 
