@@ -7,4 +7,10 @@ internal interface IByteAccessor : IDisposable {
 	void TryReadByte(int p0, out byte p1);
 
 	void ExchangeByte(int p0, ref byte p1);
+
+	void WriteByte(int p0, ref byte p1);
+
+	int GetLength();
+
+	void Clear();
 }
