@@ -81,21 +81,21 @@ public class ToolWindowTests : IDisposable
         var idle = Open(new ClaimTreeForm(main), f => true);
         Assert.False(idle.IsEnabledForCurrent());
         Assert.Empty(Find<TreeView>(idle, "TargetClaimNodes").Nodes);
+        Find<Button>(idle, "buttonCopyImage").PerformClick();   // nothing to copy: the button waits for a tree
 
         // The chains as the claim check leaves them (ClaimCheck runs ClaimSeqenceGenerator).
         var claims = main.GetDescription().ClaimStruct;
         claims.Claims = new EVNELOR.Action.ClaimSeqenceGenerator(claims.Claims).Execute();
         var form = Open(new ClaimTreeForm(main), f => Find<TreeView>(f, "TargetClaimNodes").Nodes.Count > 0);
         var tree = Find<TreeView>(form, "TargetClaimNodes");
-        Assert.All(tree.Nodes.Cast<TreeNode>(), n => Assert.Equal("1", n.Text));
+        // chains that share their first claims share one branch
+        Assert.Equal("1", Assert.Single(tree.Nodes.Cast<TreeNode>()).Text);
         Assert.Contains(tree.Nodes.Cast<TreeNode>(), n => n.Nodes.Cast<TreeNode>().Any(c => c.Text == "2"));
         Assert.Contains(tree.Nodes.Cast<TreeNode>(), n => n.Nodes.Cast<TreeNode>().Any(c => c.Text == "3"));
 
         Find<Button>(form, "buttonCopyText").PerformClick();
         var text = Clipboard.GetText();
-        Assert.StartsWith("└1" + Environment.NewLine, text);
-        Assert.Contains(" └2" + Environment.NewLine, text);
-        Assert.Contains(" └3" + Environment.NewLine, text);
+        Assert.Equal(string.Join(Environment.NewLine, "└1", " ├2", " └3", string.Empty), text);
     }
 
     [Fact]
@@ -192,5 +192,15 @@ public class ToolWindowTests : IDisposable
         list.Items[1].Selected = true;
         Application.DoEvents();
         Assert.True(Marked(main.descriptionBox));
+        // the paragraph holding the hit is marked
+        var doc = main.descriptionBox.Document;
+        Assert.Equal(Sgry.Azuki.CharClass.Keyword3, doc.GetCharClass(doc.Text.IndexOf("実施例１について", StringComparison.Ordinal)));
+
+        // scanning again a specification with no hits leaves none of the old ones
+        var load = main.LoadSpecificationAsync("【請求項１】\n歯車を備える装置。\n");
+        Pump(() => load.IsCompleted);
+        form.RunWork();
+        Pump(() => !form.IsBusy);
+        Assert.Empty(list.Items);
     }
 }
