@@ -69,12 +69,6 @@ public partial class AppContext : Form
         list.ForEach(History.Add);
     }
 
-    /// <summary>本文表示の文字列（gRPC スレッドから呼ばれる）</summary>
-    public string GetCurrentRichText()
-    {
-        return (string)Invoke(new Func<string>(() => descriptionBox.Text));
-    }
-
     /// <summary>指定ファイルの本文</summary>
     public string GetCheckedFileRawText(string fileName)
     {
