@@ -289,7 +289,7 @@ namespace EVNELOR.Action
                 }
 
                 // 名称を含んでいると認識されない文字列を、名称から省く
-                StopWords.ForEach(j => { name = System.Text.RegularExpressions.Regex.Replace(name, @"\b" + System.Text.RegularExpressions.Regex.Escape(j) + @"\b", string.Empty); });
+                name = PickupSymbol.PickupSymbolsEnWithBrackets.RemoveStopWords(name);
 
                 // trimする
                 name = name.Trim();

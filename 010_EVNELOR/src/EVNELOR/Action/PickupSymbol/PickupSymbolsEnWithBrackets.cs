@@ -122,7 +122,7 @@ namespace EVNELOR.Action.PickupSymbol
         /// </summary>
         /// <param name="i">対象の文字列</param>
         /// <returns>除外語を取り除いた文字列</returns>
-        private string RemoveStopWords(string i)
+        internal static string RemoveStopWords(string i)
         {
             string text = i;
             PickupSymbolsEn.StopWords

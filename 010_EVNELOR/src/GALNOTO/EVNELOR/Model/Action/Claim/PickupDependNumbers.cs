@@ -139,10 +139,9 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 			} else if (r11_2.IsMatch(input)) {
 				var match = r11_2;
 				var left  = match.Match(input).Groups[1].Value;
-				// The pattern has one group: the range is its one number, and the other
+				// The pattern has one group: its one number is the claim, and the other
 				// alternatives name no claim.
-				var right = left;
-				if (left != string.Empty) for (int i = left.ToInt(); i <= right.ToInt(); i++) ret.Add(i);
+				if (left != string.Empty) ret.Add(left.ToInt());
 			} else if (r2.IsMatch(input) || r2_or.IsMatch(input)) {
 				// 中黒1パターン
 
