@@ -143,6 +143,12 @@ namespace EVNELOR.Tests
             // 請求項の引用でない数字は引用先ではない
             Assert.Empty(PickupDependNumbers.Execute("３本の脚を備える装置。"));
             Assert.Equal(new List<int> { 2 }, PickupDependNumbers.Execute("請求項 2に記載の装置。"));
+            Assert.Equal(new List<int> { 2 }, PickupDependNumbers.Execute("請求項２に記載の装置。"));
+            Assert.Equal(new List<int> { 12 }, PickupDependNumbers.Execute("請求項１２、１３に記載の装置。"));
+            // 単体の番号のパターンより先に、番号を並べた書式が読まれる
+            Assert.Equal(new List<int> { 1, 2, 3, 4 }, PickupDependNumbers.Execute("請求項1、2、3、、4"));
+            Assert.Equal(new List<int> { 1, 2 }, PickupDependNumbers.Execute("請求項1請求項及び2"));
+            Assert.Equal(new List<int> { 1 }, PickupDependNumbers.Execute("納付書請求項1、、2、、3"));
             // 「請求項及び」で並べた番号はすべて引用先
             Assert.Equal(new List<int> { 1, 2 }, PickupDependNumbers.Execute("請求項及び1請求項及び2"));
             Assert.Equal(new List<int> { 1, 2, 3 }, PickupDependNumbers.Execute("請求項及び 1、2請求項及び3"));

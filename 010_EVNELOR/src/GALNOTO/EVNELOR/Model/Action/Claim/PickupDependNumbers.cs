@@ -15,7 +15,8 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 		/// <summary>
 		/// Tries the patterns in the order written, and only the first matching branch adds
 		/// numbers. Reordering the branches changes the result for inputs that several patterns
-		/// accept. Returns an empty list when nothing matches.
+		/// accept. The single-number patterns r1 and r1_or, which accept any 請求項N, come last.
+		/// Returns an empty list when nothing matches.
 		/// </summary>
 		public static List<int> Execute(string input) {
 
@@ -70,24 +71,7 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 			Regex r12_1 = new Regex(@"請求項" + ARABIAN_NUMBER_BRUCKET + ARABIAN_NUMBER_BRUCKET + NAKAKURO);
 			Regex r13 = new Regex(@"納付書" + @"請求項" + ARABIAN_NUMBER_BRUCKET + NAKAKURO + NAKAKURO + @"*" + ARABIAN_NUMBER_BRUCKET + NAKAKURO + NAKAKURO+ @"*" + ARABIAN_NUMBER_BRUCKET);
 
-			if (r1.IsMatch(input)) {
-				// 通常番号単体パターン
-				foreach(var capture in r1.Match(input).Groups[1].Captures) {
-					ret.Add(((Capture)capture).Value.ToInt());
-				}
-
-			} else if (r1_or.IsMatch(input)) {
-				// 単ハイフン
-				// Group 1 is 請求項 or and; the only number is group 2, so the range is that number.
-				var l = r1_or.Match(input).Groups[2].Value;
-				var h = r1_or.Match(input).Groups[2].Value;
-				// Inclusive range. When the start is above the end, nothing is added.
-				for (int i = l.ToInt(); i <= h.ToInt(); i++) ret.Add(i);
-
-				foreach(var capture in r1_or.Match(input).Groups["ARABIAN_NUMBER"].Captures) {
-					ret.Add(((Capture)capture).Value.ToInt());
-				}
-			} else if (r3.IsMatch(input) || r4.IsMatch(input)) {
+			if (r3.IsMatch(input) || r4.IsMatch(input)) {
 
 				System.Action<string> action = t => {
 					ret.Add(t.ToInt());
@@ -161,26 +145,28 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 
 			} else if (r8.IsMatch(input)) {
 				var match = r8;
-				foreach(var capture in match.Match(input).Groups["ARABIAN_NUMBER"].Captures) {
+				foreach(var capture in match.Match(input).Groups.Cast<Group>().Skip(1)) {
 					ret.Add(((Capture)capture).Value.ToInt());
 				}
 			} else if (r12_1.IsMatch(input)) {
 				var match = r12_1;
-				string secondStr = match.Match(input).Groups[1].Value;
+				// The two groups split one written number between them.
+				string secondStr = match.Match(input).Groups[1].Value + match.Match(input).Groups[2].Value;
 
 				ret.Add(secondStr.ToInt());
 
 			} else if (r13.IsMatch(input)) {
 				var match = r13;
-				string numberStr = match.Match(input).Groups["ARABIAN_NUMBER"].Value;
+				string numberStr = match.Match(input).Groups[1].Value;
 
 				ret.Add(numberStr.ToInt());
 			} else if (r9_2.IsMatch(input)) {
 				var match = r9_2;
-				var secondNumber = match.Match(input).Groups[1].Value;
+				// Group 1 is the repeated 請求項; the numbers are groups 2 and 3.
+				var secondNumber = match.Match(input).Groups[2].Value;
 				// Empty pieces from a leading or trailing 、 are skipped below, so they add no
 				// number.
-				var secondStringList = match.Match(input).Groups[2].Value.Split('、');
+				var secondStringList = match.Match(input).Groups[3].Value.Split('、');
 
 				ret.Add(secondNumber.ToInt());
 				foreach (var s in secondStringList)  {
@@ -204,6 +190,23 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 				var right = match.Match(input).Groups[2].Value;
 				// Only the first two captured numbers are used, as an inclusive range.
 				for (int i = left.ToInt(); i <= right.ToInt(); i++) ret.Add(i);
+			} else if (r1.IsMatch(input)) {
+				// 通常番号単体パターン
+				foreach(var capture in r1.Match(input).Groups[1].Captures) {
+					ret.Add(((Capture)capture).Value.ToInt());
+				}
+
+			} else if (r1_or.IsMatch(input)) {
+				// 単ハイフン
+				// Group 1 is 請求項 or and; the only number is group 2, so the range is that number.
+				var l = r1_or.Match(input).Groups[2].Value;
+				var h = r1_or.Match(input).Groups[2].Value;
+				// Inclusive range. When the start is above the end, nothing is added.
+				for (int i = l.ToInt(); i <= h.ToInt(); i++) ret.Add(i);
+
+				foreach(var capture in r1_or.Match(input).Groups["ARABIAN_NUMBER"].Captures) {
+					ret.Add(((Capture)capture).Value.ToInt());
+				}
 			}
 			return ret;
 		}
