@@ -173,31 +173,3 @@ namespace GALNOTO.Config.SubConfig {
     public class RCTools {
     }
 }
-
-// 呼び出し側は Plugins / AutoUpdate を名前空間として using する
-namespace GALNOTO.Config.SubConfig.Plugins {
-    /// <summary>
-    /// V1 = WCF (IEvnelorContract/ISyuseiContract), V2 = gRPC (EvnelorService/RewriteService)
-    /// </summary>
-    public enum IpcVersion {
-        V1,
-        V2,
-    }
-
-    public class Plugins {
-        public IpcVersion IpcVer { get; set; } = IpcVersion.V2;
-        public string MemoFilePath { get; set; } = string.Empty;
-    }
-}
-
-namespace GALNOTO.Config.SubConfig.AutoUpdate {
-    public enum UpdateType {
-        StableVersion,
-        BetaVersion,
-        DevelopVersion,
-    }
-
-    public class AutoUpdate {
-        public UpdateType Type { get; set; } = UpdateType.StableVersion;
-    }
-}
