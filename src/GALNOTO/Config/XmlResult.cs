@@ -29,7 +29,3 @@ namespace GALNOTO.Config {
         }
     }
 }
-
-// 一部のファイルが using する (型は置かれていない)
-namespace GALNOTO.Config.Configurables {
-}
