@@ -5,7 +5,7 @@ using System;
 
 namespace GALNOTO.EVNELOR.IPC.Model
 {
-    // the global RewriteService (002) would hide the generated one
+    // the global RewriteService would hide the generated one
     using RewriteService = GALNOTO.EVNELOR.IPC.Model.Generated.RewriteService;
 
     /// <summary>
@@ -32,10 +32,9 @@ namespace GALNOTO.EVNELOR.IPC.Model
                 AddUnderline = addUnderline,
             };
 
-            var client = _RewriteServiceClient as RewriteService.RewriteServiceClient;
             // The reply is discarded, so only an RpcException from the call reports that the
             // editor did not act.
-            var reply = client.Replace(request);
+            _RewriteServiceClient.Replace(request);
         }
 
         public void ActivateWindow(string filename)
@@ -45,8 +44,7 @@ namespace GALNOTO.EVNELOR.IPC.Model
                 Filename = filename,
             };
 
-            var client = _RewriteServiceClient as RewriteService.RewriteServiceClient;
-            var reply = client.ActivateWindow(request);
+            _RewriteServiceClient.ActivateWindow(request);
         }
 
         public void SearchAndHitHilight(string searchWord, string hilightedWord)
@@ -57,8 +55,7 @@ namespace GALNOTO.EVNELOR.IPC.Model
                 HighlightedWord = hilightedWord,
             };
 
-            var client = _RewriteServiceClient as RewriteService.RewriteServiceClient;
-            var reply = client.SearchAndHitHighlight(request);
+            _RewriteServiceClient.SearchAndHitHighlight(request);
         }
 
         /// <summary>
@@ -71,8 +68,7 @@ namespace GALNOTO.EVNELOR.IPC.Model
                 Word = word,
             };
 
-            var client = _RewriteServiceClient as RewriteService.RewriteServiceClient;
-            var reply = client.HitHighlight(request);
+            _RewriteServiceClient.HitHighlight(request);
 
         }
         public void Search(string word)
@@ -82,16 +78,14 @@ namespace GALNOTO.EVNELOR.IPC.Model
                 Word = word,
             };
 
-            var client = _RewriteServiceClient as RewriteService.RewriteServiceClient;
-            var reply = client.Search(request);
+            _RewriteServiceClient.Search(request);
         }
 
         public string GetText()
         {
             var request = new Google.Protobuf.WellKnownTypes.Empty();
 
-            var client = _RewriteServiceClient as RewriteService.RewriteServiceClient;
-            var reply = client.GetText(request);
+            var reply = _RewriteServiceClient.GetText(request);
             // The method is not the editor's text unless GetText has been reached; an unreachable
             // pipe throws rather than returning empty.
             return reply.Text;
@@ -105,8 +99,7 @@ namespace GALNOTO.EVNELOR.IPC.Model
         {
             var request = new Google.Protobuf.WellKnownTypes.Empty();
 
-            var client = _RewriteServiceClient as RewriteService.RewriteServiceClient;
-            var reply = client.Echo(request);
+            _RewriteServiceClient.Echo(request);
         }
 
         private RewriteService.RewriteServiceClient? CreateClient()
