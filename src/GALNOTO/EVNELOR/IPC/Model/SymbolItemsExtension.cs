@@ -44,7 +44,7 @@ namespace GALNOTO.EVNELOR.IPC.Model
             if (!String.IsNullOrEmpty(parsedSymbol.BareSymbol))
             {
                 // An empty result becomes the not-found message rather than an empty string.
-                bare = hankaku(symbolItems.GetSymbolNames(parsedSymbol.BareSymbol, ignoreWide));
+                bare = JoinNames(symbolItems.GetSymbolNames(parsedSymbol.BareSymbol, ignoreWide));
             }
 
             var bracketed = string.Empty;
@@ -52,18 +52,18 @@ namespace GALNOTO.EVNELOR.IPC.Model
             {
                 // The bracketed part is wrapped in "|" on both sides, e.g. "10[20]" gives
                 // "name10|name20|".
-                bracketed = "|" + hankaku(symbolItems.GetSymbolNames(parsedSymbol.BracketedSymbol, ignoreWide)) + "|";
+                bracketed = "|" + JoinNames(symbolItems.GetSymbolNames(parsedSymbol.BracketedSymbol, ignoreWide)) + "|";
             }
             // If both parts are empty the result is an empty string, not the not-found message.
             return bare + bracketed;
         }
 
-        private static string hankaku(this List<string> his)
+        private static string JoinNames(this List<string> names)
         {
-            if (his.Any() == false) return SymbolNotFound;
+            if (names.Any() == false) return SymbolNotFound;
 
             // Several names are joined with "," with no spaces.
-            return string.Join(",", his);
+            return string.Join(",", names);
         }
     }
 }
