@@ -14,10 +14,10 @@ namespace GALNOTO.EVNELOR.Plugin
             /// </summary>
             internal IEnumerable<SymbolReference> FindRanges(Symbol symbol)
             {
-                var symbolRaw = symbol.Name;
+                var name = symbol.Name;
                 // Escape makes the name match literally, so characters like "." or "(" in a symbol
                 // name are not read as pattern syntax.
-                var regex = new Regex(Regex.Escape(symbolRaw));
+                var regex = new Regex(Regex.Escape(name));
                 var matches = regex.Matches(GetText());
                 foreach (Match match in matches)
                 {
@@ -29,7 +29,7 @@ namespace GALNOTO.EVNELOR.Plugin
                     MarkOccupied(start, end);
                     yield return new SymbolReference
                     {
-                        Name = symbolRaw,
+                        Name = name,
                         Symbols = string.Join(", ", symbol.Symbols ?? new List<string> { symbol.SymbolRaw }),
                         MinIndex = start,
                         MaxIndex = end - 1//시작과 끝이 같으면 선택하지 않기 때문에 하나 빼줘야 함
