@@ -20,7 +20,7 @@ public static partial class ExternalTools2
 	/// <summary>
 	/// ファイルを関連付けられたプログラムで開く（シェル実行）
 	/// </summary>
-	public static void bqn(string path, ShellWindowStyle style, string arguments)
+	public static void ShellExecute(string path, ShellWindowStyle style, string arguments)
 	{
 		var info = new ProcessStartInfo(path)
 		{

@@ -74,6 +74,6 @@ public sealed partial class MatchListForm
 			});
 		var tmpPath = Path.GetTempFileName() + ".txt";
 		File.WriteAllText(tmpPath, sb.ToString(), Encoding.GetEncoding("sjis"));
-		ExternalTools2.bqn(tmpPath, ExternalTools2.ShellWindowStyle.Normal, string.Empty);
+		ExternalTools2.ShellExecute(tmpPath, ExternalTools2.ShellWindowStyle.Normal, string.Empty);
 	}
 }
