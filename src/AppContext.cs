@@ -41,7 +41,7 @@ public partial class AppContext : Form
     }
 
     /// <summary>強調色</summary>
-    public HighlightColors cpk()
+    public HighlightColors GetHighlightColors()
     {
         return colors;
     }

@@ -5,7 +5,7 @@ using System.Drawing;
 /// </summary>
 public sealed class ColorSetting
 {
-    private readonly HighlightColors colors = SharedState.mainWindow != null ? SharedState.mainWindow.cpk() : new HighlightColors();
+    private readonly HighlightColors colors = SharedState.mainWindow != null ? SharedState.mainWindow.GetHighlightColors() : new HighlightColors();
 
     public Color AlertForeColor
     {

@@ -12,6 +12,6 @@ public static class ConfigAccess
 
     public static HighlightColors ListStyle()
     {
-        return SharedState.mainWindow.cpk();
+        return SharedState.mainWindow.GetHighlightColors();
     }
 }
