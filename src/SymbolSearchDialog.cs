@@ -211,8 +211,8 @@ public sealed class SymbolSearchDialog : BackgroundFormBase
             var fuego = symbolListView.Items[i].SubItems[1].Text.Trim() +
                 (string.IsNullOrEmpty(target) ? source : source.Replace(target, string.Empty));
             var entry = new RewriteService.RewriteEntry();
-            entry.SetFrom(TextConverter.awy(source));
-            entry.SetTo(TextConverter.awy(fuego));
+            entry.SetFrom(TextConverter.ToFullWidthAlphanumerics(source));
+            entry.SetTo(TextConverter.ToFullWidthAlphanumerics(fuego));
             entries.Add(entry);
         }
 

@@ -20,7 +20,7 @@ namespace EVNELOR.Tools
     /// </summary>
     public static class TextConverter
     {
-        public static string awy( string text )
+        public static string ToFullWidthAlphanumerics( string text )
         {
             if( string.IsNullOrEmpty( text ) )
             {
