@@ -161,7 +161,7 @@ public sealed class SymbolSearchDialog : BackgroundFormBase
             .OrderBy(x => x.Name)
             .Select(x =>
             {
-                var glossary = SharedState.results.ConfigData.ĀX2C1ECF35843800FC085803A978E55E21();
+                var glossary = SharedState.results.ConfigData.GetGlossary();
                 var fuego = TranslateUtil.Translate(x.Name);
                 // A row gets the alert colours when some glossary pair's trimmed Source equals its
                 // translation; Color.Empty keeps the default colours.

@@ -51,7 +51,7 @@ namespace EVNELOR.ConfigData
         private readonly Glossary glossary = new Glossary();
 
         /// <summary>用語集</summary>
-        public Glossary ĀX2C1ECF35843800FC085803A978E55E21()
+        public Glossary GetGlossary()
         {
             return this.glossary;
         }
