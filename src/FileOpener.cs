@@ -5,9 +5,9 @@ using System.Windows.Forms;
 /// </summary>
 public static class FileOpener
 {
-    public static void Open(string path, Control owner, ElementEditorDialog.MemoMode mode, string x)
+    public static void Open(string path, Control owner, ElementEditorDialog.MemoMode mode, string prompt)
     {
-        using (var dialog = new ElementEditorDialog(path, mode, x))
+        using (var dialog = new ElementEditorDialog(path, mode, prompt))
         {
             dialog.ShowDialog(owner);
         }
