@@ -16,7 +16,7 @@ public sealed class CommandLineOptions
 
 	private string licenseKey;
 
-	private string _tko;
+	private string exitToken;
 
 	[Option("ip-auth", HelpText = "IPアドレス認証を実行します。")]
 	public bool IpAuth
@@ -90,15 +90,15 @@ public sealed class CommandLineOptions
 	/// Read by CommandLineParser. It is no option, so the command line never fills it and it stays
 	/// null.
 	/// </summary>
-	public string tko
+	public string ExitToken
 	{
 		get
 		{
-			return _tko;
+			return exitToken;
 		}
 		set
 		{
-			_tko = value;
+			exitToken = value;
 		}
 	}
 }

@@ -9,7 +9,7 @@ public static class CommandLineParser
     {
         bool Succeeded = false;
 
-        // Succeeds only when parsing works and tko is exactly "VC3422", or --auth-online-only ran;
+        // Succeeds only when parsing works and ExitToken is exactly "VC3422", or --auth-online-only ran;
         // parse errors (and --help) leave false.
         Parser.Default.ParseArguments<CommandLineOptions>(args).WithParsed(o =>
          {
@@ -38,7 +38,7 @@ public static class CommandLineParser
                  Succeeded = o.AuthOnlineOnly;
              }
 
-             switch (o.tko)
+             switch (o.ExitToken)
              {
                  case "VC3422":
                      Succeeded = true;
