@@ -43,17 +43,17 @@ public static partial class CheckRunner
         {
             case Language.Japanease:
                 SharedState.mainWindow.Progress.Report(61, StringTable.Get(-2018580075));
-                await RunEnglishChecksAsync();
+                await RunJapaneseChecksAsync();
                 break;
             case Language.English:
                 SharedState.mainWindow.Progress.Report(61, StringTable.Get(-2018580411));
-                await RunJapaneseChecksAsync();
+                await RunEnglishChecksAsync();
                 break;
             default:
                 break;
         }
     }
-    public static Task RunEnglishChecksAsync()
+    public static Task RunJapaneseChecksAsync()
     {
         var jtitekuTask = Task.Run(() => CheckJtiteku());
         var typoTask = Task.Run(() => RunTypoSearches());
@@ -61,7 +61,7 @@ public static partial class CheckRunner
         var symbolTask = Task.Run(() => SymbolGathering());
         return Task.WhenAll(new Task[] { jtitekuTask, typoTask, accuracyTask, symbolTask });
     }
-    public static Task RunJapaneseChecksAsync()
+    public static Task RunEnglishChecksAsync()
     {
         // Each progress value is reported when its task is queued, not when it finishes, so 62, 65
         // and 70 can all appear before any check has done its work.
