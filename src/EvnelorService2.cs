@@ -16,7 +16,7 @@ public sealed class EvnelorService2 : IEvnelorContract
     /// <summary>gRPC の SetCheckedFileName と同じ</summary>
     public void SetCheckedFileName(string filename)
     {
-        SharedState.SetSettingFolderOverride(filename);
+        SharedState.SetCheckedFilePath(filename);
     }
 
     /// <summary>

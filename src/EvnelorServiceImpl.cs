@@ -125,16 +125,16 @@ public sealed class EvnelorServiceImpl : EvnelorService.EvnelorServiceBase
     /// <returns>レスポンス</returns>
     private CreateCheckRecordResponse CreateRecord ()
     {
-        // Any failure, including a missing override, comes back as Success=false with the message
+        // Any failure, including a missing file path, comes back as Success=false with the message
         // rather than as an RPC error.
         try
         {
-            // The override is set by SetCheckedFileName; if it is empty, no record is created.
-            if ( string.IsNullOrEmpty ( SharedState.GetSettingFolderOverride () ) )
+            // The path is set by SetCheckedFileName; if it is empty, no record is created.
+            if ( string.IsNullOrEmpty ( SharedState.GetCheckedFilePath () ) )
             {
                 throw new Exception ( "PDFが選択されていません" );
             }
-            var record = new CheckedRecord ( SharedState.GetSettingFolderOverride () );
+            var record = new CheckedRecord ( SharedState.GetCheckedFilePath () );
             string output = record.Create ( "CheckRecord", EvnelorConfig.Version );
             return new CreateCheckRecordResponse () { Success = true, ErrorMessage = string.Empty, Path = output };
         }
@@ -232,7 +232,7 @@ public sealed class EvnelorServiceImpl : EvnelorService.EvnelorServiceBase
     private Empty SetFilename ( string filename )
     {
         // An empty filename is passed on as is.
-        SharedState.SetSettingFolderOverride ( filename );
+        SharedState.SetCheckedFilePath ( filename );
         return new Empty ();
     }
 

@@ -16,9 +16,9 @@ public static class SharedState
 	public static System.DateTime startTime;
 	public static ServiceHost serviceHost;
 	public static EVNELOR.Contract.ISyuseiContract syuseiService;
-	private static string settingFolderOverride = string.Empty;
+	private static string checkedFilePath = string.Empty;
 	/// <summary>
-	/// These are computed once, when SharedState is first used; changing the override later does
+	/// These are computed once, when SharedState is first used; changing the setting folder later does
 	/// not recompute them.
 	/// </summary>
 	public static string dataFilePath = EvnelorConfig.GetSettingFolderPath()+@"\readokihedge.dll";
@@ -29,13 +29,13 @@ public static class SharedState
 	/// </summary>
 	public static string defaultFileName = @"\readokishoudaku.xml";
 
-	public static string GetSettingFolderOverride()
+	public static string GetCheckedFilePath()
 	{
-		return settingFolderOverride;
+		return checkedFilePath;
 	}
-	public static void SetSettingFolderOverride(string value)
+	public static void SetCheckedFilePath(string value)
 	{
-		settingFolderOverride = value;
+		checkedFilePath = value;
 	}
 	public static string GetExecutableFolder()
 	{

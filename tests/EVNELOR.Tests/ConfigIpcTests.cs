@@ -149,7 +149,7 @@ namespace EVNELOR.Tests
 
             client.SetCheckedFileName(new SetCheckedFileNameRequest { Filename = pdf });
 
-            Assert.Equal(pdf, SharedState.GetSettingFolderOverride());
+            Assert.Equal(pdf, SharedState.GetCheckedFilePath());
         }
 
         // ---- Checked.json (F1 CreateCheckRecord's body) ----
