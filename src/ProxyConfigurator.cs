@@ -13,7 +13,7 @@ public static class ProxyConfigurator
     {
         GALNOTO.Config.SubConfig.Proxy proxyConfig = SharedState.Config.ProxyConfig;
 
-        switch( (GALNOTO.Config.SubConfig.ProxyType)proxyConfig.ProxyType )
+        switch( proxyConfig.ProxyType )
         {
             case GALNOTO.Config.SubConfig.ProxyType.None:
                 // 何もしないで抜けます
