@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using EVNELOR.Data.Result;
 
@@ -32,14 +31,5 @@ public sealed partial class SupportCheckPanel
         toolStrip1.Items.Add(new ToolStripSeparator());
         toolStrip1.Items.Add(onlyProblemsButton);
         toolStrip1.Items.Add(elementFilterBox);
-    }
-}
-
-public static class EnumerableExtensions
-{
-    /// <summary>要素が 1 つでもあるか</summary>
-    public static bool HasElement<T>(this System.Collections.Generic.IEnumerable<T> source)
-    {
-        return source.Any();
     }
 }

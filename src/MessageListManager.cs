@@ -11,14 +11,3 @@ public static class MessageListManager
         return ValidateRequestForm.CheckIpcFormat(SharedState.mainWindow.GetDescription().RequestForm);
     }
 }
-
-/// <summary>
-/// 願書チェックの結果を結果一覧に載せる
-/// </summary>
-public static class PropertyPublisher
-{
-    public static void messageList(List<EVNELOR.VariousItem> list)
-    {
-        SharedState.results.RequestFormCheckList = list;
-    }
-}

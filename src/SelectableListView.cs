@@ -1,25 +1,6 @@
 using System.Windows.Forms;
 
 /// <summary>
-/// 結果ページ（メイン画面のタブ）の共通操作
-/// </summary>
-public interface IPageListView
-{
-    void Reload();
-    void ClearAll();
-    void ClearSelection();
-}
-
-public static class StringHelper
-{
-    /// <summary>二重引用符で囲む</summary>
-    public static string Quotation(string text)
-    {
-        return "\"" + text + "\"";
-    }
-}
-
-/// <summary>
 /// セルを選んで編集できる ListView（ダブルクリックしたセルの文字列をクリップボードに写し、その場で書き換えられる）
 /// </summary>
 public class SelectableListView : ListView
