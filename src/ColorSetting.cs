@@ -9,11 +9,11 @@ public sealed class ColorSetting
 
     public Color AlertForeColor
     {
-        get { return this.colors.bqd(); }
+        get { return this.colors.GetErrorForeColor(); }
     }
 
     public Color AlertBackColor
     {
-        get { return this.colors.bqe(); }
+        get { return this.colors.GetErrorBackColor(); }
     }
 }

@@ -110,18 +110,18 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
         if( sm.IsMaybeDuplicative )
         {
             txt = "重複可能性：やり直し前後で請求項に変更あり";
-            ConfigAccess.ListStyle().bqb(ref lvitem );
+            ConfigAccess.ListStyle().ApplyMatchColors(ref lvitem );
         }
         else if( sm.IsDuplicative )
         {
             txt = "重複疑い：現明細書内説明文の実施例";
-            ConfigAccess.ListStyle().bqc(ref lvitem );
+            ConfigAccess.ListStyle().ApplyErrorColors(ref lvitem );
         }
         // 見当識解説で使用して重複が分かったら
         else if( sm.IsDuplicativeInExplain )
         {
             txt = "重複文言：やり直し後明細書も存在する段落番号";
-            ConfigAccess.ListStyle().bqc(ref lvitem );
+            ConfigAccess.ListStyle().ApplyErrorColors(ref lvitem );
         }
         // Text is sub-item 0, so this fills the state column created empty above.
         lvitem.Text = txt;

@@ -18,9 +18,9 @@ public sealed partial class HighlightColors
 
     public HighlightColors()
     {
-        this.bqb(System.Drawing.Color.Navy);
-        this.bqc(System.Drawing.Color.LightCyan);
-        this.bqd(System.Drawing.Color.Red);
-        this.bqe(System.Drawing.Color.MistyRose);
+        this.SetMatchForeColor(System.Drawing.Color.Navy);
+        this.SetMatchBackColor(System.Drawing.Color.LightCyan);
+        this.SetErrorForeColor(System.Drawing.Color.Red);
+        this.SetErrorBackColor(System.Drawing.Color.MistyRose);
     }
 }

@@ -104,10 +104,10 @@ public sealed class MemoViewerForm : BackgroundFormBase
             scheme.SetColor( CharClass.Comment, Color.MediumSeaGreen, control.BackColor   );
 
             // エラーのやつ
-            scheme.SetColor( CharClass.Heading1, SharedState.mainWindow.cpk().bqd(), SharedState.mainWindow.cpk().bqe() );
+            scheme.SetColor( CharClass.Heading1, SharedState.mainWindow.cpk().GetErrorForeColor(), SharedState.mainWindow.cpk().GetErrorBackColor() );
 
             // 誤りのやつ
-            scheme.SetColor( CharClass.Heading2, SharedState.mainWindow.cpk().bqb(), SharedState.mainWindow.cpk().bqc() );
+            scheme.SetColor( CharClass.Heading2, SharedState.mainWindow.cpk().GetMatchForeColor(), SharedState.mainWindow.cpk().GetMatchBackColor() );
         }
         control.ColorScheme = scheme;
 

@@ -75,9 +75,9 @@ public sealed partial class SupportCheckPanel : UserControl, IPageListView
 
         // チェック結果に応じて色付け
         if (elm.Result == SupportCheckElement.CheckResult.Warning)
-        { SharedState.mainWindow.cpk().bqc(ref lvResultItem); }
+        { SharedState.mainWindow.cpk().ApplyErrorColors(ref lvResultItem); }
         else if (elm.Result == SupportCheckElement.CheckResult.None)
-        { SharedState.mainWindow.cpk().bqb(ref lvResultItem); }
+        { SharedState.mainWindow.cpk().ApplyMatchColors(ref lvResultItem); }
 
         // The colour setters take the item by ref, so whatever item they leave in the variable is
         // returned. Results other than Warning and None keep the default colours.

@@ -15,7 +15,7 @@ public sealed partial class SymbolListForm : BackgroundFormBase
 	public SymbolListForm(AppContext context) : base(context)
 	{
 		this.InitializeComponent();
-		this.infoLabel.BackColor = HighlightColors.cty();
+		this.infoLabel.BackColor = HighlightColors.LabelColor();
 	}
 
 	public override string Title

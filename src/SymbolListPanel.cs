@@ -97,11 +97,11 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 		// style.
 		if (symbol.IsMaybeDuplicative)
 		{
-			ConfigAccess.ListStyle().bqb(ref listViewItem);
+			ConfigAccess.ListStyle().ApplyMatchColors(ref listViewItem);
 		}
 		else if (symbol.IsDuplicative)
 		{
-			ConfigAccess.ListStyle().bqc(ref listViewItem);
+			ConfigAccess.ListStyle().ApplyErrorColors(ref listViewItem);
 		}
 		return listViewItem;
 	}

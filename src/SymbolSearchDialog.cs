@@ -28,7 +28,7 @@ public sealed class SymbolSearchDialog : BackgroundFormBase
     public SymbolSearchDialog(AppContext context) : base(context)
     {
         InitializeComponent();
-        hintLabel.BackColor = HighlightColors.cty();
+        hintLabel.BackColor = HighlightColors.LabelColor();
     }
 
     public override string Title => StringTable.sv(-2018591028);

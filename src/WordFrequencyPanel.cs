@@ -94,7 +94,7 @@ public sealed class WordFrequencyPanel : UserControl, IPageListView
         switch (w.ErrorPossibility)
         {
             case WordFrequency.Possibility.High:
-                SharedState.mainWindow.cpk().bqc(ref item);
+                SharedState.mainWindow.cpk().ApplyErrorColors(ref item);
                 break;
 
             case WordFrequency.Possibility.Low:

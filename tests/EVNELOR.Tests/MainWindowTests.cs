@@ -182,7 +182,7 @@ public class MainWindowTests : IDisposable
         page.Reload();
         var rows = Find<ListView>(page, l => true);
         Assert.Equal(3, rows.Items.Count);
-        Assert.Equal(main.cpk().bqe(), rows.Items.Cast<ListViewItem>().First(i => i.Text == "放熱板").BackColor);
+        Assert.Equal(main.cpk().GetErrorBackColor(), rows.Items.Cast<ListViewItem>().First(i => i.Text == "放熱板").BackColor);
 
         ((ToolStripButton)Items(page).Single(i => i.Name == "onlyProblemsButton")).Checked = true;
         Assert.Equal(new[] { "半導体装置", "放熱板" }, rows.Items.Cast<ListViewItem>().Select(i => i.Text).OrderByDescending(t => t.Length).ToArray());
