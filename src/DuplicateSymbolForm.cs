@@ -66,7 +66,7 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
                             .Execute() as SymbolNameList;
         // The delegate is created on first use and kept in a static field, so later runs and other
         // instances of this form reuse the same Action.
-        symbols.SNList.ForEach( DelegateCache.addItemAction ?? ( DelegateCache.addItemAction = new Action<SymbolName>( DelegateCache.instance.att ) ) );
+        symbols.SNList.ForEach( DelegateCache.addItemAction ?? ( DelegateCache.addItemAction = new Action<SymbolName>( DelegateCache.instance.MarkDuplicateInExplain ) ) );
 
         e.Result = symbols;
     }
@@ -298,7 +298,7 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
         }
 
         // 右クリックで表示項目追加
-        ctl.Items.Add( mode2, null, new EventHandler( state.atp ) );
+        ctl.Items.Add( mode2, null, new EventHandler( state.OpenRewriteForm ) );
 
         // Cancel is set explicitly so the menu opens with the item just added.
         e.Cancel = false;
