@@ -5,9 +5,9 @@ using EVNELOR.Data;
 /// <summary>
 /// 文字数のカウント（本文表示のメニュー「文字数をカウント」）
 /// </summary>
-public static class kr
+public static class CharacterCounter
 {
-    public static void cul(Description description)
+    public static void ShowCount(Description description)
     {
         if (description == null) return;
         string text = description.Text;

@@ -10,7 +10,7 @@ public sealed class ContextMenuBuilder2
     public ToolStripItem[] CreateMenuItems()
     {
         // The handler reads the description at click time, not when the menu is built.
-        ToolStripItem[] items = new ToolStripItem[] { this.CreateSeparator(), this.CreateSeparator(), this.CreateMenuItem("文字数をカウント", (object sender, EventArgs e) => { kr.cul(SharedState.mainWindow.GetDescription()); }) };
+        ToolStripItem[] items = new ToolStripItem[] { this.CreateSeparator(), this.CreateSeparator(), this.CreateMenuItem("文字数をカウント", (object sender, EventArgs e) => { CharacterCounter.ShowCount(SharedState.mainWindow.GetDescription()); }) };
         return items;
     }
     private ToolStripItem CreateMenuItem(string text, Action<object, EventArgs> onClick)

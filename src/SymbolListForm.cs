@@ -76,7 +76,7 @@ public sealed partial class SymbolListForm : BackgroundFormBase
 			return;
 		}
 		// Tested on the untrimmed reading column; one flagged row aborts the whole save.
-		if (this.symbolListView.Items.Cast<ListViewItem>().Select(v => v.SubItems[0].Text).Any(item => item.bog()))
+		if (this.symbolListView.Items.Cast<ListViewItem>().Select(v => v.SubItems[0].Text).Any(item => item.ContainsBlankOrTab()))
 		{
 			MessageBox.Show("空白またはTabが含まれる読みがあります。" + Environment.NewLine + "該当箇所を削除してから再度保存してください。", string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			return;
