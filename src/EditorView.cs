@@ -26,13 +26,13 @@ public class EditorView : AzukiControl
     }
 
     /// <summary>表示中の文字列</summary>
-    public string cus()
+    public string GetDocumentText()
     {
         return Document.Text;
     }
 
     /// <summary>表示中の文書</summary>
-    public Document cur()
+    public Document GetDocument()
     {
         return Document;
     }

@@ -108,7 +108,7 @@ public sealed class PrintableRichTextBox : System.Windows.Forms.RichTextBox
         // RichTextBox turns "\r\n" into "\n". Replacing '\r' with a space keeps the length, so
         // index i here matches index i in the view, which the highlighting relies on. "a\r\nb"
         // stays four characters.
-        this.Text = view.cus().Replace('\r', ' ');
+        this.Text = view.GetDocumentText().Replace('\r', ' ');
     }
 
     //更改RichTextBox中文本段落（开始索引+长度）对应文字的颜色形态。
@@ -116,12 +116,12 @@ public sealed class PrintableRichTextBox : System.Windows.Forms.RichTextBox
     {
         // Highlights one character at a time. Other classes keep their colour, and the selection
         // is left on the last highlighted character.
-        int length = view.cur().Text.Length;
+        int length = view.GetDocument().Text.Length;
         for (int i = 0; i < length; i++)
         {
-            Sgry.Azuki.CharClass charClass = view.cur().GetCharClass(i);
+            Sgry.Azuki.CharClass charClass = view.GetDocument().GetCharClass(i);
 
-            if (view.cur().GetCharAt(i) != '\r')
+            if (view.GetDocument().GetCharAt(i) != '\r')
             {
                 if (charClass == Sgry.Azuki.CharClass.Keyword)
                 {

@@ -130,7 +130,7 @@ public class MainWindowTests : IDisposable
         // 結果を選ぶと本文のその箇所に印が付く
         rows.Single(r => r.Text == "符号" && r.SubItems[2].Text == "基板").Selected = true;
         Application.DoEvents();
-        var doc = main.descriptionBox.cur();
+        var doc = main.descriptionBox.GetDocument();
         int at = doc.Text.IndexOf("基板１０", StringComparison.Ordinal);
         Assert.Equal(Sgry.Azuki.CharClass.Keyword, doc.GetCharClass(at));
         Assert.Equal(Sgry.Azuki.CharClass.Keyword3, doc.GetCharClass(doc.Text.IndexOf("電極２０", StringComparison.Ordinal)));   // 同じ段落
@@ -162,7 +162,7 @@ public class MainWindowTests : IDisposable
         row.Selected = true;
         Application.DoEvents();
 
-        var doc = main.descriptionBox.cur();
+        var doc = main.descriptionBox.GetDocument();
         int at = doc.Text.IndexOf("電極", StringComparison.Ordinal);
         Assert.Equal(Sgry.Azuki.CharClass.Keyword, doc.GetCharClass(at));
     }
