@@ -13,13 +13,13 @@ public sealed partial class ToolMenuBuilder
     }
 
     /// <summary>バージョン情報</summary>
-    private void FirstItemClicked()
+    private void ShowVersion()
     {
         MessageBox.Show(SharedState.mainWindow, "EVNELOR " + EvnelorConfig.Version, "EVNELOR");
     }
 
     /// <summary>ライセンス認証</summary>
-    private void SecondItemClicked()
+    private void ShowLicenseWizard()
     {
         using (var wizard = new GALNOTO.Auth.GUI.FormAuth())
         {
@@ -28,7 +28,7 @@ public sealed partial class ToolMenuBuilder
     }
 
     /// <summary>設定</summary>
-    private void ThirdItemClicked()
+    private void ShowSettings()
     {
         using (var dialog = new SettingsDialog())
         {
@@ -37,7 +37,7 @@ public sealed partial class ToolMenuBuilder
     }
 
     /// <summary>設定フォルダーを開く</summary>
-    private void FourthItemClicked()
+    private void OpenSettingFolder()
     {
         OpenLink(EvnelorConfig.GetSettingFolderPath());
     }

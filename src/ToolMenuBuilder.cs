@@ -29,23 +29,23 @@ public sealed partial class ToolMenuBuilder
         new ToolStripSeparator { Size = new Size(205, 22) },
         CreateMenuItem(
             text: ResourceStrings.ResourceString13(),
-            onclick: (_, __) => FirstItemClicked(),
+            onclick: (_, __) => ShowVersion(),
             image: null
         ),
         new ToolStripSeparator { Size = new Size(205, 22) },
         CreateMenuItem(
             text: StringTable.GetString(-2018598426),
-            onclick: (_, __) => SecondItemClicked(),
+            onclick: (_, __) => ShowLicenseWizard(),
             image: null
         ),
         CreateMenuItem(
             text: StringTable.GetString(-2018598459),
-            onclick: (_, __) => ThirdItemClicked(),
+            onclick: (_, __) => ShowSettings(),
             image: Resources2.IconImage06()
         ),
         CreateMenuItem(
             text: StringTable.GetString(-2018598488),
-            onclick: (_, __) => FourthItemClicked(),
+            onclick: (_, __) => OpenSettingFolder(),
             image: Resources2.IconImage05()
         ),
     };

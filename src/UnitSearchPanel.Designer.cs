@@ -55,14 +55,14 @@ partial class UnitSearchPanel
         resources.ApplyResources(this.backtButton, "backtButton");
         this.backtButton.Name = "backtButton";
         this.backtButton.UseVisualStyleBackColor = true;
-        this.backtButton.Click += new System.EventHandler(this.CloseButtonClick);
+        this.backtButton.Click += new System.EventHandler(this.BackButtonClick);
         //
         // nextButton
         //
         resources.ApplyResources(this.nextButton, "nextButton");
         this.nextButton.Name = "nextButton";
         this.nextButton.UseVisualStyleBackColor = true;
-        this.nextButton.Click += new System.EventHandler(this.ButtonClick);
+        this.nextButton.Click += new System.EventHandler(this.NextButtonClick);
         //
         // UnitSearchPanel
         //
@@ -77,12 +77,12 @@ partial class UnitSearchPanel
 
     }
 
-    private void ButtonClick(object sender, System.EventArgs e)
+    private void NextButtonClick(object sender, System.EventArgs e)
     {
         this.Switch(direction: 1);
     }
 
-    private void CloseButtonClick(object sender, System.EventArgs e)
+    private void BackButtonClick(object sender, System.EventArgs e)
     {
         this.Switch(direction: 2);
     }
