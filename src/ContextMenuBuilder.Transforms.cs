@@ -44,7 +44,7 @@ public sealed partial class ContextMenuBuilder
     }
 
     /// <summary>自動入力の切り替え</summary>
-    private void ClickAction(object sender, EventArgs e)
+    private void ToggleAutoInput(object sender, EventArgs e)
     {
         SharedState.Config.GeneralConfig.EnableAutoInput = !SharedState.Config.GeneralConfig.EnableAutoInput;
         ((ToolStripMenuItem)sender).Checked = SharedState.Config.GeneralConfig.EnableAutoInput;

@@ -39,7 +39,7 @@ public sealed partial class ContextMenuBuilder
     private ToolStripItem BuildAutoInputItem()
     {
         // The checked state is read from the config once, when the menu is built.
-        ToolStripItem autoInputItem = CreateMenuItem(ResourceStrings.ResourceString22(), ClickAction, null, SharedState.Config.GeneralConfig.EnableAutoInput);
+        ToolStripItem autoInputItem = CreateMenuItem(ResourceStrings.ResourceString22(), ToggleAutoInput, null, SharedState.Config.GeneralConfig.EnableAutoInput);
         // Greyed out while the clipboard viewer is disabled, whatever the checked state.
         if (SharedState.Config.GeneralConfig.DisableClipboardViewer)
         {

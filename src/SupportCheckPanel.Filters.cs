@@ -11,13 +11,13 @@ public sealed partial class SupportCheckPanel
     private ToolStripTextBox elementFilterBox;
 
     /// <summary>「問題のみ」が押されていれば、実施形態に記載のある要素（None）を除く</summary>
-    private bool FirstFilter(SupportCheckElement element)
+    private bool ProblemFilter(SupportCheckElement element)
     {
         return !onlyProblemsButton.Checked || element.Result != SupportCheckElement.CheckResult.None;
     }
 
     /// <summary>絞り込み文字列を含む要素だけ</summary>
-    private bool SecondFilter(SupportCheckElement element)
+    private bool TextFilter(SupportCheckElement element)
     {
         return elementFilterBox.Text.Length == 0 || element.Element.Contains(elementFilterBox.Text);
     }

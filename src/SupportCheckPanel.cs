@@ -19,7 +19,7 @@ public sealed partial class SupportCheckPanel : UserControl, IPageListView
     }
 
     /// <summary>
-    /// Appends rows for the elements that pass FirstFilter and then SecondFilter. Existing rows
+    /// Appends rows for the elements that pass ProblemFilter and then TextFilter. Existing rows
     /// stay, so call ClearAll first for a fresh list.
     /// </summary>
     public void Reload()
@@ -27,7 +27,7 @@ public sealed partial class SupportCheckPanel : UserControl, IPageListView
         // No check has produced a list yet, so the view is left untouched.
         if (SharedState.results.SupportCheckList == null)
         { return; }
-        var list = SharedState.results.SupportCheckList.Where(FirstFilter).Where(SecondFilter).ToList();
+        var list = SharedState.results.SupportCheckList.Where(ProblemFilter).Where(TextFilter).ToList();
         if (list.HasElement())
         {
             ListViewItem[] lvItem = list.Select(x => CreateListViewItem(x)).ToArray();
