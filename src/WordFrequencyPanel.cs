@@ -122,19 +122,19 @@ public sealed class WordFrequencyPanel : UserControl, IPageListView
     /// Draws one printed page and is called once per page, keeping its progress in the ref
     /// parameters. The header row is drawn on every page. While fillCount is false, rows of data
     /// are drawn. In the second phase, rows of packed are drawn while i runs on from data's row
-    /// count up to twice that, so packed needs at least as many rows as data. Each cell is woq wide
-    /// and roq tall.
+    /// count up to twice that, so packed needs at least as many rows as data. Each cell is
+    /// cellWidth wide and cellHeight tall.
     /// </summary>
-    private static void PrintPageSupply(ref int pageNo, ref int pointer, StringFormat drawFormat, string[,] data, string[,] packed, ref int i, PrintPageEventArgs e, Font printFont, int x, int y, int woq, int roq, ref bool fillCount)
+    private static void PrintPageSupply(ref int pageNo, ref int pointer, StringFormat drawFormat, string[,] data, string[,] packed, ref int i, PrintPageEventArgs e, Font printFont, int x, int y, int cellWidth, int cellHeight, ref bool fillCount)
     {
         // Draw Header
-        e.Graphics.FillRectangle(Brushes.LightGray, new Rectangle(x, y, woq, roq));
-        e.Graphics.DrawRectangle(Pens.Black, x, y, woq, roq);
-        e.Graphics.DrawString(LocalizedText.LocalizedString059(), printFont, Brushes.Black, new RectangleF(x, y, woq, roq), drawFormat);
+        e.Graphics.FillRectangle(Brushes.LightGray, new Rectangle(x, y, cellWidth, cellHeight));
+        e.Graphics.DrawRectangle(Pens.Black, x, y, cellWidth, cellHeight);
+        e.Graphics.DrawString(LocalizedText.LocalizedString059(), printFont, Brushes.Black, new RectangleF(x, y, cellWidth, cellHeight), drawFormat);
 
-        e.Graphics.FillRectangle(Brushes.LightGray, new Rectangle(x + woq, y, woq, roq));
-        e.Graphics.DrawRectangle(Pens.Black, x + woq, y, woq, roq);
-        e.Graphics.DrawString(LocalizedText.LocalizedString058(), printFont, Brushes.Black, new RectangleF(x + woq, y, woq, roq), drawFormat);
+        e.Graphics.FillRectangle(Brushes.LightGray, new Rectangle(x + cellWidth, y, cellWidth, cellHeight));
+        e.Graphics.DrawRectangle(Pens.Black, x + cellWidth, y, cellWidth, cellHeight);
+        e.Graphics.DrawString(LocalizedText.LocalizedString058(), printFont, Brushes.Black, new RectangleF(x + cellWidth, y, cellWidth, cellHeight), drawFormat);
 
         // Draw Row
         if (!fillCount)
@@ -144,9 +144,9 @@ public sealed class WordFrequencyPanel : UserControl, IPageListView
             pointer = y;
             while (i < data.GetLength(0))
             {
-                // The bottom check runs before a row is added, so the last row may start up to roq
-                // below the margin. For example, with roq 30 and Bottom 1000, a row starting at
-                // 990 is moved to 1020 and still drawn.
+                // The bottom check runs before a row is added, so the last row may start up to
+                // cellHeight below the margin. For example, with cellHeight 30 and Bottom 1000, a row
+                // starting at 990 is moved to 1020 and still drawn.
                 if (pointer > e.MarginBounds.Bottom)
                 {
                     pointer = y;
@@ -155,13 +155,13 @@ public sealed class WordFrequencyPanel : UserControl, IPageListView
                 }
                 else
                 {
-                    pointer = pointer + roq;
+                    pointer = pointer + cellHeight;
 
-                    e.Graphics.DrawRectangle(Pens.Black, x, pointer, woq, roq);
-                    e.Graphics.DrawString(data[i, 0], printFont, Brushes.Black, new RectangleF(x, pointer, woq, roq), drawFormat);
+                    e.Graphics.DrawRectangle(Pens.Black, x, pointer, cellWidth, cellHeight);
+                    e.Graphics.DrawString(data[i, 0], printFont, Brushes.Black, new RectangleF(x, pointer, cellWidth, cellHeight), drawFormat);
 
-                    e.Graphics.DrawRectangle(Pens.Black, x + woq, pointer, woq, roq);
-                    e.Graphics.DrawString(data[i, 1], printFont, Brushes.Black, new RectangleF(x + woq, pointer, woq, roq), drawFormat);
+                    e.Graphics.DrawRectangle(Pens.Black, x + cellWidth, pointer, cellWidth, cellHeight);
+                    e.Graphics.DrawString(data[i, 1], printFont, Brushes.Black, new RectangleF(x + cellWidth, pointer, cellWidth, cellHeight), drawFormat);
 
                     i++;
 
@@ -194,13 +194,13 @@ public sealed class WordFrequencyPanel : UserControl, IPageListView
                     // data.GetLength(0).
                     int j = i - data.GetLength(0);
 
-                    pointer = pointer + roq;
+                    pointer = pointer + cellHeight;
 
-                    e.Graphics.DrawRectangle(Pens.Black, x, pointer, woq, roq);
-                    e.Graphics.DrawString(packed[j, 0], printFont, Brushes.Black, new RectangleF(x, pointer, woq, roq), drawFormat);
+                    e.Graphics.DrawRectangle(Pens.Black, x, pointer, cellWidth, cellHeight);
+                    e.Graphics.DrawString(packed[j, 0], printFont, Brushes.Black, new RectangleF(x, pointer, cellWidth, cellHeight), drawFormat);
 
-                    e.Graphics.DrawRectangle(Pens.Black, x + woq, pointer, woq, roq);
-                    e.Graphics.DrawString(packed[j, 1], printFont, Brushes.Black, new RectangleF(x + woq, pointer, woq, roq), drawFormat);
+                    e.Graphics.DrawRectangle(Pens.Black, x + cellWidth, pointer, cellWidth, cellHeight);
+                    e.Graphics.DrawString(packed[j, 1], printFont, Brushes.Black, new RectangleF(x + cellWidth, pointer, cellWidth, cellHeight), drawFormat);
 
                     i++;
                 }
