@@ -116,8 +116,8 @@ public sealed class ClaimTreeForm : BackgroundFormBase
     /// <param name="node"></param>
     private void addChildNode( TreeNode parentNode, ClaimTreeNode node )
     {
-        var node2 = parentNode.Nodes.Add( node.ClaimNumber.ToString() );
-        node.Children.ForEach( childNode => addChildNode( node2, childNode ) );
+        var treeNode = parentNode.Nodes.Add( node.ClaimNumber.ToString() );
+        node.Children.ForEach( childNode => addChildNode( treeNode, childNode ) );
     }
 
     protected override void ClearItems()

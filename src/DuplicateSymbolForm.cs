@@ -210,7 +210,7 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
     #region 1行選択したときの動き
     /// <summary>
     /// With a Ja description the search is first run with OnlyExplainSymbols. For any other
-    /// non-English language the mode stays empty. Then the symbol and name are searched as whole
+    /// non-English language the text stays empty. Then the symbol and name are searched as whole
     /// words.
     /// </summary>
     private void ResultList_SelectedIndexChanged( object sender, EventArgs e )
@@ -227,20 +227,20 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
         }
         
         // 解説のみ一致を検索
-        var mode = string.Empty;
+        var explainText = string.Empty;
         var d = SharedState.mainWindow.GetDescription();
         switch( d.Language )
         {
             case EVNELOR.Data.Descriptions.Language.Japanease:
                 {
-                    mode = d.OnlyExplainSymbols;
+                    explainText = d.OnlyExplainSymbols;
                     break;
                 }
         }
 
         {
             SharedState.mainWindow.ResetTextBoxContents();
-            SharedState.mainWindow.descriptionBox.SetTeXLine( mode );
+            SharedState.mainWindow.descriptionBox.SetTeXLine( explainText );
         }
         
         var item = ResultList.SelectedItems[ 0 ];
@@ -272,17 +272,17 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
         }
 
         // 選択していないときは抜ける
-        var mode3 = ResultList;
-        if( mode3.SelectedItems.Count == 0 )
+        var list = ResultList;
+        if( list.SelectedItems.Count == 0 )
         {
             return;
         }
 
-        var item2 = mode3.SelectedItems[ 0 ];
+        var selectedItem = list.SelectedItems[ 0 ];
 
         // 解説のみ一致
         state.caption = string.Empty;
-        var mode2 = string.Empty;
+        var menuText = string.Empty;
         state.symbolRaw = string.Empty;
         var d = SharedState.mainWindow.GetDescription();
         switch( d.Language )
@@ -292,13 +292,13 @@ public sealed partial class DuplicateSymbolForm : BackgroundFormBase
 
                 // Only the menu text gets "（詳細）". The handler receives the bare caption and the
                 // symbol from column 1.
-                mode2 = state.caption + "（詳細）";
-                state.symbolRaw = item2.SubItems[1].Text;
+                menuText = state.caption + "（詳細）";
+                state.symbolRaw = selectedItem.SubItems[1].Text;
                 break;
         }
 
         // 右クリックで表示項目追加
-        ctl.Items.Add( mode2, null, new EventHandler( state.OpenRewriteForm ) );
+        ctl.Items.Add( menuText, null, new EventHandler( state.OpenRewriteForm ) );
 
         // Cancel is set explicitly so the menu opens with the item just added.
         e.Cancel = false;

@@ -43,14 +43,14 @@ public sealed partial class GeneralOptionsPage : EditorFormBase
 
   private void SetupFontInfo()
   {
-    GALNOTO.Config.SubConfig.General temp = SharedState.Config.GeneralConfig;
+    GALNOTO.Config.SubConfig.General generalConfig = SharedState.Config.GeneralConfig;
 
     // Runs before the texts are built, with the default control font as the fallback name and
     // size.
-    temp.ComplementFontInfoIfNull(Control.DefaultFont.Name, Control.DefaultFont.Size);
+    generalConfig.ComplementFontInfoIfNull(Control.DefaultFont.Name, Control.DefaultFont.Size);
 
-    fontAzukiTxt.Text = string.Format("{0}, {1}", temp.FontAzuki, temp.FontAzukiSize);
-    fontListTxt.Text = string.Format("{0}, {1}", temp.FontList, temp.FontListSize);
+    fontAzukiTxt.Text = string.Format("{0}, {1}", generalConfig.FontAzuki, generalConfig.FontAzukiSize);
+    fontListTxt.Text = string.Format("{0}, {1}", generalConfig.FontList, generalConfig.FontListSize);
   }
 
   private void SetupLangCBox()

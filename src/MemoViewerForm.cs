@@ -151,12 +151,12 @@ public sealed class MemoViewerForm : BackgroundFormBase
 
     private void showWorkFile()
     {
-        var mode = SharedState.Config.PluginsConfig.MemoFilePath;
-        textBoxFileFullPath.Text = mode;
+        var memoPath = SharedState.Config.PluginsConfig.MemoFilePath;
+        textBoxFileFullPath.Text = memoPath;
         textBoxFileFullPath.SelectionStart = textBoxFileFullPath.Text.Length - 1;
 
         // 内容取得して表示
-        this.idMemoBlock.Text = File.ReadAllText( mode );
+        this.idMemoBlock.Text = File.ReadAllText( memoPath );
     }
 
     #endregion
@@ -245,8 +245,8 @@ public sealed class MemoViewerForm : BackgroundFormBase
     #endregion
 
     #region コンストラクタ
-    public MemoViewerForm( AppContext mode )
-        : base(mode)
+    public MemoViewerForm( AppContext context )
+        : base(context)
     {
         InitializeComponent();
         this.InitializeAzukiControl();

@@ -91,12 +91,12 @@ public sealed partial class SearchResultsPanel : BackgroundFormBase
 		string text2 = StringTable.Get(-2018592718);
 		context.entryRegex = new Regex(StringTable.Get(-2018578280) + StringTable.Get(-2018592746) + StringTable.Get(-2018592537) + text + StringTable.Get(-2018592537) + text2 + StringTable.Get(-2018592537) + StringTable.Get(-2018592529) + StringTable.Get(-2018592572) + text + StringTable.Get(-2018592563) + text2 + StringTable.Get(-2018592547));
 		context.simpleRegex = new Regex(StringTable.Get(-2018592598));
-		string text3 = SharedState.mainWindow.GetDescription().Text;
+		string descriptionText = SharedState.mainWindow.GetDescription().Text;
 		// Matching runs on the text after this replacement, not on the raw description text.
-		text3 = text3.Replace(StringTable.Get(-2018592621), StringTable.Get(-2018594565));
-		if (context.entryRegex.IsMatch(text3))
+		descriptionText = descriptionText.Replace(StringTable.Get(-2018592621), StringTable.Get(-2018594565));
+		if (context.entryRegex.IsMatch(descriptionText))
 		{
-			MatchCollection source = context.entryRegex.Matches(text3);
+			MatchCollection source = context.entryRegex.Matches(descriptionText);
 			// The second OrderBy becomes the primary sort key. Because OrderBy is stable, the
 			// first sort survives only as a tiebreak. GroupBy keeps groups in the order they are
 			// first seen.

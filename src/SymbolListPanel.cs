@@ -63,8 +63,8 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 			// Only the background paragraphs are scanned here. They are joined with
 			// Environment.NewLine, the same way the selection handler rebuilds the text for
 			// display.
-			Description symbolList = new Description(string.Join(Environment.NewLine, background.Select((Paragraph l) => l.Text)), true);
-			e.Result = new PickupSymbols(symbolList, SharedState.Config.PartNumberConfig.SymbolNameFilePath, SharedState.Config.PartNumberConfig.NotSymbolNameFilePath, SharedState.Config.PartNumberConfig.EnableCheckAllRange, SharedState.Config.PartNumberConfig.IgnoreSequenceNumber).ExecuteInBackground();
+			Description backgroundDescription = new Description(string.Join(Environment.NewLine, background.Select((Paragraph l) => l.Text)), true);
+			e.Result = new PickupSymbols(backgroundDescription, SharedState.Config.PartNumberConfig.SymbolNameFilePath, SharedState.Config.PartNumberConfig.NotSymbolNameFilePath, SharedState.Config.PartNumberConfig.EnableCheckAllRange, SharedState.Config.PartNumberConfig.IgnoreSequenceNumber).ExecuteInBackground();
 		}
 		else
 		{

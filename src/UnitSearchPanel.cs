@@ -19,8 +19,8 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
     private List<UnitMatch> forwardItems = new List<UnitMatch>();
     private List<UnitMatch> reverseItems = new List<UnitMatch>();
 
-    public UnitSearchPanel(AppContext args)
-        : base(args)
+    public UnitSearchPanel(AppContext context)
+        : base(context)
     {
         this.InitializeComponent();
     }
