@@ -22,8 +22,7 @@ public static class ScreenHelper
     /// <returns>いずれかの画面に属する場合 true</returns>
     public static bool IsPointOnAnyScreen(Point point)
     {
-        Screen[] array = Screen.AllScreens;
-        foreach (Screen screen in array)
+        foreach (Screen screen in Screen.AllScreens)
         {
             // WorkingArea leaves out the taskbar and docked bars, and Contains leaves out the
             // right and bottom edges, so points there return false.

@@ -183,7 +183,7 @@ public sealed partial class SearchResultsPanel : BackgroundFormBase
 		base.AutoScaleMode = AutoScaleMode.Font;
 		Controls.Add(resultListView);
 		base.FormBorderStyle = FormBorderStyle.SizableToolWindow;
-		((Control)this).Name = StringTable.Get(-2018592610);
+		Name = StringTable.Get(-2018592610);
 		ResumeLayout(performLayout: false);
 	}
 }

@@ -143,7 +143,7 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 		componentResourceManager.ApplyResources(this, StringTable.Get(-2018581101));
 		Controls.Add(symbolListView);
 		base.FormBorderStyle = FormBorderStyle.SizableToolWindow;
-		((Control)this).Name = StringTable.Get(-2018606008);
+		Name = StringTable.Get(-2018606008);
 		ResumeLayout(performLayout: false);
 	}
 
