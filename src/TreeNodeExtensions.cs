@@ -6,12 +6,12 @@ static public class TreeNodeExtensions
   /// The last child gets └ and a space of indent; any other child gets ├ and │, which continues the
   /// line down to its later siblings.
   /// </summary>
-  public static void AppendTreeText(this TreeNode node, string blanks, bool onlyChild, ref string text)
+  public static void AppendTreeText(this TreeNode node, string blanks, bool isLastChild, ref string text)
   {
     text += blanks;
 
     //Node Connection
-    if (onlyChild)
+    if (isLastChild)
     {
       text += @"└";
       blanks += @" ";

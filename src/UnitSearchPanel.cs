@@ -78,13 +78,13 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
                                    .GroupBy(n => n.Key)
                                    .Select(n => new UnitMatch
                                    {
-                                       ParagraphNo = n.Key,
+                                       MatchText = n.Key,
                                        Abstract = string.Join(", ", n.Select(n2 => n2.Value).ToArray())
                                    })
                                    .ToList();
                 this.ForwardItems = items;
                 // The back button shows the same hits in reverse order.
-                this.ReverseItems = items.GroupBy(n => n.ParagraphNo)
+                this.ReverseItems = items.GroupBy(n => n.MatchText)
                                          .Select(n => n.First())
                                          .Reverse()
                                          .ToList();
@@ -113,7 +113,7 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
         var listViewItems = items.Select(n => new ListViewItem(new[]
                                 {
                                     n.Abstract,
-                                    n.ParagraphNo,
+                                    n.MatchText,
                                     n.Abstract
                                 }))
                                  .ToArray();
@@ -144,7 +144,7 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
             var selectedText = selectedItem.SubItems[1].Text;
             // Contains is a substring test, so selecting "mmol" also collects the entry for "mol"
             // as a search word.
-            var searchWords = items.Where(n => selectedText.Contains(n.ParagraphNo))
+            var searchWords = items.Where(n => selectedText.Contains(n.MatchText))
                                    .Select(n => n.Abstract)
                                    .ToArray();
 
@@ -167,18 +167,18 @@ public sealed partial class UnitSearchPanel : BackgroundFormBase
     }
 
     /// <summary>
-    /// ParagraphNo holds the matched text, and Abstract holds that text joined once per occurrence.
+    /// MatchText holds the matched text, and Abstract holds that text joined once per occurrence.
     /// </summary>
     internal sealed class UnitMatch
     {
-        private string paragraphNo;
+        private string matchText;
         private int possition;
         private string @abstract;
 
-        public string ParagraphNo
+        public string MatchText
         {
-            get { return this.paragraphNo; }
-            set { this.paragraphNo = value; }
+            get { return this.matchText; }
+            set { this.matchText = value; }
         }
 
         public string Abstract
