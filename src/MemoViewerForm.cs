@@ -104,10 +104,10 @@ public sealed class MemoViewerForm : BackgroundFormBase
             scheme.SetColor( CharClass.Comment, Color.MediumSeaGreen, control.BackColor   );
 
             // エラーのやつ
-            scheme.SetColor( CharClass.Heading1, SharedState.mainWindow.GetHighlightColors().bqd(), SharedState.mainWindow.GetHighlightColors().bqe() );
+            scheme.SetColor( CharClass.Heading1, SharedState.mainWindow.GetHighlightColors().GetErrorForeColor(), SharedState.mainWindow.GetHighlightColors().GetErrorBackColor() );
 
             // 誤りのやつ
-            scheme.SetColor( CharClass.Heading2, SharedState.mainWindow.GetHighlightColors().bqb(), SharedState.mainWindow.GetHighlightColors().bqc() );
+            scheme.SetColor( CharClass.Heading2, SharedState.mainWindow.GetHighlightColors().GetMatchForeColor(), SharedState.mainWindow.GetHighlightColors().GetMatchBackColor() );
         }
         control.ColorScheme = scheme;
 
@@ -151,12 +151,12 @@ public sealed class MemoViewerForm : BackgroundFormBase
 
     private void showWorkFile()
     {
-        var mode = SharedState.Config.PluginsConfig.MemoFilePath;
-        textBoxFileFullPath.Text = mode;
+        var memoPath = SharedState.Config.PluginsConfig.MemoFilePath;
+        textBoxFileFullPath.Text = memoPath;
         textBoxFileFullPath.SelectionStart = textBoxFileFullPath.Text.Length - 1;
 
         // 内容取得して表示
-        this.idMemoBlock.Text = File.ReadAllText( mode );
+        this.idMemoBlock.Text = File.ReadAllText( memoPath );
     }
 
     #endregion
@@ -245,8 +245,8 @@ public sealed class MemoViewerForm : BackgroundFormBase
     #endregion
 
     #region コンストラクタ
-    public MemoViewerForm( AppContext mode )
-        : base(mode)
+    public MemoViewerForm( AppContext context )
+        : base(context)
     {
         InitializeComponent();
         this.InitializeAzukiControl();

@@ -19,7 +19,7 @@ public sealed partial class SupportCheckPanel : UserControl, IPageListView
     }
 
     /// <summary>
-    /// Appends rows for the elements that pass FirstFilter and then SecondFilter. Existing rows
+    /// Appends rows for the elements that pass ProblemFilter and then TextFilter. Existing rows
     /// stay, so call ClearAll first for a fresh list.
     /// </summary>
     public void Reload()
@@ -27,7 +27,7 @@ public sealed partial class SupportCheckPanel : UserControl, IPageListView
         // No check has produced a list yet, so the view is left untouched.
         if (SharedState.results.SupportCheckList == null)
         { return; }
-        var list = SharedState.results.SupportCheckList.Where(FirstFilter).Where(SecondFilter).ToList();
+        var list = SharedState.results.SupportCheckList.Where(ProblemFilter).Where(TextFilter).ToList();
         if (list.HasElement())
         {
             ListViewItem[] lvItem = list.Select(x => CreateListViewItem(x)).ToArray();
@@ -75,9 +75,9 @@ public sealed partial class SupportCheckPanel : UserControl, IPageListView
 
         // チェック結果に応じて色付け
         if (elm.Result == SupportCheckElement.CheckResult.Warning)
-        { SharedState.mainWindow.GetHighlightColors().bqc(ref lvResultItem); }
+        { SharedState.mainWindow.GetHighlightColors().ApplyErrorColors(ref lvResultItem); }
         else if (elm.Result == SupportCheckElement.CheckResult.None)
-        { SharedState.mainWindow.GetHighlightColors().bqb(ref lvResultItem); }
+        { SharedState.mainWindow.GetHighlightColors().ApplyMatchColors(ref lvResultItem); }
 
         // The colour setters take the item by ref, so whatever item they leave in the variable is
         // returned. Results other than Warning and None keep the default colours.

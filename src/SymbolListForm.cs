@@ -15,7 +15,7 @@ public sealed partial class SymbolListForm : BackgroundFormBase
 	public SymbolListForm(AppContext context) : base(context)
 	{
 		this.InitializeComponent();
-		this.infoLabel.BackColor = HighlightColors.cty();
+		this.infoLabel.BackColor = HighlightColors.LabelColor();
 	}
 
 	public override string Title
@@ -76,7 +76,7 @@ public sealed partial class SymbolListForm : BackgroundFormBase
 			return;
 		}
 		// Tested on the untrimmed reading column; one flagged row aborts the whole save.
-		if (this.symbolListView.Items.Cast<ListViewItem>().Select(v => v.SubItems[0].Text).Any(item => item.bog()))
+		if (this.symbolListView.Items.Cast<ListViewItem>().Select(v => v.SubItems[0].Text).Any(item => item.ContainsBlankOrTab()))
 		{
 			MessageBox.Show("空白またはTabが含まれる読みがあります。" + Environment.NewLine + "該当箇所を削除してから再度保存してください。", string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			return;
@@ -133,16 +133,5 @@ public sealed partial class SymbolListForm : BackgroundFormBase
 		{
 			this.symbolListView.ListViewItemTextToClipboard();
 		}
-	}
-}
-
-internal static class SymbolListFormExtensions
-{
-	/// <summary>
-	/// 空白（半角・全角）またはTabを含むか
-	/// </summary>
-	public static bool bog(this string text)
-	{
-		return text.IndexOfAny(new[] { ' ', '\u3000', '\t' }) >= 0;
 	}
 }

@@ -63,8 +63,8 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 			// Only the background paragraphs are scanned here. They are joined with
 			// Environment.NewLine, the same way the selection handler rebuilds the text for
 			// display.
-			Description symbolList = new Description(string.Join(Environment.NewLine, background.Select((Paragraph l) => l.Text)), true);
-			e.Result = new PickupSymbols(symbolList, SharedState.Config.PartNumberConfig.SymbolNameFilePath, SharedState.Config.PartNumberConfig.NotSymbolNameFilePath, SharedState.Config.PartNumberConfig.EnableCheckAllRange, SharedState.Config.PartNumberConfig.IgnoreSequenceNumber).ExecuteInBackground();
+			Description backgroundDescription = new Description(string.Join(Environment.NewLine, background.Select((Paragraph l) => l.Text)), true);
+			e.Result = new PickupSymbols(backgroundDescription, SharedState.Config.PartNumberConfig.SymbolNameFilePath, SharedState.Config.PartNumberConfig.NotSymbolNameFilePath, SharedState.Config.PartNumberConfig.EnableCheckAllRange, SharedState.Config.PartNumberConfig.IgnoreSequenceNumber).ExecuteInBackground();
 		}
 		else
 		{
@@ -97,11 +97,11 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 		// style.
 		if (symbol.IsMaybeDuplicative)
 		{
-			ConfigAccess.ListStyle().bqb(ref listViewItem);
+			ConfigAccess.ListStyle().ApplyMatchColors(ref listViewItem);
 		}
 		else if (symbol.IsDuplicative)
 		{
-			ConfigAccess.ListStyle().bqc(ref listViewItem);
+			ConfigAccess.ListStyle().ApplyErrorColors(ref listViewItem);
 		}
 		return listViewItem;
 	}
@@ -143,7 +143,7 @@ public sealed partial class SymbolListPanel : BackgroundFormBase
 		componentResourceManager.ApplyResources(this, StringTable.Get(-2018581101));
 		Controls.Add(symbolListView);
 		base.FormBorderStyle = FormBorderStyle.SizableToolWindow;
-		((Control)this).Name = StringTable.Get(-2018606008);
+		Name = StringTable.Get(-2018606008);
 		ResumeLayout(performLayout: false);
 	}
 
