@@ -5,7 +5,7 @@ using GALNOTO.Auth.Models.Data;
 namespace EVNELOR.Activation
 {
     /// <summary>
-    /// EvnelorID の残り半分 (呼ばれているが欠けていた部分)。
+    /// EvnelorID の物理 MAC アドレスの取得と、それを使う EVNELOR ID の生成。
     /// </summary>
     public static partial class EvnelorID
     {
