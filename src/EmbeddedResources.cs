@@ -94,7 +94,7 @@ internal static class SecureClear
 /// <summary>
 /// Subclasses that expose no boxed value inherit accessors that always throw.
 /// </summary>
-internal abstract class ValueBase : ai
+internal abstract class ValueBase : IStackValue
 {
 	public ValueBase(int kind)
 		: base(kind)
@@ -102,18 +102,18 @@ internal abstract class ValueBase : ai
 	}
 
 	[SpecialName]
-	public override object io()
+	public override object GetValue()
 	{
 		throw new InvalidOperationException();
 	}
 
 	[SpecialName]
-	public override void io(object value)
+	public override void SetValue(object value)
 	{
 		throw new InvalidOperationException();
 	}
 }
-internal sealed class ULongValue : ai
+internal sealed class ULongValue : IStackValue
 {
 	private ulong value;
 
@@ -133,7 +133,7 @@ internal sealed class ULongValue : ai
 	}
 
 	[SpecialName]
-	public sealed override object io()
+	public sealed override object GetValue()
 	{
 		return Value();
 	}
@@ -143,7 +143,7 @@ internal sealed class ULongValue : ai
 	/// 18446744073709551615. Types not matched here go through Convert.ToUInt64, which can throw.
 	/// </summary>
 	[SpecialName]
-	public sealed override void io(object q)
+	public sealed override void SetValue(object q)
 	{
 		if (q is short)
 		{
@@ -173,31 +173,31 @@ internal sealed class ULongValue : ai
 		Value(Convert.ToUInt64(q));
 	}
 
-	public sealed override ai __n450ad9524c6f0df7d7b21079()
+	public sealed override IStackValue Clone()
 	{
 		ULongValue copy = new ULongValue();
 		copy.Value(value);
-		copy.le(bbl());
+		copy.SetTag(GetTag());
 		return copy;
 	}
 
 	/// <summary>
-	/// The bbl value is copied before conversion. Kind codes not listed throw
+	/// The tag is copied before conversion. Kind codes not listed throw
 	/// ArgumentOutOfRangeException.
 	/// </summary>
-	public sealed override ai io(ai q)
+	public sealed override IStackValue CopyValueFrom(IStackValue q)
 	{
-		this.le(q.bbl());
-		switch (q.le())
+		this.SetTag(q.GetTag());
+		switch (q.GetKind())
 		{
 		case 13:
-			Value((ulong)Convert.ToByte(((fh)q).apk()));
+			Value((ulong)Convert.ToByte(((BoolValue)q).GetFlag()));
 			break;
 		case 14:
-			Value((ulong)((al)q).lr());
+			Value((ulong)((Int32Operand)q).GetInt32());
 			break;
 		case 20:
-			Value((ulong)((eq)q).aml());
+			Value((ulong)((IntValue2)q).GetInt32());
 			break;
 		case 1:
 			Value((ulong)((IntValue)q).Number());
@@ -210,25 +210,25 @@ internal sealed class ULongValue : ai
 			Value((ulong)((UShortValue)q).Number());
 			break;
 		case 9:
-			Value((ulong)((ar)q).ma());
+			Value((ulong)((LongValue)q).GetInt64());
 			break;
 		case 3:
-			Value((ulong)((ao)q).lw());
+			Value((ulong)((Int64Value)q).GetInt64());
 			break;
 		case 19:
 			Value(((ULongValue)q).Value());
 			break;
 		case 25:
-			Value(Convert.ToUInt64(((cn)q).xr()));
+			Value(Convert.ToUInt64(((ConvertibleValue)q).GetConvertible()));
 			break;
 		default:
 			throw new ArgumentOutOfRangeException();
 		case 2:
-			Value(Convert.ToUInt64(((t)q).jw()));
+			Value(Convert.ToUInt64(((ObjectValue)q).GetObject()));
 			break;
 		case 4:
 			{
-				long signed = (long)((r)q).ju();
+				long signed = (long)((DecimalValue)q).GetDecimal();
 				this.Value((ulong)signed);
 				break;
 			}
@@ -248,7 +248,7 @@ internal sealed class ULongValue : ai
 		return this;
 	}
 }
-internal sealed class NativeUIntValue : ai
+internal sealed class NativeUIntValue : IStackValue
 {
 	private nuint value;
 
@@ -267,32 +267,32 @@ internal sealed class NativeUIntValue : ai
 		value = newValue;
 	}
 
-	public sealed override ai __n450ad9524c6f0df7d7b21079()
+	public sealed override IStackValue Clone()
 	{
 		NativeUIntValue copy = new NativeUIntValue();
 		copy.Value(value);
-		copy.le(bbl());
+		copy.SetTag(GetTag());
 		return copy;
 	}
 
 	[SpecialName]
-	public sealed override object io()
+	public sealed override object GetValue()
 	{
 		return Value();
 	}
 
 	[SpecialName]
-	public sealed override void io(object q)
+	public sealed override void SetValue(object q)
 	{
 		// Unboxing requires a boxed nuint exactly. Any other boxed type throws
 		// InvalidCastException.
 		Value((nuint)q);
 	}
 
-	public sealed override ai io(ai q)
+	public sealed override IStackValue CopyValueFrom(IStackValue q)
 	{
-		this.le(q.bbl());
-		switch (q.le())
+		this.SetTag(q.GetTag());
+		switch (q.GetKind())
 		{
 		case 15:
 			{
@@ -302,7 +302,7 @@ internal sealed class NativeUIntValue : ai
 			}
 		case 14:
 			{
-				uint number = ((al)q).lr();
+				uint number = ((Int32Operand)q).GetInt32();
 				this.Value((UIntPtr)number);
 				break;
 			}
@@ -320,13 +320,13 @@ internal sealed class NativeUIntValue : ai
 			}
 		case 9:
 			{
-				ulong number = ((ar)q).ma();
+				ulong number = ((LongValue)q).GetInt64();
 				this.Value((UIntPtr)number);
 				break;
 			}
 		case 3:
 			{
-				ulong number = (ulong)((ao)q).lw();
+				ulong number = (ulong)((Int64Value)q).GetInt64();
 				this.Value((UIntPtr)number);
 				break;
 			}
@@ -338,7 +338,7 @@ internal sealed class NativeUIntValue : ai
 			}
 		case 2:
 			{
-				var big = ((t)q).jw();
+				var big = ((ObjectValue)q).GetObject();
 				this.Value((nuint)big);
 				break;
 			}
@@ -350,7 +350,7 @@ internal sealed class NativeUIntValue : ai
 			}
 		case 25:
 			{
-				ulong number = Convert.ToUInt64(((cn)q).xr());
+				ulong number = Convert.ToUInt64(((ConvertibleValue)q).GetConvertible());
 				this.Value(new UIntPtr(number));
 				break;
 			}
@@ -408,7 +408,7 @@ internal static class XorHelper
 		}
 	}
 }
-internal sealed class StringValue : ai
+internal sealed class StringValue : IStackValue
 {
 	private string value;
 
@@ -428,25 +428,25 @@ internal sealed class StringValue : ai
 	}
 
 	[SpecialName]
-	public sealed override object io()
+	public sealed override object GetValue()
 	{
 		return Value();
 	}
 
 	[SpecialName]
-	public sealed override void io(object q)
+	public sealed override void SetValue(object q)
 	{
 		// null is accepted. A non-string throws InvalidCastException.
 		Value((string)q);
 	}
 
-	public sealed override ai io(ai q)
+	public sealed override IStackValue CopyValueFrom(IStackValue q)
 	{
-		this.le(q.bbl());
-		switch (q.le())
+		this.SetTag(q.GetTag());
+		switch (q.GetKind())
 		{
 		case 2:
-			Value((string)((t)q).jw());
+			Value((string)((ObjectValue)q).GetObject());
 			break;
 		case 7:
 			Value(((StringValue)q).Value());
@@ -457,25 +457,25 @@ internal sealed class StringValue : ai
 		return this;
 	}
 
-	public sealed override ai __n450ad9524c6f0df7d7b21079()
+	public sealed override IStackValue Clone()
 	{
 		StringValue copy = new StringValue();
 		copy.Value(value);
-		copy.le(bbl());
+		copy.SetTag(GetTag());
 		return copy;
 	}
 }
 internal sealed class Hmac
 {
-	private readonly ff digest = new ff();
+	private readonly Sha1Hasher digest = new Sha1Hasher();
 
 	private readonly int digestSize;
 
 	private readonly int blockSize;
 
-	private ff innerState;
+	private Sha1Hasher innerState;
 
-	private ff outerState;
+	private Sha1Hasher outerState;
 
 	private readonly byte[] inputPad;
 
@@ -483,23 +483,23 @@ internal sealed class Hmac
 
 	public Hmac()
 	{
-		digestSize = digest.aov();
-		blockSize = digest.ben();
+		digestSize = digest.HashSize();
+		blockSize = digest.BlockSize();
 		inputPad = new byte[blockSize];
 		outputBuffer = new byte[blockSize + digestSize];
 	}
 
 	public void SetKey(byte[] key)
 	{
-		digest.bep();
+		digest.Reset();
 		int keyLength = key.Length;
 		// A key longer than one block is first hashed, and the digest becomes the key. For
 		// example, with a 64-byte block and a 20-byte digest, a 100-byte key becomes 20 bytes
 		// followed by 44 zero bytes.
 		if (keyLength > blockSize)
 		{
-			digest.aou(key, 0, keyLength);
-			digest.beq(inputPad, 0);
+			digest.HashCore(key, 0, keyLength);
+			digest.HashFinal(inputPad, 0);
 			keyLength = digestSize;
 		}
 		else
@@ -516,10 +516,10 @@ internal sealed class Hmac
 		// outerState is a snapshot taken after absorbing key ^ 0x5C. innerState is a snapshot
 		// taken after absorbing key ^ 0x36. HashFinal restores from these, so the key is processed
 		// only here.
-		outerState = digest.beo();
-		outerState.aou(outputBuffer, 0, blockSize);
-		digest.aou(inputPad, 0, inputPad.Length);
-		innerState = digest.beo();
+		outerState = digest.Clone();
+		outerState.HashCore(outputBuffer, 0, blockSize);
+		digest.HashCore(inputPad, 0, inputPad.Length);
+		innerState = digest.Clone();
 	}
 
 	public int GetHashSize()
@@ -532,7 +532,7 @@ internal sealed class Hmac
 	/// </summary>
 	public void HashCore(byte[] input, int offset, int count)
 	{
-		digest.aou(input, offset, count);
+		digest.HashCore(input, offset, count);
 	}
 
 	/// <summary>
@@ -541,14 +541,14 @@ internal sealed class Hmac
 	/// </summary>
 	public int HashFinal(byte[] output, int offset)
 	{
-		digest.beq(outputBuffer, blockSize);
-		digest.aov(outerState);
-		digest.aou(outputBuffer, blockSize, digest.aov());
-		int result = digest.beq(output, offset);
+		digest.HashFinal(outputBuffer, blockSize);
+		digest.CopyFrom(outerState);
+		digest.HashCore(outputBuffer, blockSize, digest.HashSize());
+		int result = digest.HashFinal(output, offset);
 		// This clears the inner digest. Restoring innerState leaves the instance ready for the
 		// next message under the same key.
 		Array.Clear(outputBuffer, blockSize, digestSize);
-		digest.aov(innerState);
+		digest.CopyFrom(innerState);
 		return result;
 	}
 
