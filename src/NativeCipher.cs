@@ -33,7 +33,7 @@ internal sealed class NativeCipher : ICipherStream, IDisposable
 		this.SetOutputBlockSize(ComputeOutputBlockSize(bitLength, forEncryption));
 		NativeMethods.CheckStatus(NativeMethods.OpenAlgorithmProvider(out algorithmHandle, StringTable.Get(55560224), 0));
 		string blobType;
-		byte[] keyBlob = this.GetAlgorithmName(key, out blobType);
+		byte[] keyBlob = this.GetKeyBlob(key, out blobType);
 		NativeMethods.CheckStatus(NativeMethods.ImportKeyPair(algorithmHandle, IntPtr.Zero, blobType, IntPtr.Zero, out keyHandle, keyBlob, keyBlob.Length, 64));
 	}
 	/// <summary>
@@ -146,7 +146,7 @@ internal sealed class NativeCipher : ICipherStream, IDisposable
 		System.Buffer.BlockCopy (this.outputBuffer, skip, output, outputOffset, resultSize);
 		return resultSize;
 	}
-	protected byte[] GetAlgorithmName (BlockSource key, out string blobType)
+	protected byte[] GetKeyBlob (BlockSource key, out string blobType)
 	{
 		blobType = StringTable.Get(55560210);
 		return BuildKeyBlob (key);
