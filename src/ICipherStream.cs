@@ -17,7 +17,7 @@ internal interface IBlockWriter
     /// <summary>
     /// Must be called before WriteBlock to pick direction and parameters.
     /// </summary>
-    void SetMode(bool forEncryption, h parameters);
+    void SetMode(bool forEncryption, ICipherParameters parameters);
     int WriteBlock(byte[] input, int inputOffset, byte[] output, int outputOffset);
 }
 internal interface IBlockReader

@@ -9,7 +9,7 @@ IWorker GetWorker();
 /// </summary>
 internal interface ICodec
 {
-void Configure(bool forEncryption, h parameters);
+void Configure(bool forEncryption, ICipherParameters parameters);
 /// <summary>
 /// Length-only overloads return sizes rather than transforming data.
 /// </summary>
