@@ -14,7 +14,7 @@ internal static class VolatileHelper
 	/// 用 0 覆盖变量
 	/// </summary>
 	/// <param name="arg"></param>
-	public static void CopyVolatile(ref byte arg)
+	public static void Wipe(ref byte arg)
 	{
 		// Writing a value read from a volatile field, then publishing it to sink, keeps the JIT
 		// from dropping the clearing store as dead.
@@ -26,7 +26,7 @@ internal static class VolatileHelper
 	/// 用 0 覆盖变量
 	/// </summary>
 	/// <param name="arg"></param>
-	public static void CopyVolatile(ref int arg)
+	public static void Wipe(ref int arg)
 	{
 		arg = System.Threading.Volatile.Read(ref zero);
 		System.Threading.Volatile.Write(ref sink, arg);
@@ -36,7 +36,7 @@ internal static class VolatileHelper
 	/// 用 0 覆盖变量
 	/// </summary>
 	/// <param name="arg"></param>
-	public static void CopyVolatile(ref long arg)
+	public static void Wipe(ref long arg)
 	{
 		arg = System.Threading.Volatile.Read(ref zero);
 		// Only the low 32 bits go to sink, which is enough to keep the store observable.
@@ -47,7 +47,7 @@ internal static class VolatileHelper
 	/// 用 0 覆盖变量
 	/// </summary>
 	/// <param name="arg"></param>
-	public static void CopyVolatile(ref char arg)
+	public static void Wipe(ref char arg)
 	{
 		arg = (char)System.Threading.Volatile.Read(ref zero);
 		System.Threading.Volatile.Write(ref sink, arg);
