@@ -4,11 +4,11 @@ using System;
 /// Implementations must be disposed, since this interface extends IDisposable.
 /// </summary>
 internal interface IByteAccessor : IDisposable {
-	void TryReadByte(int p0, out byte p1);
+	void TryReadByte(int index, out byte value);
 
-	void ExchangeByte(int p0, ref byte p1);
+	void ExchangeByte(int index, ref byte value);
 
-	void WriteByte(int p0, ref byte p1);
+	void WriteByte(int index, ref byte value);
 
 	int GetLength();
 

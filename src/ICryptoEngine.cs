@@ -3,27 +3,27 @@
 /// buffer and returns an int instead.
 /// </summary>
 internal interface ICryptoEngine {
-	void SetMode(bool p0, IDataSource p1);
+	void SetMode(bool forEncryption, IDataSource parameters);
 
-	int EncryptLength(int c);
+	int EncryptLength(int length);
 
-	int DecryptLength(int i);
+	int DecryptLength(int length);
 
 	byte[] Encrypt(byte[] src);
 
-	byte[] EncryptRange(byte[] ib, int inputOffset, int inputCount);
+	byte[] EncryptRange(byte[] inputBuffer, int inputOffset, int inputCount);
 
-	int EncryptInto(byte[] inputBuffer, byte[] outputBuffer, int inputCount);
+	int EncryptInto(byte[] inputBuffer, byte[] outputBuffer, int outputOffset);
 
-	int EncryptBlock(byte[] ib, int iOffset, int iLength, byte[] ob, int oOffset);
+	int EncryptBlock(byte[] inputBuffer, int inputOffset, int inputLength, byte[] outputBuffer, int outputOffset);
 
 	byte[] Decrypt(byte[] input);
 
 	byte[] DecryptRange(byte[] inputBuffer, int inputOffset, int inputLength);
 
-	int EncryptCount(byte[] inputBuffer, int inputOffset);
+	int EncryptCount(byte[] outputBuffer, int outputOffset);
 
-	int DecryptInto(byte[] buff1, byte[] buff2, int offset);
+	int DecryptInto(byte[] inputBuffer, byte[] outputBuffer, int outputOffset);
 
-	int DecryptBlock(byte[] buff1, int bufferOffset, int bufferLength, byte[] buff2, int buffer2Offset);
+	int DecryptBlock(byte[] inputBuffer, int inputOffset, int inputLength, byte[] outputBuffer, int outputOffset);
 }

@@ -6,7 +6,7 @@ internal interface ICryptoStateFactory {
 /// Complete takes the same argument types as ICryptoEngine.SetMode.
 /// </summary>
 internal interface ICryptoStreamWriter {
-	void Complete(bool p0, IDataSource p1);
+	void Complete(bool forEncryption, IDataSource parameters);
 
 	int ProcessFinalBlock(byte[] inputBuffer, int inputOffset, byte[] outputBuffer, int outputOffset);
 }

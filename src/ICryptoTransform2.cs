@@ -6,5 +6,5 @@ internal interface ICryptoTransform2 {
 
 	int GetOutputBlockSize();
 
-	int TransformBlock(byte[] p0, int p1, int p2, byte[] p3, int p4);
+	int TransformBlock(byte[] input, int inputOffset, int length, byte[] output, int outputOffset);
 }
