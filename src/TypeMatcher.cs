@@ -49,16 +49,16 @@ internal static class TypeMatcher
 				result = false;
 			} else {
 				Type[] genericArguments = type.GetGenericArguments();
-				Type[] genericArguments2 = other.GetGenericArguments();
-				if (genericArguments.Length != genericArguments2.Length) {
+				Type[] otherGenericArguments = other.GetGenericArguments();
+				if (genericArguments.Length != otherGenericArguments.Length) {
 					result = false;
 				} else {
 					for (int i = 0; i < genericArguments.Length; i++) {
-						int num;
+						int argumentDistance;
 						// Arguments that fail to match add nothing, so the total still counts as a
 						// match; distance is 1 plus the argument scores.
-						if (TypeMatcher.TryMatchTypes(genericArguments[i], genericArguments2[i], out num)) {
-							distance += num;
+						if (TypeMatcher.TryMatchTypes(genericArguments[i], otherGenericArguments[i], out argumentDistance)) {
+							distance += argumentDistance;
 						}
 					}
 					distance += 1;
