@@ -7,7 +7,7 @@ internal sealed class NativeUIntValue : SerialValue
 	/// </summary>
 	private UIntPtr record;
 
-	public NativeUIntValue() : base((int)15)
+	public NativeUIntValue() : base(15)
 	{
 
 	}

@@ -51,9 +51,8 @@ internal sealed class SubBufferSource : IDataSource
 	/// <returns></returns>
 	public byte[] CloneBytes()
 	{
-		byte[] array = this.bytes ;
 		// Returns a fresh copy each call so callers cannot alter the stored bytes.
-		return (byte[])array.Clone();
+		return (byte[])this.bytes.Clone();
 	}
 
 	public IDataSource GetSource()

@@ -127,7 +127,7 @@ internal sealed class ULongValue : SerialValue
 				this.SetUInt64((ulong)(long)(IntPtr)((IntPtrNode)arg).GetPointer());
 				return this;
 			case 15:
-				this.SetUInt64((ulong)(UIntPtr)((NativeUIntValue)arg).GetNativeValue());
+				this.SetUInt64((ulong)((NativeUIntValue)arg).GetNativeValue());
 				return this;
 			case 24:
 				this.SetUInt64((ulong)((CharNode)arg).GetChar());

@@ -67,12 +67,10 @@ public struct WeakString
 		}
 
 		lock (SyncLock) {
-			string cached;
 			// Checked again under the lock because another thread may have restored the text
 			// meanwhile.
 			if (this.TryGetCached(out payload)) {
-				cached = payload;
-				return cached;
+				return payload;
 			}
 
 			LockedState state = this.handle.Holder.State;
