@@ -24,8 +24,7 @@ namespace Views
         {
             // The cast requires DataContext to still be a MainViewModel, and NavigationService is
             // only available once the page is hosted in a frame.
-            ModeSelectPage page2 = new ModeSelectPage((MainViewModel)DataContext);
-            NavigationService.Navigate(page2);
+            NavigationService.Navigate(new ModeSelectPage((MainViewModel)DataContext));
         }
 
         private void Button_Click_1(object sender, RoutedEventArgs e)
@@ -35,8 +34,7 @@ namespace Views
 
         private void Button_Click_2(object sender, RoutedEventArgs e)
         {
-            ExitPage page3 = new ExitPage((MainViewModel)DataContext);
-            NavigationService.Navigate(page3);
+            NavigationService.Navigate(new ExitPage((MainViewModel)DataContext));
         }
     }
 }

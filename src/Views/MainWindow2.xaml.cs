@@ -20,9 +20,7 @@ namespace Views
             InitializeComponent();
             this.DataContext = vm;
 
-            HomePage page1 = new HomePage((MainViewModel)DataContext);
-
-            contentFrame.Navigate(page1);
+            contentFrame.Navigate(new HomePage((MainViewModel)DataContext));
         }
     }
 }
