@@ -117,20 +117,20 @@ public struct WeakString
 	/// <param name="arg"></param>
 	private void Attach(string arg)
 	{
-		CacheEntry val;
+		CacheEntry entry;
 		// Keying on the string instance lets equal-instance strings share one holder, and the
 		// entry dies with the string.
-		if (!Cache.TryGetValue(arg, out val)) {
+		if (!Cache.TryGetValue(arg, out entry)) {
 			WeakHolder holder = new WeakHolder {
 				State = new LockedState(),
 				WeakTarget = new WeakReference(arg),
 				TrackedTarget = new WeakReference(arg, true)
 			};
-			val = new CacheEntry(arg, holder, holder.State);
-			Cache.Add(arg, val);
+			entry = new CacheEntry(arg, holder, holder.State);
+			Cache.Add(arg, entry);
 		}
 
-		this.handle.Holder = val.Holder;
+		this.handle.Holder = entry.Holder;
 	}
 
 	/// <summary>
