@@ -59,10 +59,9 @@ namespace GALNOTO.Auth.GUI.Pages
 
                 // Activation by id takes no licence key, so an empty key is passed.
                 var action = new OnlineAuth(string.Empty, FormAuth.HttpClientFactory);
-                var state = FormAuth.State;
                 // The await resumes on the UI thread, so the page and state can be updated
                 // directly afterwards.
-                state.Response = await action.ActivateByIdAsync();
+                FormAuth.State.Response = await action.ActivateByIdAsync();
                 FormAuth.State.NextPage = new Page10_Result();
             } else if (Option1a.Checked)
             {

@@ -85,10 +85,9 @@ namespace GALNOTO.Auth.GUI.Pages
             // offline pages refill their key box from it.
             FormAuth.State.LicenseKey = key;
             var action = new OnlineAuth(key, FormAuth.HttpClientFactory);
-            var state = FormAuth.State;
-             // Awaiting keeps the UI responsive. Activate stays disabled until the response
-             // arrives and the result page is shown.
-             state.Response = await action.ActivateAsync();
+            // Awaiting keeps the UI responsive. Activate stays disabled until the response
+            // arrives and the result page is shown.
+            FormAuth.State.Response = await action.ActivateAsync();
             FormAuth.State.NextPage = new Page10_Result();
             FormAuth.DisplayNextPage();
             // Re-enabled after navigation so the page is usable if it is displayed again.
