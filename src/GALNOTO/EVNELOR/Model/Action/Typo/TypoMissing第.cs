@@ -1,19 +1,10 @@
 using EVNELOR;
-using EVNELOR.Action.Spliter;
 using EVNELOR.Action.SpellCheck;
-using EVNELOR.Action.Spliter.English;
-using EVNELOR.Action.Spliter.STemmer;
-using EVNELOR.Action.SpellCheck.English;
-using EVNELOR.Action.Replace;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using GALNOTO.Nlp.Utility;
-using GALNOTO.EVNELOR.Model.Action.Claims;
 using GALNOTO.EVNELOR.Model.Data;
-using GALNOTO.Service.Langserver.Provider.Diagnostics;
 using GALNOTO.Config;
 using GALNOTO.Config.Configurables;
-using GALNOTO.Nlp.HMM;
 using System;
 
 namespace GALNOTO.EVNELOR.Model.Action.Typo {

@@ -1,23 +1,13 @@
 using EVNELOR;
-using EVNELOR.Action.Spliter;
 using EVNELOR.Action.SpellCheck;
-using EVNELOR.Action.Spliter.English;
-using EVNELOR.Action.Spliter.STemmer;
-using EVNELOR.Action.SpellCheck.English;
-using EVNELOR.Action.Replace;
 using EVNELOR.Action.Typo;
 using System.Collections.Generic;
 using EVNELOR.Data;
 using EVNELOR.Data.Claims;
 using System.Linq;
-using GALNOTO.Nlp.Utility;
 using GALNOTO.Config;
 using GALNOTO.Config.Configurables;
-using GALNOTO.Nlp.HMM;
-using GALNOTO.Service.Langserver.Provider.Diagnostics;
 using System;
-using GALNOTO.EVNELOR.Model.Action.SpellCheck;
-using COM.Language;
 using Language = EVNELOR.Data.Descriptions.Language;
 
 namespace GALNOTO.EVNELOR.Model.Action.Typo {

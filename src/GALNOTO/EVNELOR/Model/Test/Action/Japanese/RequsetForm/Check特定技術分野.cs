@@ -1,4 +1,3 @@
-using GALNOTO.EVNELOR.Model.Action.Claims;
 using GALNOTO.EVNELOR.Model.Data;
 using System;
 using EVNELOR.Data;
