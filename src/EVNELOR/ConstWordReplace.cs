@@ -27,10 +27,10 @@ namespace EVNELOR
                 {
                     // Digit i counted from the right, e.g. num=305, i=2: 305/10 - 305/100*10 = 30
                     // - 30 = 0.
-                    int num1 = num / xn(i - 1) - num / xn(i) * 10;
+                    int digit = num / Power10(i - 1) - num / Power10(i) * 10;
                     // Digits are appended lowest first, so 305 becomes the characters for 5, 0 and
                     // 3 in that order; digit d is the character after the d-th "_" separator.
-                    temp += numString[2 * num1 + 1].ToString();
+                    temp += numString[2 * digit + 1].ToString();
                 }
             }
 
@@ -40,10 +40,10 @@ namespace EVNELOR
         /// <summary>
         /// Returns 10 to the power i, computed recursively.
         /// </summary>
-        private int xn(int i)
+        private int Power10(int i)
         {
             if (i != 0)
-                return 10 * xn(i - 1);
+                return 10 * Power10(i - 1);
             return 1;
         }
 
