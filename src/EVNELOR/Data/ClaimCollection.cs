@@ -134,15 +134,15 @@ namespace EVNELOR.Data
 
             // The claims text is cut at the description heading, or at the first "(" or "図"
             // after the heading.
-            string enString = endStringMatch.Value;
-            if (enString == string.Empty)
+            string endString = endStringMatch.Value;
+            if (endString == string.Empty)
             {
                 return result;
             }
 
             // IndexOf searches for the first occurrence of the matched text, which is the same
             // position as the match.
-            int index = result.IndexOf(enString);
+            int index = result.IndexOf(endString);
 
             return result.Substring(0, index);
         }

@@ -24,7 +24,7 @@ namespace EVNELOR.Data
         private bool _containsDependentTextPrasingError;
         private bool _containsDependentNumbersError;
         private bool _violateLaw36;
-        private bool _containContractError;
+        private bool _containsCategoryError;
         private bool _containsNameError;
         private ClaimSequences _claimSequences;
         private string _claimName;
@@ -48,7 +48,7 @@ namespace EVNELOR.Data
             this._claimText = this.MakeClearText(input.Trim(), regardDoubleSlashAsComment, regardBracketAsComment);
             // Name is taken from the already cleaned Text, so comment stripping applies to it too;
             // it is empty when no pattern matches.
-            this._claimName = MakeClearText(this.Text);
+            this._claimName = ExtractName(this.Text);
             // Relies on Name being set on the previous line, because the regex is built from it.
             this._claimTextForZenkiCheck = MakeClearTextForZenkiCheck(_claimText);
             this._DependClaimNumbers = PickupDependNumbers.Execute(input);
@@ -208,11 +208,11 @@ namespace EVNELOR.Data
         {
             get
             {
-                return this._containContractError;
+                return this._containsCategoryError;
             }
             set
             {
-                this._containContractError = value;
+                this._containsCategoryError = value;
             }
         }
 
@@ -365,7 +365,7 @@ namespace EVNELOR.Data
         /// Extracts the invention name by trying the patterns in order and keeping the first one
         /// that matches; the order decides which rule wins.
         /// </summary>
-        private string MakeClearText(string input)
+        private string ExtractName(string input)
         {
             List<string> source;
             string str1 = "(．|。|\\.)" + ConstRegex.searchException + "(及び|又は|並びに|および)";

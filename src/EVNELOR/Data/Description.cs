@@ -34,10 +34,9 @@ namespace EVNELOR.Data
         /// </summary>
         internal string nameHeading = "";
         /// <summary>
-        /// Although named as a claim heading, this holds the problem heading 【課題】; ContainsMeans
-        /// and ExtractProblem both use it.
+        /// The problem heading 【課題】; ContainsMeans and ExtractProblem both use it.
         /// </summary>
-        internal string claimHeading = "【課題】";
+        internal string problemHeading = "【課題】";
         internal string meansHeading = "【解決手段】";
         internal string embodimentHeading = "【発明を実施するための形態】";
         internal string figureHeading = "【図面の簡単な説明】";
@@ -211,7 +210,7 @@ namespace EVNELOR.Data
             if (IsEnglish)
                 return string.Empty;
 
-            string target = claimHeading;
+            string target = problemHeading;
             string begin = "《" + target + "》";
             // If the heading is missing, IndexOf gives -1 and begpos becomes begin.Length - 1; the
             // check that follows returns before that value is used.
@@ -327,7 +326,7 @@ namespace EVNELOR.Data
 
             // The result is a whole-number percentage; for example, 700 matching characters in
             // 1000 gives 70, so the text is treated as English.
-            if (CalculateClaimRatio(data) > 60)
+            if (CalculateEnglishRatio(data) > 60)
             {
                 // 60% を超えて英数字: 英語の明細書として処理
                 IsEnglish = true;
@@ -363,7 +362,7 @@ namespace EVNELOR.Data
                 {
                     ContainsClaims = false;
                 }
-                ContainsMeans = data.Contains(claimHeading);
+                ContainsMeans = data.Contains(problemHeading);
                 ExtractAbstract(data);
                 // The paragraph split must come before the assignments below, because they index
                 // into paragraphList.
@@ -531,7 +530,7 @@ namespace EVNELOR.Data
             return result;
         }
 
-        int CalculateClaimRatio(string src)
+        int CalculateEnglishRatio(string src)
         {
             // Counts ASCII letters, digits, periods, commas and whitespace.
             Regex ratioRegex = new Regex(@"[0-9a-zA-Z\.\,\s]");

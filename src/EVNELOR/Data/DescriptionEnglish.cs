@@ -144,9 +144,9 @@ namespace EVNELOR.Data
                 ? string.Empty
                 : subTitleRegex.Match(this.Text).Value.Trim();
         }
-        private void InitializeClaimItems(string newLine, string centerText, string originText)
+        private void InitializeClaimItems(string sdModelPath, string posModelPath, string tagDictPath)
         {
-            this.SetClaimItems(new ClaimCollectionEn<IClaimItem>(this.Claims, newLine, centerText, originText));
+            this.SetClaimItems(new ClaimCollectionEn<IClaimItem>(this.Claims, sdModelPath, posModelPath, tagDictPath));
             // ContainsClaims is true only when at least one claim item was parsed, not merely when
             // a claims heading exists.
             this.SetHasClaims(this.ClaimCollection.Any());

@@ -10,14 +10,14 @@ namespace EVNELOR.Data
     /// </summary>
     public class InputDataStatus
     {
-        private readonly Description _dataStatus;
+        private readonly Description _description;
         public InputDataStatus(Description descrip)
         {
-            this._dataStatus = descrip;
+            this._description = descrip;
         }
         public string Create()
         {
-            var description = this._dataStatus;
+            var description = this._description;
             if (description == null)
             {
                 return string.Empty;

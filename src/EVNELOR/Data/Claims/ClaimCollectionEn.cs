@@ -131,13 +131,13 @@ namespace EVNELOR.Data.Claims
                         return DependType.Error;
                     // A claim that cites several claims becomes MultipleMultiple when any of those
                     // claims is itself multiply dependent.
-                    return !this.CheckIsAllMultipleIndependent(dependClaimNumbers) ? DependType.Multiple : DependType.MultipleMultiple;
+                    return !this.CitesMultipleDependent(dependClaimNumbers) ? DependType.Multiple : DependType.MultipleMultiple;
             }
         }
 
-        private bool CheckIsAllMultipleIndependent(List<int> claimNubmers)
+        private bool CitesMultipleDependent(List<int> claimNubmers)
         {
-            return claimNubmers.Any(i => this.ConatinsMultipleIndependent(i));
+            return claimNubmers.Any(i => this.IsMultipleDependent(i));
         }
 
         private bool CheckClaimError(int claimNumber)
@@ -226,7 +226,7 @@ namespace EVNELOR.Data.Claims
                 throw new ApplicationException("クレーム文への分割に失敗しました", ex);
             }
         }
-        private bool ConatinsMultipleIndependent(int number)
+        private bool IsMultipleDependent(int number)
         {
             // First throws when the number is missing; callers reach this only after
             // CheckClaimError has ruled that out.
