@@ -54,22 +54,22 @@ namespace EVNELOR.Data
             this._DependClaimNumbers = PickupDependNumbers.Execute(input);
             // Citation numbers are picked up twice by two different routines; any disagreement
             // between the lists is treated as a parsing error.
-            List<int> source1 = PickupDependNumbers2.Execute(input);
-            AlertInfo alertInfo1 = PickupDependNumbersCrossCheck.Execute(DependClaimNumbers, source1);
-            if (alertInfo1 != null)
+            List<int> crossCheckNumbers = PickupDependNumbers2.Execute(input);
+            AlertInfo crossCheckAlert = PickupDependNumbersCrossCheck.Execute(DependClaimNumbers, crossCheckNumbers);
+            if (crossCheckAlert != null)
             {
                 this._DependClaimNumbers = new List<int>();
                 this._containsDependentTextWarning = true;
                 this._containsDependentTextPrasingError = true;
                 this._violateLaw36 = true;
-                this.AlertInfos.Add(alertInfo1);
+                this.AlertInfos.Add(crossCheckAlert);
             }
             else
             {
-                AlertInfo alertInfo2 = new CheckDependencyFormat().Execute(input);
-                if (alertInfo2 != null)
+                AlertInfo formatAlert = new CheckDependencyFormat().Execute(input);
+                if (formatAlert != null)
                 {
-                    this.AlertInfos.Add(alertInfo2);
+                    this.AlertInfos.Add(formatAlert);
                     this._DependClaimNumbers = new List<int>();
                     this._containsDependentNumbersError = true;
                     this._containsDependentTextWarning = true;
@@ -80,24 +80,24 @@ namespace EVNELOR.Data
                     // The lighter format check only applies to claims that cite other claims.
                     if (DependClaimNumbers.Any())
                     {
-                        AlertInfo alertInfo3 = new CheckDependencyFormatLite().Execute(input);
-                        if (alertInfo3 != null)
+                        AlertInfo formatLiteAlert = new CheckDependencyFormatLite().Execute(input);
+                        if (formatLiteAlert != null)
                         {
                             this._containsDependentTextWarning = true;
-                            this.AlertInfos.Add(alertInfo3);
+                            this.AlertInfos.Add(formatLiteAlert);
                         }
                     }
-                    AlertInfo alertInfo4 = new EVNELOR.Action.Claim.CheckDependencyNumber().Execute(input, this.ClaimNumber, DependClaimNumbers);
-                    if (alertInfo4 != null)
+                    AlertInfo numberAlert = new EVNELOR.Action.Claim.CheckDependencyNumber().Execute(input, this.ClaimNumber, DependClaimNumbers);
+                    if (numberAlert != null)
                     {
                         this._containsDependentNumbersError = true;
-                        this.AlertInfos.Add(alertInfo4);
+                        this.AlertInfos.Add(numberAlert);
                     }
-                    AlertInfo alertInfo5 = new CheckPreamble().Execute(this.Text, this.Name);
-                    if (alertInfo5 != null)
+                    AlertInfo preambleAlert = new CheckPreamble().Execute(this.Text, this.Name);
+                    if (preambleAlert != null)
                     {
                         this._containsNameError = true;
-                        this.AlertInfos.Add(alertInfo5);
+                        this.AlertInfos.Add(preambleAlert);
                     }
 
 
@@ -105,24 +105,22 @@ namespace EVNELOR.Data
                     // name itself is not counted as an element.
                     string txt = this.TextForZenkiCheck;
 
-                    List<string> source2 = PickupClaimElementsClassic.Execute(txt);
-                    List<string> source3 = new List<string>();
-                    // A failure in this extractor is swallowed and leaves source3 empty, so
+                    List<string> classicElements = PickupClaimElementsClassic.Execute(txt);
+                    List<string> elements = new List<string>();
+                    // A failure in this extractor is swallowed and leaves elements empty, so
                     // ClaimElements then holds only the classic result.
                     try
                     {
-                        PickupClaimElements pickupClaimElements = new PickupClaimElements(txt);
-                        source3 = pickupClaimElements.Execute();
+                        elements = new PickupClaimElements(txt).Execute();
                     }
                     catch (Exception)
                     {
                     }
                     // Union drops duplicates and keeps the classic extractor's order first, e.g.
                     // [A,B] and [B,C] give [A,B,C].
-                    List<string> list = source2.Union<string>(source3).ToList<string>();
-                    this._claimElements = list;
-                    this._claimElements1 = source2;
-                    this._claimElements2 = source3;
+                    this._claimElements = classicElements.Union<string>(elements).ToList<string>();
+                    this._claimElements1 = classicElements;
+                    this._claimElements2 = elements;
                     return;
                 }
             }

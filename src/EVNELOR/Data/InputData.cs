@@ -11,7 +11,7 @@ namespace EVNELOR.Data
     {
         private string _rawData;
         public string Text { get => this._rawData; }
-        private void Text_(string i)
+        private void SetText(string i)
         {
             this._rawData = i;
         }
@@ -26,7 +26,7 @@ namespace EVNELOR.Data
             string t = input;
             t = new Regex(ConstText.RegyUnsignedEscapeSequence).Replace(t, string.Empty);// 「¥u001c」はUnicode転換すると０だから削除対象
             t = new Regex(ConstText.RegyUnsignedPNG).Replace(t, string.Empty);//               【図０１】を埋め込んでいるんだから消さないとだめだ
-            this.Text_(t);
+            this.SetText(t);
         }
         /// <summary>
         /// コメントの削除
@@ -64,7 +64,7 @@ namespace EVNELOR.Data
             var b = Environment.NewLine;
             // The pattern is filled in with 4 and a newline before it is compiled.
             var s = new Regex(string.Format(ConstText.CommentTreatmentAfterParagraphNumber, 4, b));
-            this.Text_(s.Replace(this.Text, string.Empty));
+            this.SetText(s.Replace(this.Text, string.Empty));
         }
         private void FlatAfterCommentInSameLine()
         {
@@ -72,17 +72,17 @@ namespace EVNELOR.Data
             // A comment is removed only when it ends in a newline, so a comment on the last line
             // with no trailing newline stays.
             var s = new Regex(ConstText.CommentTreatmentAfterDoubleSlash + b);
-            this.Text_(s.Replace(this.Text, string.Empty));
+            this.SetText(s.Replace(this.Text, string.Empty));
         }
 
         private void FlatComment()
         {
             var r1 = new Regex(ConstText.CommentLineHead, RegexOptions.Multiline);
-            this.Text_(r1.Replace(this.Text, string.Empty));
+            this.SetText(r1.Replace(this.Text, string.Empty));
 
             // Singleline lets bracketed comments span several lines.
             var r2 = new Regex(ConstText.CommentSquareBracket, RegexOptions.Singleline);
-            this.Text_(r2.Replace(this.Text, string.Empty));
+            this.SetText(r2.Replace(this.Text, string.Empty));
         }
         /// <summary>
         /// 書類名の前にある余計なものを削除
@@ -92,7 +92,7 @@ namespace EVNELOR.Data
             var trgt = new Regex(ConstText.BeginningSpace, RegexOptions.Singleline);
             if (trgt.IsMatch(this.Text))
             {
-                this.Text_(trgt.Replace(this.Text, string.Empty));
+                this.SetText(trgt.Replace(this.Text, string.Empty));
             }
         }
         /// <summary>
@@ -106,7 +106,7 @@ namespace EVNELOR.Data
             // Preprocessing runs only when one of the two document head patterns matches.
             if (regexFrom2020.IsMatch(this.Text) || regexOther.IsMatch(this.Text))
             {
-                this.Text_(new InputDataPreProcess(this.Text).ExecuteForPDF());
+                this.SetText(new InputDataPreProcess(this.Text).ExecuteForPDF());
             }
         }
         /// <summary>
@@ -119,7 +119,7 @@ namespace EVNELOR.Data
                 // If preprocessing fails, the text is left as it was.
                 try
                 {
-                    this.Text_(new InputDataPreProcess(this.Text).ExecuteForJPlatPat());
+                    this.SetText(new InputDataPreProcess(this.Text).ExecuteForJPlatPat());
                 }
                 catch { }
             }

@@ -167,9 +167,9 @@ namespace EVNELOR.Data.Claims
             if (regex2.IsMatch(input1))
             {
                 Match match = regex2.Match(input1);
-                int num1 = int.Parse(match.Groups["startNum1"].Value);
-                int num2 = int.Parse(match.Groups["endNum1"].Value);
-                return Enumerable.Range(num1, num2 - num1 + 1).ToList<int>();
+                int start = int.Parse(match.Groups["startNum1"].Value);
+                int end = int.Parse(match.Groups["endNum1"].Value);
+                return Enumerable.Range(start, end - start + 1).ToList<int>();
             }
             if (regex3.IsMatch(input1))
                 return regex3.Matches(input1).Cast<Match>().Select(m => int.Parse(m.Groups["capsule"].Value)).Distinct().ToList<int>();

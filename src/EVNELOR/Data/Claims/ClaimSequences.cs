@@ -56,12 +56,12 @@ namespace EVNELOR.Data.Claims
                             queue.Enqueue(int.Parse(strArray[0]));
                             continue;
                         case 2:
-                            int num = int.Parse(strArray[0]);
-                            int int32 = Convert.ToInt32(strArray[1]);
+                            int start = int.Parse(strArray[0]);
+                            int end = Convert.ToInt32(strArray[1]);
                             // A reversed range or a part with more than one hyphen throws.
-                            if (num > int32)
+                            if (start > end)
                                 throw new ApplicationException();
-                            queue.Enqueue(num);
+                            queue.Enqueue(start);
                             continue;
                         default:
                             throw new ApplicationException();
