@@ -33,7 +33,7 @@ namespace EVNELOR.Data.Claims
             // The number check has to run first: sequences are built only when no claim has a bad
             // citation, and SetDependTypes reads the same flag.
             this.CheckForIncrectDependIndepends();
-            if (((IEnumerable<T>)this).All<T>((Func<T, bool>)(r => !r.ContainsDependentNumbersError)))
+            if (this.All<T>(r => !r.ContainsDependentNumbersError))
                 this.SetClaimSequences();
             this.SetDependTypes();
         }
@@ -127,7 +127,7 @@ namespace EVNELOR.Data.Claims
                     return !this.CheckClaimError(claimNumber) ? DependType.Single : DependType.Error;
                 default:
                     List<int> dependClaimNumbers = item.DependClaimNumbers;
-                    if (((IEnumerable<int>)dependClaimNumbers).Any<int>((Func<int, bool>)(i => this.CheckClaimError(i))))
+                    if (dependClaimNumbers.Any<int>(i => this.CheckClaimError(i)))
                         return DependType.Error;
                     // A claim that cites several claims becomes MultipleMultiple when any of those
                     // claims is itself multiply dependent.
@@ -142,9 +142,9 @@ namespace EVNELOR.Data.Claims
 
         private bool CheckClaimError(int claimNumber)
         {
-            T obj = this.GetItems().FirstOrDefault<T>((Func<T, bool>)(i => i.ClaimNumber == claimNumber));
+            T obj = this.GetItems().FirstOrDefault<T>(i => i.ClaimNumber == claimNumber);
             // A cited number that has no claim counts as an error.
-            if (object.ReferenceEquals((object)obj, (object)default(T)))
+            if (object.ReferenceEquals(obj, default(T)))
                 return true;
             return obj._DependType == DependType.Error;
         }
@@ -174,12 +174,12 @@ namespace EVNELOR.Data.Claims
                 return sequences;
             }
             t.DependClaimNumbers.ForEach(
-                (Action<int>)(i =>
+                i =>
                 {
                     try
                     {
-                        this.GetItems().First<T>((Func<T, bool>)(r => r.ClaimNumber == i)).ClaimSequences.ToList<string>().ForEach(
-                                (Action<string>)(r => sequences.Add(r + ":" + t.ClaimNumber.ToString())));
+                        this.GetItems().First<T>(r => r.ClaimNumber == i).ClaimSequences.ToList<string>().ForEach(
+                                r => sequences.Add(r + ":" + t.ClaimNumber.ToString()));
                     }
                     catch (InvalidOperationException)
                     {
@@ -187,7 +187,7 @@ namespace EVNELOR.Data.Claims
                         // thrown.
                         this.ContainsDependentError = true;
                     }
-                }));
+                });
             return sequences;
         }
 
@@ -219,7 +219,7 @@ namespace EVNELOR.Data.Claims
                     ClaimItemEn claimItem =new ClaimItemEn(claimNumber,text,sdModelPath,posModelPath,tagDictPath);
                     claimItemList.Add(claimItem);
                 }
-                return ((IEnumerable)claimItemList).Cast<T>().ToArray<T>();
+                return claimItemList.Cast<T>().ToArray<T>();
             }
             catch (Exception ex)
             {
@@ -230,7 +230,7 @@ namespace EVNELOR.Data.Claims
         {
             // First throws when the number is missing; callers reach this only after
             // CheckClaimError has ruled that out.
-            T obj = this.GetItems().First<T>((Func<T, bool>)(i => i.ClaimNumber == number));
+            T obj = this.GetItems().First<T>(i => i.ClaimNumber == number);
             DependType dependType = obj._DependType;
             return dependType == DependType.Multiple || dependType == DependType.MultipleMultiple;
         }

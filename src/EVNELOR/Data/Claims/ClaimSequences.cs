@@ -45,10 +45,10 @@ namespace EVNELOR.Data.Claims
         public List<Queue<int>> ToListOfQueue()
         {
             List<Queue<int>> list = new List<Queue<int>>();
-            this.GetSeqs().ForEach((Action<string>)(i =>
+            this.GetSeqs().ForEach(i =>
             {
                 Queue<int> queue = new Queue<int>();
-                foreach (string[] strArray in ((IEnumerable<string>)i.Split(':', ',')).Select<string, string[]>((Func<string, string[]>)(r => r.Split('-'))).ToList<string[]>())
+                foreach (string[] strArray in i.Split(':', ',').Select<string, string[]>(r => r.Split('-')).ToList<string[]>())
                 {
                     switch (strArray.Length)
                     {
@@ -68,13 +68,13 @@ namespace EVNELOR.Data.Claims
                     }
                 }
                 list.Add(queue);
-            }));
+            });
             return list;
         }
 
         public IEnumerator<string> GetEnumerator()
         {
-            return (IEnumerator<string>)this.GetSeqs().GetEnumerator();
+            return this.GetSeqs().GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()

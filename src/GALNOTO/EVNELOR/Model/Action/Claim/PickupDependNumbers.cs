@@ -80,7 +80,6 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 				var match = (r3.IsMatch(input)) ? r3 : r4;
 				// 中黒1対1パターン（前段)
 				var left = new List<string>(string.Join(@"、", match.Match(input).Groups.Cast<Group>().Skip(1).Select(g => g.Value)).Replace(a, string.Empty).Replace(@"及び",@"、").Replace(NAKAKURO3, @"、").Split(new string[] { @"、"}, StringSplitOptions.RemoveEmptyEntries));
-				Regex numberRegex = new Regex(@"\d+");
 				left.ForEach(action);
 
 			} else if (r5.IsMatch(input)) {
@@ -97,7 +96,6 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 				};
 
 				var left = new List<string>(match.Match(input).Groups[1].Value.Replace(a, string.Empty).Replace(@"及び",@"、").Replace(NAKAKURO3, @"、").Split(new string[] { @"、"}, StringSplitOptions.RemoveEmptyEntries));
-				Regex numberRegex = new Regex(@"\d+");
 				left.ForEach(action);
 
 			} else if (r6.IsMatch(input) || r6_2.IsMatch(input)) {
@@ -110,14 +108,13 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 				};
 
 				var left = new List<string>(string.Join(@"、", match.Match(input).Groups.Cast<Group>().Skip(1).Select(g => g.Value)).Replace(NAKAKURO3, @"、").Replace(NAKAKURO2, @"、").Replace(NAKAKURO, @"、").Replace(',', '、').Replace('，', '、').Replace(a, string.Empty).Split('、'));
-				Regex numberRegex = new Regex(@"\d+");
 				left.ForEach(action);
 
 			} else if (r7_5.IsMatch(input)) {
 
 				var match = r7_5;
 				foreach(var capture in match.Match(input).Groups.Cast<Group>().Skip(1)) {
-					ret.Add(((Capture)capture).Value.ToInt());
+					ret.Add(capture.Value.ToInt());
 				}
 
 			} else if (r11_2.IsMatch(input)) {
@@ -146,7 +143,7 @@ namespace GALNOTO.EVNELOR.Model.Action.Claim {
 			} else if (r8.IsMatch(input)) {
 				var match = r8;
 				foreach(var capture in match.Match(input).Groups.Cast<Group>().Skip(1)) {
-					ret.Add(((Capture)capture).Value.ToInt());
+					ret.Add(capture.Value.ToInt());
 				}
 			} else if (r12_1.IsMatch(input)) {
 				var match = r12_1;
