@@ -3,9 +3,9 @@
 /// </summary>
 internal sealed class TextHolder
 {
-	private string firstText;
+	private string token;
 
-	private string secondText;
+	private string posTag;
 
 	internal TextHolder()
 	{
@@ -13,13 +13,13 @@ internal sealed class TextHolder
 
 	public string Token
 	{
-		get { return firstText; }
-		set { firstText = value; }
+		get { return token; }
+		set { token = value; }
 	}
 
 	public string PosTag
 	{
-		get { return secondText; }
-		set { secondText = value; }
+		get { return posTag; }
+		set { posTag = value; }
 	}
 }
