@@ -16,15 +16,13 @@ namespace EVNELOR.Data
             {
                 for (var i = 0; i < DescriptionEn.ParagraphCount; i++)
                 {
-                    var para = DescriptionEn.GetParagraph(i);
-                    yield return para;
+                    yield return DescriptionEn.GetParagraph(i);
                 }
             }
 
             for (var i = 0; i < ParagraphCount; i++)
             {
-                var para = paragraphList[i];
-                yield return para;
+                yield return paragraphList[i];
             }
         }
 

@@ -16,9 +16,7 @@ namespace EVNELOR.Data
             {
                 while (itr.MoveNext())
                 {
-                    var cur = itr.Current;
-
-                    yield return cur;
+                    yield return itr.Current;
                 }
             }
         }

@@ -142,8 +142,7 @@ namespace EVNELOR.Data.Claims
         /// </summary>
         private void SetData(string sdModelPath, string posModelPath, string tagDictPath)
         {
-            PickupClaimElementsEn pcen = new PickupClaimElementsEn(sdModelPath,posModelPath,tagDictPath);
-            this.ClaimElementOrderList = pcen.Execute(this.Text);
+            this.ClaimElementOrderList = new PickupClaimElementsEn(sdModelPath,posModelPath,tagDictPath).Execute(this.Text);
             this.ClaimElements = this.ClaimElementOrderList.Select(i => i.Element).Distinct<string>().ToList<string>();
 
             this.SetDependClaimNumbers(this.PickupDependNumbers(this.Text));
