@@ -45,10 +45,10 @@ namespace EVNELOR.Data.Claims
         public List<Queue<int>> ToListOfQueue()
         {
             List<Queue<int>> list = new List<Queue<int>>();
-            this.GetSeqs().ForEach((Action<string>)(i =>
+            this.GetSeqs().ForEach(i =>
             {
                 Queue<int> queue = new Queue<int>();
-                foreach (string[] strArray in ((IEnumerable<string>)i.Split(':', ',')).Select<string, string[]>((Func<string, string[]>)(r => r.Split('-'))).ToList<string[]>())
+                foreach (string[] strArray in i.Split(':', ',').Select<string, string[]>(r => r.Split('-')).ToList<string[]>())
                 {
                     switch (strArray.Length)
                     {
@@ -56,25 +56,25 @@ namespace EVNELOR.Data.Claims
                             queue.Enqueue(int.Parse(strArray[0]));
                             continue;
                         case 2:
-                            int num = int.Parse(strArray[0]);
-                            int int32 = Convert.ToInt32(strArray[1]);
+                            int start = int.Parse(strArray[0]);
+                            int end = Convert.ToInt32(strArray[1]);
                             // A reversed range or a part with more than one hyphen throws.
-                            if (num > int32)
+                            if (start > end)
                                 throw new ApplicationException();
-                            queue.Enqueue(num);
+                            queue.Enqueue(start);
                             continue;
                         default:
                             throw new ApplicationException();
                     }
                 }
                 list.Add(queue);
-            }));
+            });
             return list;
         }
 
         public IEnumerator<string> GetEnumerator()
         {
-            return (IEnumerator<string>)this.GetSeqs().GetEnumerator();
+            return this.GetSeqs().GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
