@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using GALNOTO.EVNELOR.Model.Data;
 using GALNOTO.Config;
-using GALNOTO.Config.Configurables;
 using System;
 
 namespace GALNOTO.EVNELOR.Model.Action.Typo {

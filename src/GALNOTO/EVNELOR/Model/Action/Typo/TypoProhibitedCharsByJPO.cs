@@ -1,7 +1,6 @@
 using EVNELOR;
 using EVNELOR.Data.Descriptions;
 using GALNOTO.Config;
-using GALNOTO.Config.Configurables;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -6,7 +6,6 @@ using EVNELOR.Data;
 using EVNELOR.Data.Claims;
 using System.Linq;
 using GALNOTO.Config;
-using GALNOTO.Config.Configurables;
 using System;
 using Language = EVNELOR.Data.Descriptions.Language;
 
