@@ -42,14 +42,6 @@ namespace EVNELOR.Action
         }
 
         /// <summary>
-        /// Execute(string) と同じ
-        /// </summary>
-        public List<int> aoc(string wordString)
-        {
-            return Execute(wordString);
-        }
-
-        /// <summary>
         /// 検索ワードを分解する（AND は "&amp;"、OR は "|" で結ばれている。全角も可。空白・タブも区切り）
         /// </summary>
         private string[] SplitSearchWords(string wordString)

@@ -155,7 +155,7 @@ namespace EVNELOR.Action.Typo
             //全文の文字の検索
             errorWords.ForEach(errorWord =>
             {
-                List<int> paragraphNumbers = wordSearch.aoc(errorWord);
+                List<int> paragraphNumbers = wordSearch.Execute(errorWord);
 
                 foreach (var paragraphNumber in paragraphNumbers)
                 {

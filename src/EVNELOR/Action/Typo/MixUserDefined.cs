@@ -53,7 +53,7 @@ namespace EVNELOR.Action.Typo
                 if (index != -1)
                 {
                     // ★表記ゆれ候補単語が出現する段落インデックスを求める
-                    List<int> items2 = serching.aoc(item.Item);
+                    List<int> items2 = serching.Execute(item.Item);
 
                     VariousItem varItem = CreateVariousItem(items2, this.cls_Description, item);
 

@@ -37,7 +37,7 @@ namespace EVNELOR.Action.Typo
                 SearchWord serching = new SearchWord(cls_Description, SearchWord.SearchType.OR, item.Item);
                 if (serching.Start() != -1)
                 {
-                    results.Add(new VariousItem(serching.aoc(item.Item), item.Item, item.Info.Message, item.Possibility, item.Info));
+                    results.Add(new VariousItem(serching.Execute(item.Item), item.Item, item.Info.Message, item.Possibility, item.Info));
                 }
             }
             return results;
