@@ -21,7 +21,7 @@ namespace EVNELOR.Action
         /// <summary>
         /// 名称から取り除く文字列
         /// </summary>
-        internal static System.Collections.Generic.List<string> StopWords = new System.Collections.Generic.List<string>((System.Collections.Generic.IEnumerable<string>)new string[]{
+        internal static System.Collections.Generic.List<string> StopWords = new System.Collections.Generic.List<string>(new string[]{
       "cylinder",
       "cuboid",
       "sphere",
@@ -111,7 +111,7 @@ namespace EVNELOR.Action
         /// <summary>
         /// 検索前に文章から取り除く文字列
         /// </summary>
-        internal static System.Collections.Generic.List<string> SearchPrefixes = new System.Collections.Generic.List<string>((System.Collections.Generic.IEnumerable<string>)new string[]{
+        internal static System.Collections.Generic.List<string> SearchPrefixes = new System.Collections.Generic.List<string>(new string[]{
       "任意",
       "シンボル",
       "番号"
@@ -120,7 +120,7 @@ namespace EVNELOR.Action
         /// <summary>
         /// 名称と認めない文字列
         /// </summary>
-        internal static System.Collections.Generic.List<string> NonSymbolWords = new System.Collections.Generic.List<string>((System.Collections.Generic.IEnumerable<string>)new string[]{
+        internal static System.Collections.Generic.List<string> NonSymbolWords = new System.Collections.Generic.List<string>(new string[]{
       "断面２次",
       "I１",
       "I２",
@@ -144,14 +144,14 @@ namespace EVNELOR.Action
         /// <summary>
         /// 名称と認めない文字列
         /// </summary>
-        internal static System.Collections.Generic.List<string> ExcludedSuffixes = new System.Collections.Generic.List<string>((System.Collections.Generic.IEnumerable<string>)new string[]{
+        internal static System.Collections.Generic.List<string> ExcludedSuffixes = new System.Collections.Generic.List<string>(new string[]{
       "体"
     });
 
         /// <summary>
         /// 名称と認めない文字列
         /// </summary>
-        internal static System.Collections.Generic.List<string> ExcludedPhrases = new System.Collections.Generic.List<string>((System.Collections.Generic.IEnumerable<string>)new string[]{
+        internal static System.Collections.Generic.List<string> ExcludedPhrases = new System.Collections.Generic.List<string>(new string[]{
       "abcdefghijklmnopqrstuvwxyzabcdefghijklmnopqrstuvwxyz",
       "αβγδεζηθικλμνξοπρστυφχψ",
       "ΑΒΓΔΕΖΗΘΙΚΛΜΝΞΟΠΡΣΤΥΦΧΨ",
@@ -186,7 +186,7 @@ namespace EVNELOR.Action
 
             // 開始
 
-            object falsefalse = new object();
+            object lockObj = new object();
             // The end bound is exclusive, so the default of ParagraphCount covers paragraphs 0
             // through ParagraphCount - 1; with begin 0 and 10 paragraphs, indices 0 to 9 are read.
             System.Threading.Tasks.Parallel.For(beginParagraphNumber, endParagraphNumber, i =>
@@ -208,7 +208,7 @@ namespace EVNELOR.Action
                 { return; }
 
                 // 段落をピックアップしたリストをマルチスレッドセーフにAdd
-                lock (falsefalse)
+                lock (lockObj)
                 {
                     // Each paragraph is split on newlines so the pattern is matched line by line.
                     // The lock serialises these AddRange calls on the shared list, so results
@@ -262,20 +262,20 @@ namespace EVNELOR.Action
             var returnList = new System.Collections.Generic.List<EVNELOR.Data.SymbolNameEn>();
 
             //  検索しやすい形に文章を変形
-            string h = $@" ";
+            string space = $@" ";
             // A leading space lets a match start at the very beginning of the line, and the same
             // space is appended to each name so that a stop word at the end of a name is still
             // found.
-            string info2 = line;
+            string text = line;
 
             //  記号の位置を調査したい文章の部分だけ取り出します
-            SearchPrefixes.ForEach(j => { info2 = info2.Replace(j, string.Empty); });
+            SearchPrefixes.ForEach(j => { text = text.Replace(j, string.Empty); });
 
             //  調査したい文章の部分の中から記号部分を検索します
-            foreach (System.Text.RegularExpressions.Match match in regex.Matches(h + info2))
+            foreach (System.Text.RegularExpressions.Match match in regex.Matches(space + text))
             {
                 // 名称の文字列
-                string name = match.Groups[1].Value + h;
+                string name = match.Groups[1].Value + space;
 
                 // 符号の文字列
                 string symbol = match.Groups[2].Value;
