@@ -60,31 +60,31 @@ namespace EVNELOR.Action
         /// <summary>
         /// 段落の文章を取得
         /// </summary>
-        /// <param name="p"></param>
+        /// <param name="text"></param>
         /// <returns></returns>
-        private List<string> SplitParagraphs(string p)
+        private List<string> SplitParagraphs(string text)
         {
-            string q = p;
+            string normalized = text;
 
             // 名称と記号の区切りを整える
-            Regex q5
+            Regex separatorRegex
                 = new Regex(StringLookup.my(-101028537) + ConstRegex.SymbolRaw + StringLookup.my(-101028531)
                         + ConstRegex.Symbol + StringLookup.my(-101036983));
-            if (q5.IsMatch(q))
+            if (separatorRegex.IsMatch(normalized))
             {
-                foreach (Match q6 in q5.Matches(q))
+                foreach (Match match in separatorRegex.Matches(normalized))
                 {
                     // Each matched text is replaced everywhere it appears, so repeated occurrences
                     // are normalised together.
-                    q = q.Replace(q6.Value, q6.Groups[1].Value + StringLookup.my(-101039908) + q6.Groups[2].Value);
+                    normalized = normalized.Replace(match.Value, match.Groups[1].Value + StringLookup.my(-101039908) + match.Groups[2].Value);
                 }
             }
 
             // 段落を分割します
-            q = q.Replace(StringLookup.my(-101039913), StringLookup.my(-101039908));
+            normalized = normalized.Replace(StringLookup.my(-101039913), StringLookup.my(-101039908));
 
             // Splitting on '\n' keeps empty lines as empty paragraphs.
-            return q.Split('\n').ToList();
+            return normalized.Split('\n').ToList();
         }
 
         /// <summary>
@@ -94,13 +94,13 @@ namespace EVNELOR.Action
         public SymbolNameList Execute()
         {
             // 名称と符号の組みを全て取得します
-            SymbolNameList r = CollectSymbols();
+            SymbolNameList symbols = CollectSymbols();
 
             // Names are widened from claims after all paragraphs are collected, so every pair is
             // compared with the full claim list.
-            AdjustNamesByClaims(r);
+            AdjustNamesByClaims(symbols);
 
-            return r;
+            return symbols;
         }
 
         /// <summary>
@@ -127,41 +127,41 @@ namespace EVNELOR.Action
         /// <summary>
         /// 請求の範囲の名称を使って、名称を補う
         /// </summary>
-        /// <param name="r"></param>
-        private void AdjustNamesByClaims(SymbolNameList r)
+        /// <param name="symbols"></param>
+        private void AdjustNamesByClaims(SymbolNameList symbols)
         {
-            r.SNList.ForEach(p =>
+            symbols.SNList.ForEach(symbol =>
             {
                 // With no claim names, every pair keeps its own name.
                 if (claimSymbols.Count <= 0) { return; }
 
                 // 同じ記号で、より長い名称を持つ請求の範囲の名称を集める
-                List<SymbolName> l = claimSymbols.Where(fs => (
-                               (fs.SymbolRaw == p.SymbolRaw)
-                            && fs.Name.Contains(p.Name)
-                            && fs.Name.Length > p.Name.Length
-                            && fs.Note.Contains(p.Note)
-                            && (fs.Note != p.Note)
+                List<SymbolName> candidates = claimSymbols.Where(fs => (
+                               (fs.SymbolRaw == symbol.SymbolRaw)
+                            && fs.Name.Contains(symbol.Name)
+                            && fs.Name.Length > symbol.Name.Length
+                            && fs.Note.Contains(symbol.Note)
+                            && (fs.Note != symbol.Note)
                             ))
                             .ToList();
 
                 // もしかしたら1つしか該当しないかもしれない
-                if (l.Count == 1)
+                if (candidates.Count == 1)
                 {
                     // A claim name is used only if it has the same symbol, strictly contains the
                     // current name, and has a note that contains this note but differs from it.
-                    p.SetSymbolName(l[0].Name, p.SymbolRaw);
+                    symbol.SetSymbolName(candidates[0].Name, symbol.SymbolRaw);
                 }
                 // 一致するクレームに対して、
-                else if (l.Count >= 2)
+                else if (candidates.Count >= 2)
                 {
                     // 悩んだら、長い名称が入ったクレームメモを採用するのだった
-                    SymbolName q = l.OrderBy(i => i.Name.Length).Last();
+                    SymbolName longest = candidates.OrderBy(i => i.Name.Length).Last();
                     // Last() on a list of two or more never returns null, so this check always
                     // passes.
-                    if (q != null)
+                    if (longest != null)
                     {
-                        p.SetSymbolName(q.Name, p.SymbolRaw);
+                        symbol.SetSymbolName(longest.Name, symbol.SymbolRaw);
                     }
                 }
             });
