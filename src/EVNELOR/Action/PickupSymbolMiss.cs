@@ -38,14 +38,14 @@ namespace EVNELOR.Action
             return resultList;
         }
 
-        private List<VariousItem> ExecuteInner(SymbolNameList i, bool p)
+        private List<VariousItem> ExecuteInner(SymbolNameList symbols, bool nonParagraphMode)
         {
             List<Paragraph2> groups;
             // Any exception gives an empty result, so one bad paragraph clears every finding.
             try
             {
-                groups = GetGroups(p);
-                List<MissEntry> records = GetRecords(i);
+                groups = GetGroups(nonParagraphMode);
+                List<MissEntry> records = GetRecords(symbols);
                 var resultList = new List<VariousItem>();
                 records.ForEach(record =>
                 {
@@ -65,35 +65,35 @@ namespace EVNELOR.Action
             return new List<VariousItem>();
         }
 
-        private List<MissEntry> GetRecords(SymbolNameList i)
+        private List<MissEntry> GetRecords(SymbolNameList symbols)
         {
-            return i.SNList
+            return symbols.SNList
               .Select(symbol => symbol.SymbolRaw)
               .Distinct()
               .Select(symbolName =>
               {
                   var entry = new MissEntry();
-                  entry.Setting(symbolName, JoinSymbolNames(symbolName, i.SNList.ToList()));
+                  entry.Setting(symbolName, JoinSymbolNames(symbolName, symbols.SNList.ToList()));
                   return entry;
               })
               .ToList();
         }
 
-        private string JoinSymbolNames(string i, List<SymbolName> p)
+        private string JoinSymbolNames(string symbolName, List<SymbolName> symbols)
         {
             // StartsWith also pulls in longer symbols that share this prefix, so 10 also lists
             // 100.
-            IOrderedEnumerable<string> names = p
-                .Where(symbol => symbol.SymbolRaw.StartsWith(i, StringComparison.Ordinal))
+            IOrderedEnumerable<string> names = symbols
+                .Where(symbol => symbol.SymbolRaw.StartsWith(symbolName, StringComparison.Ordinal))
                 .Select(symbol => symbol.SymbolRaw)
                 .OrderBy(name => name);
             return string.Join(StringDecoder.my(-101033555), names.ToArray());
         }
 
-        private List<Paragraph2> GetGroups(bool i)
+        private List<Paragraph2> GetGroups(bool nonParagraphMode)
         {
             var groups = new List<Paragraph2>();
-            if (i)
+            if (nonParagraphMode)
             {
                 var text = _descrip.Text;
                 var paragraph = new Paragraph2();
@@ -107,21 +107,21 @@ namespace EVNELOR.Action
                 int end = _descrip.EndEmbodiment;
                 // The embodiment range is inclusive at both ends; an end below begin-1 makes
                 // Enumerable.Range throw.
-                groups = Enumerable.Range(begin, end - begin + 1).Select(GetNone).ToList();
+                groups = Enumerable.Range(begin, end - begin + 1).Select(CreateGroup).ToList();
             }
             return groups;
         }
 
-        private bool GetWatchString(string i, string p)
+        private bool GetWatchString(string text, string symbolName)
         {
             var lines =
-               i.Split(new char[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries).Where(line => line.Trim() != string.Empty)
+               text.Split(new char[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries).Where(line => line.Trim() != string.Empty)
                .Where(line => new Regex(ConstRegex.Math).IsMatch(line) == false);
-            var linePattern = new Regex(StringDecoder.my(-101033638) + p + StringDecoder.my(-101033613));
+            var linePattern = new Regex(StringDecoder.my(-101033638) + symbolName + StringDecoder.my(-101033613));
             return lines.Select(line => linePattern.Matches(line)).SelectMany(matches => matches.Cast<Match>()).Any(match => true);
         }
 
-        private Paragraph2 GetNone(int i)
+        private Paragraph2 CreateGroup(int i)
         {
             var toret = new Paragraph2();
             toret.Setting(i);
