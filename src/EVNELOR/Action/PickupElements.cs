@@ -174,10 +174,10 @@ namespace EVNELOR.Action
         /// <summary>
         /// 補正する関数を実行する
         /// </summary>
-        /// <param name="i">補正する対象の文字列</param>
+        /// <param name="text">補正する対象の文字列</param>
         /// <returns>補正した文字列</returns>
-        private static string OutMethod(string i) =>
-            outCorrect.Aggregate(i, (p, regex) => regex.Replace(p, string.Empty));
+        private static string OutMethod(string text) =>
+            outCorrect.Aggregate(text, (p, regex) => regex.Replace(p, string.Empty));
 
         /// <summary>
         /// 記号を置き換えする
@@ -208,24 +208,23 @@ namespace EVNELOR.Action
         /// <summary>
         /// 置き換えたものを元に戻す
         /// </summary>
-        /// <param name="i">置き換えたもの</param>
-        /// <param name="p">置き換え要素</param>
+        /// <param name="text">置き換えたもの</param>
+        /// <param name="replacements">置き換え要素</param>
         /// <returns>元に戻した文字列</returns>
-        private static string ExecuteReplaceOutside(string i, Dictionary<string, string> p)
+        private static string ExecuteReplaceOutside(string text, Dictionary<string, string> replacements)
         {
-            new ConstWordReplace();
             // Keys are replaced in map order; if one placeholder is part of another, the earlier
             // key breaks the longer one.
-            p.Keys.ToList().ForEach(key => i = i.Replace(key, p[key]));
-            return i;
+            replacements.Keys.ToList().ForEach(key => text = text.Replace(key, replacements[key]));
+            return text;
         }
 
         /// <summary>
         /// 前後を補正する
         /// </summary>
-        /// <param name="i">補正する対象の文字列</param>
+        /// <param name="text">補正する対象の文字列</param>
         /// <returns>補正した文字列</returns>
-        private static string TrimMethod(string i) =>
-            trimCorrect.Aggregate(i, (p, regex) => regex.Replace(p, string.Empty));
+        private static string TrimMethod(string text) =>
+            trimCorrect.Aggregate(text, (p, regex) => regex.Replace(p, string.Empty));
     }
 }
