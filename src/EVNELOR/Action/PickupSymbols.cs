@@ -981,21 +981,21 @@ namespace EVNELOR.Action
         /// </summary>
         internal SymbolName CreateSymbolName(string nameWithSymbol)
         {
-            var nameAndSymbol = this.SplitNameAndReading(nameWithSymbol);
+            var nameAndSymbol = this.SplitNameAndSymbol(nameWithSymbol);
             return new SymbolName(nameAndSymbol[0], nameAndSymbol[1]);
         }
         /// <summary>
         /// 文字列を名称と記号に分割します
         /// </summary>
-        /// <param name="nonSymbolNameFile">名称と記号を含む文字列</param>
+        /// <param name="nameWithSymbol">名称と記号を含む文字列</param>
         /// <returns>名称と記号のリスト</returns>
-        internal virtual List<string> SplitNameAndReading(string nonSymbolNameFile)
+        internal virtual List<string> SplitNameAndSymbol(string nameWithSymbol)
         {
             var nameRegex = new Regex(NameSymbolPattern);
-            Match mc = nameRegex.Match(nonSymbolNameFile);
-            var toFolderName = mc.Groups[1].Value;
-            var toFileName = mc.Groups[2].Value;
-            return new List<string>() { toFolderName, toFileName };
+            Match mc = nameRegex.Match(nameWithSymbol);
+            var name = mc.Groups[1].Value;
+            var symbol = mc.Groups[2].Value;
+            return new List<string>() { name, symbol };
         }
         #endregion
         #endregion

@@ -178,7 +178,7 @@ namespace EVNELOR.Action
         /// </summary>
         /// <param name="text">名称と記号の組みの文字列</param>
         /// <returns>名称、記号の順のリスト</returns>
-        internal override List<string> SplitNameAndReading(string text)
+        internal override List<string> SplitNameAndSymbol(string text)
         {
             Regex namedRegex = new Regex(StringLookup.my(-101028851));
             // The named-group form is tried first; if it matches, the positional form is not used.
