@@ -45,7 +45,7 @@ namespace EVNELOR.Action
             return SearchSymbols(0, 0);
         }
 
-        internal override SymbolNameList SearchSymbols(int i, int p)
+        internal override SymbolNameList SearchSymbols(int startNumber, int endNumber)
         {
             // nullチェック
             if (DescriptionData.Text.Trim() == string.Empty)
@@ -61,7 +61,7 @@ namespace EVNELOR.Action
 
             // The end bound is inclusive because of the +1; each call receives the shared lock
             // object.
-            Parallel.For(i, p + 1, paragraphCount => PickupSymbolsInParagraph(paragraphCount, word, lockObj));
+            Parallel.For(startNumber, endNumber + 1, paragraphIndex => PickupSymbolsInParagraph(paragraphIndex, word, lockObj));
 
             // Names are adjusted before sorting, so the final order reflects the adjusted entries.
             SymbolNames.SNList.ForEach(AdjustSymbolName);
