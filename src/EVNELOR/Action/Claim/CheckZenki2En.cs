@@ -38,15 +38,15 @@ namespace EVNELOR.Action.Claim
             return ret;
         }
 
-        private CheckZenkiResult.ErrorType JudgeType(string element, ClaimItemEn input, List<ClaimItemEn> targetNums)
+        private CheckZenkiResult.ErrorType JudgeType(string element, ClaimItemEn target, List<ClaimItemEn> dependents)
         {
             try
             {
                 // exist対象 tests ClaimElements of the dependents, while the check below uses their
                 // ordered element list; the two can differ.
-                bool exist対象 = targetNums.Any(x => x.ClaimElements.Contains(element));
+                bool exist対象 = dependents.Any(x => x.ClaimElements.Contains(element));
 
-                var elementOrders = input.ClaimElementOrderList;
+                var elementOrders = target.ClaimElementOrderList;
                 var containMe = elementOrders.Where(x => x.Element == element).ToList();
 
                 // containMe is split by determiner: occurrences written with Q_WORD ("said") and
@@ -56,7 +56,7 @@ namespace EVNELOR.Action.Claim
 
                 // Nothing in the dependents and no 前記 word in this claim means there is nothing to
                 // check.
-                if (!targetNums.Any(x => x.ClaimElementOrderList.Any(
+                if (!dependents.Any(x => x.ClaimElementOrderList.Any(
                                             y => y.Element == element /* my対象要素を含んでいるかどうか */
                                          ))
                     && containMe_word.Count == 0)
