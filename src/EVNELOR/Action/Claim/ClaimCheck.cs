@@ -60,7 +60,7 @@ namespace EVNELOR.Action.Claim
             }
 
             //前記の検索前処理
-            var i = string.Join("■", ClaimStruct.Claims.Select(x => x.TextForZenkiCheck));
+            var joinedClaims = string.Join("■", ClaimStruct.Claims.Select(x => x.TextForZenkiCheck));
             // CheckZenki2Cache is shared static state; it is cleared and rebuilt on every call, so
             // two checks running at once would overwrite each other's element sets.
             CheckZenki2Cache.Clear();
@@ -72,17 +72,17 @@ namespace EVNELOR.Action.Claim
             CheckZenki2Cache.ElementsUncertainly = ClaimStruct.Claims.SelectMany(x => x.ClaimElements).Distinct().Where(x => CheckZenki2Cache.Elements.All(y => !x.Contains(y))).Where(x => !x.Contains(ConstRegex.searchException)).ToList();
 
             //対象の請求項全体でキーとなる要素かつ、特異表現（親と子の関係性がない）で組成されるユニークな要素
-            var uniquelyElements = GetUniquelyElements(i);
+            var uniquelyElements = GetUniquelyElements(joinedClaims);
 
             //処理の展開最適化をするため、特に前記オプションにおいて利用する要素集合を作成
             CheckZenki2Cache.AllElements = CheckZenki2Cache.Elements.Concat(CheckZenki2Cache.ElementsUncertainly).Concat(uniquelyElements).ToList();
 
             //特許請求の範囲を並び変える
 
-            var sga = new ClaimSeqenceGenerator(ClaimStruct.Claims);
+            var generator = new ClaimSeqenceGenerator(ClaimStruct.Claims);
             // Claims are reordered before the lookups below, which read Claims[number - 1] and so
             // expect claim n at index n - 1.
-            ClaimStruct.Claims = sga.Execute();
+            ClaimStruct.Claims = generator.Execute();
 
             //親請求項番号が存在する場合は、対象要素を作成し、前記の記載チェックを行う
             return ClaimStruct.Claims.SelectMany(x => x.ClaimSequences).Select(y => this.GetHigherZengiCheckResult(y)).Where(z=>z.containsError).ToList();
@@ -93,7 +93,7 @@ namespace EVNELOR.Action.Claim
         /// and returns the distinct "target" group matches that remain. Returns an empty list when
         /// nothing matches.
         /// </summary>
-        private List<string> GetUniquelyElements(string i)
+        private List<string> GetUniquelyElements(string joinedClaims)
         {
             var leadingPattern = StringLookup.my(-101037904);
             var trailingPattern = StringLookup.my(-101037991);
@@ -117,14 +117,14 @@ namespace EVNELOR.Action.Claim
 
             // Excluded words are removed before element patterns are applied, so an element that
             // spans an excluded word will not match.
-            excludedWords.ToList().ForEach(x => i = i.Replace(x, string.Empty));
-            elementRegexes.ToList().ForEach(x => i = x.Replace(i, string.Empty));
+            excludedWords.ToList().ForEach(x => joinedClaims = joinedClaims.Replace(x, string.Empty));
+            elementRegexes.ToList().ForEach(x => joinedClaims = x.Replace(joinedClaims, string.Empty));
 
             var rx = new Regex(combinedPattern + StringLookup.my(-101038029)); //共通文言 利用するときにその都度アロケーション
-            if (rx.IsMatch(i))
+            if (rx.IsMatch(joinedClaims))
             {
                 var result = rx
-                    .Matches(i)
+                    .Matches(joinedClaims)
                     .Cast<Match>()
                     .Select(x => x.Groups["target"].ToString())
                     .Distinct()
@@ -159,9 +159,9 @@ namespace EVNELOR.Action.Claim
         /// ancestors and 5 is the claim checked. A non-numeric part throws, and a number outside
         /// 1..Count throws on the index.
         /// </summary>
-        private CheckResultItem GetHigherZengiCheckResult(string i)
+        private CheckResultItem GetHigherZengiCheckResult(string header)
         {
-            var clNumbers = i.Split(',').Select(x => int.Parse(x)).ToArray();
+            var clNumbers = header.Split(',').Select(x => int.Parse(x)).ToArray();
             var higherClaims = new List<ClaimItem>();
 
             for (int j = 0; j < clNumbers.Length - 1; j++)
@@ -172,17 +172,17 @@ namespace EVNELOR.Action.Claim
             }
 
             var ccNumber = clNumbers.Last();
-            var clt = new CheckZenki2(ClaimStruct.Claims[ccNumber - 1], higherClaims);
+            var zenkiCheck = new CheckZenki2(ClaimStruct.Claims[ccNumber - 1], higherClaims);
 
-            var result = clt.Execute();
+            var result = zenkiCheck.Execute();
 
-            var h = new CheckResultItem()
+            var item = new CheckResultItem()
             {
-                headerTitle = i,
+                headerTitle = header,
                 CheckResultList = result
             };
 
-            return h;
+            return item;
         }
     }
 }

@@ -20,8 +20,8 @@ namespace EVNELOR.Action.Claim
             {
                 return new List<CheckResultItem>();
             }
-            var sga = new ClaimSeqenceGeneratorEn();
-            claims = sga.Execute(claims);
+            var generator = new ClaimSeqenceGeneratorEn();
+            claims = generator.Execute(claims);
 
             // AsOrdered keeps results in the order of the claim chains even though checks run
             // in parallel; every check only reads the shared collection.
@@ -32,9 +32,9 @@ namespace EVNELOR.Action.Claim
         /// Claims are looked up by number through GetClaimItem, not by position. A single-number
         /// header has no ancestors.
         /// </summary>
-        private CheckResultItem GetHigherZengiCheckResult(string i, ClaimCollectionEn<ClaimItemEn> ClaimStruct)
+        private CheckResultItem GetHigherZengiCheckResult(string header, ClaimCollectionEn<ClaimItemEn> ClaimStruct)
         {
-            var clNumbers = i.Split(',').Select(x => int.Parse(x)).ToArray();
+            var clNumbers = header.Split(',').Select(x => int.Parse(x)).ToArray();
             var currClaim = ClaimStruct.GetClaimItem(clNumbers.Last());
             var higherClaims = new List<ClaimItemEn>();
 
@@ -47,15 +47,15 @@ namespace EVNELOR.Action.Claim
                 }).ToList();
             }
 
-            var clt = new CheckZenki2En();
-            var result = clt.Execute(currClaim, higherClaims);
-            var h = new CheckResultItem()
+            var zenkiCheck = new CheckZenki2En();
+            var result = zenkiCheck.Execute(currClaim, higherClaims);
+            var item = new CheckResultItem()
             {
-                headerTitle = i,
+                headerTitle = header,
                 CheckResultList = result
             };
 
-            return h;
+            return item;
         }
     }
 }
