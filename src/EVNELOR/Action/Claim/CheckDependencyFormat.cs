@@ -53,35 +53,35 @@ namespace EVNELOR.Action.Claim
             if (yearMatch.IsMatch(claimText))
                 return string.Empty;
 
-            var e = @"(;|。|$).+";
+            var sentenceEnd = @"(;|。|$).+";
 
-            var s = @"(?:請求項)?((\d+)|(\d+)[、及](\d+))";
+            var claimNumbers = @"(?:請求項)?((\d+)|(\d+)[、及](\d+))";
 
-            var r = @"(?:(に|のいずれか|のいずれか一つ)(に)?(記載の)?)";
-            var T = @"(?:請求項)?((\d+)[、から](\d+))";
+            var citation = @"(?:(に|のいずれか|のいずれか一つ)(に)?(記載の)?)";
+            var claimPair = @"(?:請求項)?((\d+)[、から](\d+))";
 
-            var O = @"(?:請求項)?((\d+)(から|乃至))";
-            var u = @"(の)?";
-            var q = @"(.+)";
-            var K = @"(.+?)";
-            var w = @"(項.+項)";
+            var rangeStart = @"(?:請求項)?((\d+)(から|乃至))";
+            var optionalNo = @"(の)?";
+            var anyText = @"(.+)";
+            var pairTail = @"(.+?)";
+            var claimSpan = @"(項.+項)";
 
 
-            var E = @"(.+?)";
-            var a = u + q + T + u + K;
+            var lazyText = @"(.+?)";
+            var pairClause = optionalNo + anyText + claimPair + optionalNo + pairTail;
 
             // Order matters: the first pattern that matches is reported, so earlier entries take
             // precedence over later ones.
             var matches = new List<Regex>();
 
             // 請求項\d+に記載の
-            matches.Add(new Regex(@"\A" + u + s + r + u + e));
-            matches.Add(new Regex(@"\A" + u + T + r + u + @"(?!\d)" + e));
-            matches.Add(new Regex(@"\A" + u + s + r + u + q + s + r + u + @"(?:請求項)?(\d+)(,?(及|または|又は)(請求項)?((\d+)(の| )))+" + e));
+            matches.Add(new Regex(@"\A" + optionalNo + claimNumbers + citation + optionalNo + sentenceEnd));
+            matches.Add(new Regex(@"\A" + optionalNo + claimPair + citation + optionalNo + @"(?!\d)" + sentenceEnd));
+            matches.Add(new Regex(@"\A" + optionalNo + claimNumbers + citation + optionalNo + anyText + claimNumbers + citation + optionalNo + @"(?:請求項)?(\d+)(,?(及|または|又は)(請求項)?((\d+)(の| )))+" + sentenceEnd));
 
-            matches.Add(new Regex(@"\A" + a + q + s + a + E + s + O + w + a + e));
-            matches.Add(new Regex(@"\A" + a + q + s + a + E + s + w + O + a + e));
-            matches.Add(new Regex(@"\A" + u + T + r + u + s + w + q + s + @"(?!\d)" + u + e));
+            matches.Add(new Regex(@"\A" + pairClause + anyText + claimNumbers + pairClause + lazyText + claimNumbers + rangeStart + claimSpan + pairClause + sentenceEnd));
+            matches.Add(new Regex(@"\A" + pairClause + anyText + claimNumbers + pairClause + lazyText + claimNumbers + claimSpan + rangeStart + pairClause + sentenceEnd));
+            matches.Add(new Regex(@"\A" + optionalNo + claimPair + citation + optionalNo + claimNumbers + claimSpan + anyText + claimNumbers + @"(?!\d)" + optionalNo + sentenceEnd));
 
             
             foreach (var reg in matches)
