@@ -18,7 +18,7 @@ namespace EVNELOR.Action.Typo
         /// <summary>
         /// Paragraph texts to check; finding indexes are positions in this list.
         /// </summary>
-        private readonly List<string> prev_paragnum;
+        private readonly List<string> paragraphTexts;
 
         // 括弧のペアを定義する内部クラス
         internal sealed class BracketPair
@@ -53,14 +53,14 @@ namespace EVNELOR.Action.Typo
                     new BracketPair{STR_left = "（", STR_right = "）"} };
 
             cls_BracketPair = bracketPairs;
-            prev_paragnum = paragraphs;
+            paragraphTexts = paragraphs;
         }
 
         //パブリックメソッド
         public List<VariousItem> Search()
         {
             // Each pair is checked over every paragraph, producing at most one finding per pair.
-            int num = prev_paragnum.Count;
+            int num = paragraphTexts.Count;
 
             var items = new List<VariousItem>();
             for (int i = 0; i < cls_BracketPair.Length; i++)
@@ -70,7 +70,7 @@ namespace EVNELOR.Action.Typo
                 string pairLabel = "『" + openBracket + "』" + "『" + closeBracket + "』" + "の括弧対は";
                 // Indexes of paragraphs whose brackets for this pair do not balance. The query is
                 // deferred, so Any and ToList each rerun it.
-                var rangeList = Enumerable.Range(0, num).Where(index => !this.Match(prev_paragnum[index], openBracket, closeBracket, openBracket + '|' + closeBracket));
+                var rangeList = Enumerable.Range(0, num).Where(index => !this.Match(paragraphTexts[index], openBracket, closeBracket, openBracket + '|' + closeBracket));
 
                 if (!rangeList.Any())
                 {
