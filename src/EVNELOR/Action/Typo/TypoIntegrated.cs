@@ -16,12 +16,12 @@ namespace EVNELOR.Action.Typo
         private readonly Description cls_Description;
 
         // 各組の前者は一覧に出す説明、後者は段落を検索する正規表現
-        private const string script = "ひらがなで書くのが望ましい語";
-        private const string hiragana = "(殆ど|所謂|於いて|於ける|且つ|即ち|但し|尚、|出来る|有する事|為に|様な|様に|程度の事)";
-        private const string kanji = "漢字で書くのが望ましい語";
-        private const string katakana = "(ネジ|バネ|ビス穴|カシメ|ツマミ|ミゾ|スキマ|ヒダ|ワレ|キズ)";
-        private const string halfKatakana = "半角カタカナ";
-        private const string fullKatakana = "[\uFF66-\uFF9F]+";
+        private const string hiraganaNotation = "ひらがなで書くのが望ましい語";
+        private const string hiraganaPattern = "(殆ど|所謂|於いて|於ける|且つ|即ち|但し|尚、|出来る|有する事|為に|様な|様に|程度の事)";
+        private const string kanjiNotation = "漢字で書くのが望ましい語";
+        private const string kanjiPattern = "(ネジ|バネ|ビス穴|カシメ|ツマミ|ミゾ|スキマ|ヒダ|ワレ|キズ)";
+        private const string halfKatakanaNotation = "半角カタカナ";
+        private const string halfKatakanaPattern = "[\uFF66-\uFF9F]+";
         private const string foreignNotation = "外来語の表記（ヴ）";
         private const string foreignPattern = "(ヴァ|ヴィ|ヴェ|ヴォ|ヴ)";
         private const string SlangNotation = "口語的な表現";
@@ -48,10 +48,10 @@ namespace EVNELOR.Action.Typo
             this.sentencesMixInputLength.ToString();
 
             items.AddRange(SearchOrthographicVariant());
-            items.AddRange(SearchUnificationOfNotation(script, hiragana));
+            items.AddRange(SearchUnificationOfNotation(hiraganaNotation, hiraganaPattern));
 
-            items.AddRange(SearchUnificationOfNotation(kanji, katakana, VariousItem.Possibility.High));
-            items.AddRange(SearchUnificationOfNotation(halfKatakana, fullKatakana, VariousItem.Possibility.High));
+            items.AddRange(SearchUnificationOfNotation(kanjiNotation, kanjiPattern, VariousItem.Possibility.High));
+            items.AddRange(SearchUnificationOfNotation(halfKatakanaNotation, halfKatakanaPattern, VariousItem.Possibility.High));
 
             items.AddRange(SearchUnificationOfNotation(foreignNotation, foreignPattern, VariousItem.Possibility.Normal));
             items.AddRange(SearchUnificationOfNotation(SlangNotation, slangPattern, VariousItem.Possibility.Normal));
@@ -117,9 +117,9 @@ namespace EVNELOR.Action.Typo
         {
             // The length value is inserted into the regexes as literal digits. Example: 20 gives
             // "...(20)\D\D..".
-            string string1 = this.sentencesMixInputLength.ToString();
-            string pattern1 = "...(" + string1 + @")\D\D..";
-            string pattern2 = @"・\D・(" + string1 + @")\D\D\D";
+            string lengthText = this.sentencesMixInputLength.ToString();
+            string pattern1 = "...(" + lengthText + @")\D\D..";
+            string pattern2 = @"・\D・(" + lengthText + @")\D\D\D";
 
             if (this.OnlyEmbodiment)
             {
