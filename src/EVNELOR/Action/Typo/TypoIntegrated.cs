@@ -45,8 +45,6 @@ namespace EVNELOR.Action.Typo
         {
             var items = new List<VariousItem>();
 
-            this.sentencesMixInputLength.ToString();
-
             items.AddRange(SearchOrthographicVariant());
             items.AddRange(SearchUnificationOfNotation(hiraganaNotation, hiraganaPattern));
 
