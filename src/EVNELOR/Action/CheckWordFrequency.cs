@@ -90,9 +90,7 @@ namespace EVNELOR.Action
         {
             var removeSymbolAndNumberReg = new Regex(ErrorMessages.regex_RemoveSymbolandEvnelorReserved + ErrorMessages.stirng_Kanji + "|" + ErrorMessages.stirng_Number);
 
-            var ret = removeSymbolAndNumberReg.Replace(target, string.Empty);
-
-            return ret;
+            return removeSymbolAndNumberReg.Replace(target, string.Empty);
 
         }
 
@@ -100,9 +98,7 @@ namespace EVNELOR.Action
         {
             var removeDoubleParReg = new Regex(ErrorMessages.regex_DoubleQuote + ErrorMessages.regex_IncludeWithInDoubleQuote + ErrorMessages.regex_DoubleQuote);
 
-            var ret = removeDoubleParReg.Replace(target, string.Empty);
-
-            return ret;
+            return removeDoubleParReg.Replace(target, string.Empty);
 
         }
 

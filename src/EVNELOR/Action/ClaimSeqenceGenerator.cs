@@ -72,8 +72,7 @@ namespace EVNELOR.Action
 
                 if (totalSequCount > THRESHOLD)
                 {
-                    var ret = i;
-                    return ret;
+                    return i;
                 }
             }
 

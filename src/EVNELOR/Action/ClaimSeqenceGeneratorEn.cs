@@ -130,8 +130,7 @@ namespace EVNELOR.Action
 
                 if (totalSequCount > THRESHOLD)
                 {
-                    var ret = i;
-                    return ret;
+                    return i;
                 }
             }
 

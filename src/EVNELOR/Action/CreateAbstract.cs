@@ -58,8 +58,7 @@ namespace EVNELOR.Action
             {
                 if (regex.IsMatch(text) == true)
                 {
-                    var ret1 = regex.Match(text).Groups["text"].Value;
-                    return ret1;
+                    return regex.Match(text).Groups["text"].Value;
                 }
             }
 

@@ -123,13 +123,12 @@ namespace EVNELOR.Action.Claim
             var rx = new Regex(combinedPattern + StringLookup.my(-101038029)); //共通文言 利用するときにその都度アロケーション
             if (rx.IsMatch(joinedClaims))
             {
-                var result = rx
+                return rx
                     .Matches(joinedClaims)
                     .Cast<Match>()
                     .Select(x => x.Groups["target"].ToString())
                     .Distinct()
                     .ToList();
-                return result;
             }
 
             return new List<string>();
@@ -176,13 +175,11 @@ namespace EVNELOR.Action.Claim
 
             var result = zenkiCheck.Execute();
 
-            var item = new CheckResultItem()
+            return new CheckResultItem()
             {
                 headerTitle = header,
                 CheckResultList = result
             };
-
-            return item;
         }
     }
 }

@@ -49,13 +49,11 @@ namespace EVNELOR.Action.Claim
 
             var zenkiCheck = new CheckZenki2En();
             var result = zenkiCheck.Execute(currClaim, higherClaims);
-            var item = new CheckResultItem()
+            return new CheckResultItem()
             {
                 headerTitle = header,
                 CheckResultList = result
             };
-
-            return item;
         }
     }
 }
