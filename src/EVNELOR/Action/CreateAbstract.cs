@@ -37,9 +37,9 @@ namespace EVNELOR.Action
             // The solution is always taken from the first claim, with its heading, line breaks,
             // full stops and half-width spaces removed.
             var claim一 = _description.ClaimStruct.Claims[0].Text;
-            var toskip = GetResultText(claim一);
+            var solution = GetResultText(claim一);
 
-            return GetResultText(problem, toskip);
+            return GetResultText(problem, solution);
         }
 
         string GetProblem(string text)
