@@ -42,10 +42,8 @@ namespace EVNELOR.Action.Typo
             var filePath = cls_Description.IsEnglish ? mixFileEnPath : mixFileJaPath;
             var itemCollection = SplitMixFile(filePath);
 
-            Parallel.ForEach(itemCollection, ins =>
+            Parallel.ForEach(itemCollection, item =>
             {
-                UserDefinedItem item = ins;
-
                 SearchWord serching = new SearchWord(cls_Description, SearchWord.SearchType.OR, item.Item);
 
                 // -1 means the term occurs nowhere, so no item is produced for it.
@@ -53,9 +51,9 @@ namespace EVNELOR.Action.Typo
                 if (index != -1)
                 {
                     // ★表記ゆれ候補単語が出現する段落インデックスを求める
-                    List<int> items2 = serching.Execute(item.Item);
+                    List<int> paragraphs = serching.Execute(item.Item);
 
-                    VariousItem varItem = CreateVariousItem(items2, this.cls_Description, item);
+                    VariousItem varItem = CreateVariousItem(paragraphs, this.cls_Description, item);
 
                     // Parallel bodies share results, so the Add is serialised; result order varies
                     // between runs.
