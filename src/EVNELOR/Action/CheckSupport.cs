@@ -53,16 +53,16 @@ namespace EVNELOR.Action
             return claimElements.AsParallel().Where(i => ContainKeyword(i, claims)).Select(i => new EVNELOR.Data.Result.SupportCheckElement().SetValue(i, nonParagraphMode_ ? means_ : means, nonParagraphMode_? embodiment_:embodiment)).OrderBy(result => result.Element).ToList(); 
         }
 
-        private static bool ContainKeyword(string i, IEnumerable<Paragraph> p)
+        private static bool ContainKeyword(string keyword, IEnumerable<Paragraph> paragraphs)
         {
             // The lookahead skips matches directly followed by a closing span tag.
-            var escaped = Regex.Escape(i) + ConstRegex.Symbol + "(?!</span>)";
-            return p.Any(par => Regex.IsMatch(par.Text, escaped));
+            var escaped = Regex.Escape(keyword) + ConstRegex.Symbol + "(?!</span>)";
+            return paragraphs.Any(par => Regex.IsMatch(par.Text, escaped));
         }
 
-        private static bool ContainKeyword(string i, IEnumerable<ClaimItem> p)
+        private static bool ContainKeyword(string keyword, IEnumerable<ClaimItem> claims)
         {
-            return p.Any(claim => claim.Text.Contains(i));
+            return claims.Any(claim => claim.Text.Contains(keyword));
         }
 
         private void SetParagrahs()

@@ -40,10 +40,10 @@ namespace EVNELOR.Action
             // List is not thread-safe, so adds are locked; the result order varies between runs.
             Parallel.ForEach(claimElements, i =>
             {
-                var ifmin = ContainingCheckEn(i, descriptionText);
+                var contained = ContainingCheckEn(i, descriptionText);
                 lock (sync_object_)
                 {
-                    ret.Add(new SupportCheckElement().SetValue(i, ifmin));
+                    ret.Add(new SupportCheckElement().SetValue(i, contained));
                 }
             });
 
@@ -65,12 +65,12 @@ namespace EVNELOR.Action
         /// Case-insensitive whole-element search; the element is escaped so its characters match
         /// literally.
         /// </summary>
-        private bool ContainingCheckEn(string i, string p)
+        private bool ContainingCheckEn(string element, string text)
         {
-            var escaped = Regex.Escape(i);
+            var escaped = Regex.Escape(element);
             // A new Regex is built per element, so no pattern is shared across threads.
-            var regix = new Regex(ErrorMessages.regex_Isolation + escaped + ErrorMessages.regex_EndIsolation , RegexOptions.IgnoreCase);
-            return regix.IsMatch(p);
+            var regex = new Regex(ErrorMessages.regex_Isolation + escaped + ErrorMessages.regex_EndIsolation , RegexOptions.IgnoreCase);
+            return regex.IsMatch(text);
         }
 
         private bool CanInspect(DescriptionEnglish description)
