@@ -58,15 +58,15 @@ namespace EVNELOR.Action.Typo
                 string str = exclusion.Replace(item.Text, string.Empty);
                 // The matched text is the clause that ends with the phrase, so the subject test sees
                 // the words before it.
-                var wordHis = regex1.Matches(str).Cast<Match>().Select(t=>t.Value)
+                var subjectlessClauses = regex1.Matches(str).Cast<Match>().Select(t=>t.Value)
                     .Where(t => !_IsSubjectAlive(t))
                     .Where(t => !String.IsNullOrEmpty(t))
                     .Select(t=>t.RemoveStart("、"));
 
-                if (wordHis.Any())
+                if (subjectlessClauses.Any())
                 {
                     outputParags.Add(item.Number);
-                    addWords.AddRange(wordHis);
+                    addWords.AddRange(subjectlessClauses);
                 }
             }
             // Distinct removes repeated paragraph numbers, but addWords keeps every match, so

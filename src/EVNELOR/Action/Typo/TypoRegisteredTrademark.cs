@@ -52,8 +52,8 @@ namespace EVNELOR.Action.Typo
         {
             var items = new List<VariousItem>();
 
-            var cont = _createList(list);
-            cont.ForEach(word =>
+            var words = _createList(list);
+            words.ForEach(word =>
             {
                 // The pattern also matches a run of the same script before and after the word, so
                 // the word is found inside longer words.
