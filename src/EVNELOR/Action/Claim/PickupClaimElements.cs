@@ -86,12 +86,12 @@ namespace EVNELOR.Action.Claim
 
             // Nodes without Feature, such as sentence boundary nodes, are skipped so NodeExt can
             // read the feature fields.
-            var n = results
+            var nodes = results
                 .Where(x => x.Feature != null)
                 .Select(x => new NodeExt(x));
 
             //名詞による結合(数値に対しても有効)
-            var compacted1 = NodeExtAnalyzer.Compact名詞(n);
+            var compacted1 = NodeExtAnalyzer.Compact名詞(nodes);
 
             //サ変動詞
             var comactedSahen = NodeExtAnalyzer.Compactサ変動詞(compacted1);
@@ -115,7 +115,7 @@ namespace EVNELOR.Action.Claim
             var surfaces = is数値
                 .Where(x => x.Is一般名詞)
                 .Where(x => !string.IsNullOrEmpty(x.Surface))
-                .Select(xxx => xxx.Surface)
+                .Select(x => x.Surface)
                 .Select(x => Replace(x, symbolDic))
                 .Distinct();
 
@@ -150,7 +150,7 @@ namespace EVNELOR.Action.Claim
         {
             // Every key is replaced in the dictionary's enumeration order; a replacer that is a
             // substring of another would corrupt it.
-            replaceOriginal.Keys.ToList().ForEach(srt => input = input.Replace(srt, replaceOriginal[srt]));
+            replaceOriginal.Keys.ToList().ForEach(key => input = input.Replace(key, replaceOriginal[key]));
             return input;
         }
         private static Dictionary<string, string> NotRecognizeWords(ref string input, List<string> notRecognizeWords)

@@ -31,14 +31,14 @@ namespace EVNELOR.Action.Claim
         /// Execute用のメソッド
         /// </summary>
         /// <param name="eles"></param>
-        /// <param name="p"></param>
+        /// <param name="claim"></param>
         /// <returns></returns>
         private static IEnumerable<string> Pickup修飾Text(
-            IEnumerable<string> eles, string p)
+            IEnumerable<string> eles, string claim)
         {
             // A modified element is kept only if it appears somewhere in the claim text and is not
             // empty.
-            return eles.Where(p1 => p.Contains(p1))
+            return eles.Where(p1 => claim.Contains(p1))
                 .Where(p1 => p1.EndsWith(p1))
                 .Where(p1 => p1.Length > 0);
         }
