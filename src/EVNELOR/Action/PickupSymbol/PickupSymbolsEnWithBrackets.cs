@@ -120,11 +120,11 @@ namespace EVNELOR.Action.PickupSymbol
         /// <summary>
         /// 文字列から除外語を取り除く
         /// </summary>
-        /// <param name="i">対象の文字列</param>
+        /// <param name="name">対象の文字列</param>
         /// <returns>除外語を取り除いた文字列</returns>
-        internal static string RemoveStopWords(string i)
+        internal static string RemoveStopWords(string name)
         {
-            string text = i;
+            string text = name;
             PickupSymbolsEn.StopWords
                 .Select(word => @"\b" + Regex.Escape(word) + @"\b")
                 .Where(pattern => Regex.IsMatch(text, pattern))
