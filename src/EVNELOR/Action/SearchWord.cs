@@ -39,10 +39,10 @@ namespace EVNELOR.Action
         /// <summary>
         /// 目次テーブルアクセサ
         /// </summary>
-        /// <param name="i"></param>
-        private void SetDescription(EVNELOR.Data.Description i)
+        /// <param name="value"></param>
+        private void SetDescription(EVNELOR.Data.Description value)
         {
-            description = i;
+            description = value;
         }
 
         /// <summary>
@@ -55,10 +55,10 @@ namespace EVNELOR.Action
         /// <summary>
         /// 検索単語
         /// </summary>
-        /// <param name="i"></param>
-        private void SetSearchWords(string[] i)
+        /// <param name="value"></param>
+        private void SetSearchWords(string[] value)
         {
-            searchWords = i;
+            searchWords = value;
         }
 
         /// <summary>
@@ -71,10 +71,10 @@ namespace EVNELOR.Action
         /// <summary>
         /// 検索単語の結び方
         /// </summary>
-        /// <param name="i"></param>
-        private void SetType(SearchWord.SearchType i)
+        /// <param name="value"></param>
+        private void SetType(SearchWord.SearchType value)
         {
-            searchType = i;
+            searchType = value;
         }
 
 
