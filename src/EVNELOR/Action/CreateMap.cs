@@ -39,14 +39,14 @@ namespace EVNELOR.Action
             // heading with no whitespace counts as a heading.
             Regex regex = new Regex(@"^■[\S]*$"); // 「■」にマッチ
             Regex regexExcept = new Regex(@"[■| ]");
-            var ret1 = CreateMapBase(regex, regexExcept);
+            var headings = CreateMapBase(regex, regexExcept);
 
             // Titles from the list file come first in the result and have no paragraph indices;
             // headings found in the paragraphs are appended after them.
-            var ret2 = CreateMapBase(_titleListFilePath);
-            ret2.AddRange(ret1);
+            var titles = CreateMapBase(_titleListFilePath);
+            titles.AddRange(headings);
 
-            return ret2;
+            return titles;
         }
 
         /// <summary>
