@@ -8,7 +8,7 @@ namespace EVNELOR.Action.PickupSymbol
 {
     public class ReplaceSymbolWords
     {
-        private List<string> _List;
+        private List<string> _protectedWords;
 
         /// <summary>
         /// Matches the placeholders that Do writes, so Undo only runs when one is present.
@@ -20,7 +20,7 @@ namespace EVNELOR.Action.PickupSymbol
         /// </summary>
         /// <param name="descrip">the object that includes a claim text</param>
         public ReplaceSymbolWords(EVNELOR.Data.Description descrip) =>
-            _List = GetMatches(descrip.Text);
+            _protectedWords = GetMatches(descrip.Text);
 
         private static readonly string ProtectBegin = StringDecoder.my(-101033449);
         private static readonly string ProtectEnd = StringDecoder.my(-101033470);
@@ -52,9 +52,9 @@ namespace EVNELOR.Action.PickupSymbol
             int index;
             index = 0;
 
-            // Placeholders are numbered by list position, and Undo counts the same way, so _List
-            // must not change between Do and Undo.
-            _List.ForEach(record => sentence = sentence.Replace(record, ProtectBegin + index++ + ProtectEnd));
+            // Placeholders are numbered by list position, and Undo counts the same way, so
+            // _protectedWords must not change between Do and Undo.
+            _protectedWords.ForEach(record => sentence = sentence.Replace(record, ProtectBegin + index++ + ProtectEnd));
             return sentence;
         }
 
@@ -72,7 +72,7 @@ namespace EVNELOR.Action.PickupSymbol
             index = 0;
             // If one protected word contains another, an earlier replace in Do can break later
             // ones, and Undo then can't restore them.
-            _List.ForEach(record => sentence = sentence.Replace(ProtectBegin + index++ + ProtectEnd, record));
+            _protectedWords.ForEach(record => sentence = sentence.Replace(ProtectBegin + index++ + ProtectEnd, record));
             return sentence;
         }
     }
