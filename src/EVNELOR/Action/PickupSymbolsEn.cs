@@ -173,7 +173,7 @@ namespace EVNELOR.Action
             // This local list is only returned for blank text; every other path returns the shared
             // symbolNames field, so results from earlier calls on the same instance are kept and
             // added to.
-            var symbolNameLiistA = new SymbolNameList();
+            var emptyList = new SymbolNameList();
 
             // nullチェック
             int endParagraphNumber = endParagraphNumber_ == -1
@@ -181,7 +181,7 @@ namespace EVNELOR.Action
                 : endParagraphNumber_;
             // Blank or whitespace-only text returns an empty list before any paragraph is read, so
             // no loop runs over an empty description.
-            if (descrip.Text.Trim() == System.String.Empty) { return symbolNameLiistA; }
+            if (descrip.Text.Trim() == System.String.Empty) { return emptyList; }
 
 
             // 開始
