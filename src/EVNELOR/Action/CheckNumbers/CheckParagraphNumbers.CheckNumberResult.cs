@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using EVNELOR.Action.CheckNumbers;
-using EVNELOR.Action.Replace;
 using EVNELOR.Data;
 using EVNELOR.Data.Claims;
 using EVNELOR.Data.Descriptions;
-using COM.Language;
 
 namespace EVNELOR.Action.CheckNumbers {
   /// <summary>
