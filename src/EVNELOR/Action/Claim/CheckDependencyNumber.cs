@@ -54,7 +54,7 @@ namespace EVNELOR.Action.Claim
                 return null;
             }
             //　従属先請求項番号が請求項以下
-            var zenkaku = isDependZenkaku(claimNumber, dependClaimNumber);
+            var zenkaku = getIllegalDependNumber(claimNumber, dependClaimNumber);
             if (zenkaku != null)
             {
                 var info = new AlertInfo
@@ -86,7 +86,7 @@ namespace EVNELOR.Action.Claim
         /// <param name="claimNumber">請求項の番号</param>
         /// <param name="dependClaimNumbers">従属先の請求項の番号</param>
         /// <returns></returns>
-        private string isDependZenkaku(int claimNumber, List<int> dependClaimNumbers)
+        private string getIllegalDependNumber(int claimNumber, List<int> dependClaimNumbers)
         {
             // 従属先請求項番号が0以下
             if (dependClaimNumbers.Min() < 1)
