@@ -965,13 +965,13 @@ namespace EVNELOR.Action
             var numberReqex4 = new Regex(ConstRegex.frontGomi + ConstRegex.Alphabet + @")");
             var numberReqex5 = new Regex(ConstRegex.frontGomi + ConstRegex.Number + @")");
             var numberReqex6 = new Regex(ConstRegex.frontGomi + ConstRegex.notNameWithSymbol + @"$");
-            foreach (string p in list)
+            foreach (string candidate in list)
             {
-                if (numberReqex.IsMatch(p) != true && numberReqex2.IsMatch(p) != true && numberReqex3.IsMatch(p) != true &&
-                    numberReqex4.IsMatch(p) != true && numberReqex5.IsMatch(p) != true && kigouRegex.IsMatch(p) != true &&
-                    numberReqex6.IsMatch(p) != true && p != OR)
+                if (numberReqex.IsMatch(candidate) != true && numberReqex2.IsMatch(candidate) != true && numberReqex3.IsMatch(candidate) != true &&
+                    numberReqex4.IsMatch(candidate) != true && numberReqex5.IsMatch(candidate) != true && kigouRegex.IsMatch(candidate) != true &&
+                    numberReqex6.IsMatch(candidate) != true && candidate != OR)
                 {
-                    resultSymbolList.Add(p);
+                    resultSymbolList.Add(candidate);
                 }
             }
             return resultSymbolList;
