@@ -71,8 +71,8 @@ namespace EVNELOR.Action.Typo
             // Paragraphs holding either word, merged, de-duplicated and sorted ascending.
             List<int> paragraphs = ExtractParagraphNumber(errorWords);
 
-            var tmp = main + EQUAL_STRING + sub;
-            return new VariousItem(paragraphs, tmp, tmp + MESSAGE2, VariousItem.Possibility.Normal, null);
+            var pair = main + EQUAL_STRING + sub;
+            return new VariousItem(paragraphs, pair, pair + MESSAGE2, VariousItem.Possibility.Normal, null);
         }
 
         /// <summary>

@@ -106,13 +106,13 @@ namespace EVNELOR.Action.Typo
             {
                 string text = description.ParagraphAt(pos).Text;
 
-                foreach (Regex targetWord in excludePatterns)
+                foreach (Regex pattern in excludePatterns)
                 {
-                    if (targetWord.IsMatch(text))
+                    if (pattern.IsMatch(text))
                     {
                         lock (resultLock)
                         {
-                            foundWords.Add(targetWord.Match(text).Value);
+                            foundWords.Add(pattern.Match(text).Value);
                         }
                         break;
                     }
