@@ -965,13 +965,13 @@ namespace EVNELOR.Action
             var numberReqex4 = new Regex(ConstRegex.frontGomi + ConstRegex.Alphabet + @")");
             var numberReqex5 = new Regex(ConstRegex.frontGomi + ConstRegex.Number + @")");
             var numberReqex6 = new Regex(ConstRegex.frontGomi + ConstRegex.notNameWithSymbol + @"$");
-            foreach (string p in list)
+            foreach (string candidate in list)
             {
-                if (numberReqex.IsMatch(p) != true && numberReqex2.IsMatch(p) != true && numberReqex3.IsMatch(p) != true &&
-                    numberReqex4.IsMatch(p) != true && numberReqex5.IsMatch(p) != true && kigouRegex.IsMatch(p) != true &&
-                    numberReqex6.IsMatch(p) != true && p != OR)
+                if (numberReqex.IsMatch(candidate) != true && numberReqex2.IsMatch(candidate) != true && numberReqex3.IsMatch(candidate) != true &&
+                    numberReqex4.IsMatch(candidate) != true && numberReqex5.IsMatch(candidate) != true && kigouRegex.IsMatch(candidate) != true &&
+                    numberReqex6.IsMatch(candidate) != true && candidate != OR)
                 {
-                    resultSymbolList.Add(p);
+                    resultSymbolList.Add(candidate);
                 }
             }
             return resultSymbolList;
@@ -981,21 +981,21 @@ namespace EVNELOR.Action
         /// </summary>
         internal SymbolName CreateSymbolName(string nameWithSymbol)
         {
-            var nameAndSymbol = this.SplitNameAndReading(nameWithSymbol);
+            var nameAndSymbol = this.SplitNameAndSymbol(nameWithSymbol);
             return new SymbolName(nameAndSymbol[0], nameAndSymbol[1]);
         }
         /// <summary>
         /// 文字列を名称と記号に分割します
         /// </summary>
-        /// <param name="nonSymbolNameFile">名称と記号を含む文字列</param>
+        /// <param name="nameWithSymbol">名称と記号を含む文字列</param>
         /// <returns>名称と記号のリスト</returns>
-        internal virtual List<string> SplitNameAndReading(string nonSymbolNameFile)
+        internal virtual List<string> SplitNameAndSymbol(string nameWithSymbol)
         {
             var nameRegex = new Regex(NameSymbolPattern);
-            Match mc = nameRegex.Match(nonSymbolNameFile);
-            var toFolderName = mc.Groups[1].Value;
-            var toFileName = mc.Groups[2].Value;
-            return new List<string>() { toFolderName, toFileName };
+            Match mc = nameRegex.Match(nameWithSymbol);
+            var name = mc.Groups[1].Value;
+            var symbol = mc.Groups[2].Value;
+            return new List<string>() { name, symbol };
         }
         #endregion
         #endregion

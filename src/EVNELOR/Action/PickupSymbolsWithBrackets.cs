@@ -45,7 +45,7 @@ namespace EVNELOR.Action
             return SearchSymbols(0, 0);
         }
 
-        internal override SymbolNameList SearchSymbols(int i, int p)
+        internal override SymbolNameList SearchSymbols(int startNumber, int endNumber)
         {
             // nullチェック
             if (DescriptionData.Text.Trim() == string.Empty)
@@ -61,7 +61,7 @@ namespace EVNELOR.Action
 
             // The end bound is inclusive because of the +1; each call receives the shared lock
             // object.
-            Parallel.For(i, p + 1, paragraphCount => PickupSymbolsInParagraph(paragraphCount, word, lockObj));
+            Parallel.For(startNumber, endNumber + 1, paragraphIndex => PickupSymbolsInParagraph(paragraphIndex, word, lockObj));
 
             // Names are adjusted before sorting, so the final order reflects the adjusted entries.
             SymbolNames.SNList.ForEach(AdjustSymbolName);
@@ -178,7 +178,7 @@ namespace EVNELOR.Action
         /// </summary>
         /// <param name="text">名称と記号の組みの文字列</param>
         /// <returns>名称、記号の順のリスト</returns>
-        internal override List<string> SplitNameAndReading(string text)
+        internal override List<string> SplitNameAndSymbol(string text)
         {
             Regex namedRegex = new Regex(StringLookup.my(-101028851));
             // The named-group form is tried first; if it matches, the positional form is not used.
